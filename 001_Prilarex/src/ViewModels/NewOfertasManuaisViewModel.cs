@@ -1,0 +1,32 @@
+using Acr.UserDialogs;
+using Prilarex.Contracts.Services.General;
+using Prilarex.Helpers;
+using Prilarex.Models;
+using Prilarex.Models.ProdutoClass;
+using Prilarex.Services.BaseChacheService;
+using Prilarex.Services.BaseNetService;
+using Prilarex.Services.BaseNetService.Dto;
+using Prilarex.Services.Markter;
+using Prilarex.Services.Offer;
+using Prilarex.ViewModels.Base;
+using GalaSoft.MvvmLight.Command;
+using Xamarin.Forms;
+
+namespace Prilarex.ViewModels
+{
+    /// <summary>
+    /// View model with no members of its own. It only forwards the connection, navigation and
+    /// dialog services to the base class.
+    /// </summary>
+    public class NewOfertasManuaisViewModel : ViewModelBase
+    {
+        public NewOfertasManuaisViewModel(
+         IConnectionService connectionService,
+         INavigationService navigationService,
+         IDialogService dialogService
+
+         ) : base(connectionService, navigationService, dialogService)
+        {
+        }
+    }
+}
