@@ -2,7 +2,6 @@ using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
-using Prilarex.Droid.CustomRenderers;
 using System;
 using System.Collections.Generic;
 using Android.Util;

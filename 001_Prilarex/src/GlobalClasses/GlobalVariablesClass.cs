@@ -60,10 +60,9 @@ namespace Prilarex.GlobalClasses
         public static string registration_id;
 
         /// <summary>
-        /// Const values are compiled into every caller, so changing one needs those callers
-        /// rebuilt.
+        /// The back end's address, from PRILAREX_URL when it is set.
         /// </summary>
-        public const string urlPrilarex = "https://service.example/webservices/";
+        public static readonly string urlPrilarex = System.Environment.GetEnvironmentVariable("PRILAREX_URL") ?? "https://service.example/webservices/";
         public const string token = "YOUR_API_TOKEN";
 
         /// <summary>

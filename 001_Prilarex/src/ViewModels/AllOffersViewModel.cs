@@ -382,7 +382,7 @@ namespace Prilarex.ViewModels
             }
             else
             {
-                var encarte_offers = await this._alloffersService.GetAllOffers("https://api.shop.example/webservices/retorna_todas_ofertas", idcript, word);
+                var encarte_offers = await this._alloffersService.GetAllOffers(GlobalVariablesClass.urlPrilarex + "retorna_todas_ofertas", idcript, word);
 
                 var mensagem = encarte_offers.Mensagem;
                 var count = encarte_offers.Count;
@@ -668,7 +668,7 @@ namespace Prilarex.ViewModels
             string offerName = data.Nome1;
             var idCriptCad = Settings.IdCripCad;
 
-            var retorno = await this._likeService.LikeOffer("https://api.shop.example/webservices/like", idCriptCad, offerId, "produto_encarte");
+            var retorno = await this._likeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", idCriptCad, offerId, "produto_encarte");
         }
 
         private async void ShareTapped1(ProdutoSearch data)
@@ -689,7 +689,7 @@ namespace Prilarex.ViewModels
 
             var idCriptCad = Settings.IdCripCad;
 
-            var retorno = await this._likeService.LikeOffer("https://api.shop.example/webservices/like", idCriptCad, offerId, "produto_encarte");
+            var retorno = await this._likeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", idCriptCad, offerId, "produto_encarte");
         }
         private async void ShareTapped2(ProdutoSearch data)
         {
@@ -711,7 +711,7 @@ namespace Prilarex.ViewModels
             var nameprod = data.Nome1;
             var initialquant = 1;
             var idcript = Settings.IdCripCad;
-            var retorno = await this._shoppingCartService.AddListCompras("https://api.shop.example/webservices/adiciona_lista_de_compras", idcript, codidoprod, nameprod, initialquant.ToString());
+            var retorno = await this._shoppingCartService.AddListCompras(GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras", idcript, codidoprod, nameprod, initialquant.ToString());
 
             if (retorno.Message == "true")
             {
@@ -729,7 +729,7 @@ namespace Prilarex.ViewModels
             var nameprod = data.Nome2;
             var initialquant = 1;
             var idcript = Settings.IdCripCad;
-            var retorno = await this._shoppingCartService.AddListCompras("https://api.shop.example/webservices/adiciona_lista_de_compras", idcript, codidoprod, nameprod, initialquant.ToString());
+            var retorno = await this._shoppingCartService.AddListCompras(GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras", idcript, codidoprod, nameprod, initialquant.ToString());
 
             if (retorno.Message == "true")
             {
@@ -755,7 +755,7 @@ namespace Prilarex.ViewModels
             {
                 var quamt = all.Quantidade_Carrinho1 - 1;
                 var idcript = Settings.IdCripCad;
-                var retorno = await _shoppingCartService.AtualizarItemListaCompras("https://api.shop.example/webservices/atualiza_lista_de_compras", idcript, cod.ToString(), quamt.ToString());
+                var retorno = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, cod.ToString(), quamt.ToString());
 
                 if (retorno.Message == "true")
                 {
@@ -775,7 +775,7 @@ namespace Prilarex.ViewModels
             var cod = all.Codigo1;
             var quamt = all.Quantidade_Carrinho1 + 1;
             var idcript = Settings.IdCripCad;
-            var retorno = await _shoppingCartService.AtualizarItemListaCompras("https://api.shop.example/webservices/atualiza_lista_de_compras", idcript, cod.ToString(), quamt.ToString());
+            var retorno = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, cod.ToString(), quamt.ToString());
 
             if (retorno.Message == "true")
             {
@@ -799,7 +799,7 @@ namespace Prilarex.ViewModels
             {
                 var quamt = all.Quantidade_Carrinho2 - 1;
                 var idcript = Settings.IdCripCad;
-                var retorno = await _shoppingCartService.AtualizarItemListaCompras("https://api.shop.example/webservices/atualiza_lista_de_compras", idcript, cod.ToString(), quamt.ToString());
+                var retorno = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, cod.ToString(), quamt.ToString());
 
                 if (retorno.Message == "true")
                 {
@@ -815,7 +815,7 @@ namespace Prilarex.ViewModels
             var cod = all.Codigo2;
             var quamt = all.Quantidade_Carrinho2 + 1;
             var idcript = Settings.IdCripCad;
-            var retorno = await _shoppingCartService.AtualizarItemListaCompras("https://api.shop.example/webservices/atualiza_lista_de_compras", idcript, cod.ToString(), quamt.ToString());
+            var retorno = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, cod.ToString(), quamt.ToString());
 
             if (retorno.Message == "true")
             {

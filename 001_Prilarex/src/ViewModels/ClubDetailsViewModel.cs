@@ -247,7 +247,7 @@ namespace Prilarex.ViewModels
             }
             else
             {
-                var informacoesClube = await _clubeService.GetInfoClubes("https://clubs.example/webservices/informacoes_clube", GlobalVariablesClass.id_criptGlobal, id);
+                var informacoesClube = await _clubeService.GetInfoClubes(GlobalVariablesClass.urlPrilarex + "informacoes_clube", GlobalVariablesClass.id_criptGlobal, id);
                 // Only the values 0 and 1 are handled below. For any other value both sections
                 // stay visible, but RegisterText, the title, photo, description and related list
                 // are not set.
@@ -426,7 +426,7 @@ namespace Prilarex.ViewModels
                 }
                 else
                 {
-                    var participarClube = await _clubeService.ParticiparClube("https://clubs.example/webservices/participar_do_clube", GlobalVariablesClass.id_criptGlobal, id);
+                    var participarClube = await _clubeService.ParticiparClube(GlobalVariablesClass.urlPrilarex + "participar_do_clube", GlobalVariablesClass.id_criptGlobal, id);
                     // Only the exact string "true" counts as success. Any other message shows the
                     // failure toast and leaves RegisterText as "Participar", so the user can try
                     // again.

@@ -284,7 +284,7 @@ namespace Prilarex.ViewModels
             {
                 string tokenCad = Settings.IdCripCad;
 
-                Response response = await _clubeService.GetListSearchClube("https://api.service.example/webservices/retorna_produtos_clube", tokenCad, idClube, string.Empty);
+                Response response = await _clubeService.GetListSearchClube(GlobalVariablesClass.urlPrilarex + "retorna_produtos_clube", tokenCad, idClube, string.Empty);
                 if (response != null)
                 {
                     string mensage = response.Mensagem;
@@ -545,7 +545,7 @@ namespace Prilarex.ViewModels
             bool nomecerto = await Application.Current.MainPage.DisplayAlert("Confirmar", "Remover o Clube do seu Perfil? ", "Sim", "Não");
             if (nomecerto == true)
             {
-                var responseClubRepo = await _clubeService.RemoverClube("https://api.service.example/webservices/remover_do_clube", GlobalVariablesClass.id_criptGlobal, idClubes);
+                var responseClubRepo = await _clubeService.RemoverClube(GlobalVariablesClass.urlPrilarex + "remover_do_clube", GlobalVariablesClass.id_criptGlobal, idClubes);
                 if (responseClubRepo != null)
                 {
                     UserDialogs.Instance.Toast("Removido do Clube !", TimeSpan.FromSeconds(1));
@@ -570,7 +570,7 @@ namespace Prilarex.ViewModels
 
             string tokenCad = Settings.IdCripCad;
 
-            await _clubeService.LikeOffer("https://api.service.example/webservices/like", tokenCad, id, "produto_clube");
+            await _clubeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", tokenCad, id, "produto_clube");
 
             var attributes = new Dictionary<string, string> { { "Nome produto", nomeLike } };
             Analytics.TrackEvent("Like no Clube", attributes);
@@ -584,7 +584,7 @@ namespace Prilarex.ViewModels
 
             string tokenCad = Settings.IdCripCad;
 
-            await _clubeService.LikeOffer("https://api.service.example/webservices/like", tokenCad, id, "produto_clube");
+            await _clubeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", tokenCad, id, "produto_clube");
 
             var attributes = new Dictionary<string, string> { { "Nome produto", nomeLike } };
             Analytics.TrackEvent("Like no Clube", attributes);

@@ -111,7 +111,7 @@ namespace Prilarex.ViewModels
             {
                 // A null response or a Message of "false" shows the empty-state text; the list
                 // from the previous load is not cleared.
-                Response response = await _clubesService.ClubesAsync("https://api.service.example/webservices/clubes", GlobalVariablesClass.id_criptGlobal);
+                Response response = await _clubesService.ClubesAsync(GlobalVariablesClass.urlPrilarex + "clubes", GlobalVariablesClass.id_criptGlobal);
                 if (response != null && response.Message != "false")
                 {
                     var result = response.Result;

@@ -127,7 +127,7 @@ namespace Prilarex.ViewModels
         {
 
             // The request sends the global encrypted user id together with the coupon id.
-            var discountcouponsbarcode = await _discountcouponsbarcode.GetAllDiscountBarCodeOld("https://coupons.example/webservices/retorna_cupom", GlobalClasses.GlobalVariablesClass.id_criptGlobal, IdCupon);
+            var discountcouponsbarcode = await _discountcouponsbarcode.GetAllDiscountBarCodeOld(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_cupom", GlobalClasses.GlobalVariablesClass.id_criptGlobal, IdCupon);
 
             // Message is compared with the string "true", not a bool; any other reply leaves every
             // field empty.

@@ -105,7 +105,7 @@ namespace Prilarex.ViewModels
 
             IsRefreshing = true;
 
-            var discountcoupons = await _discountcoupons.GetAllAsync("https://coupons.example/webservices/retorna_cupons", GlobalClasses.GlobalVariablesClass.id_criptGlobal);
+            var discountcoupons = await _discountcoupons.GetAllAsync(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_cupons", GlobalClasses.GlobalVariablesClass.id_criptGlobal);
 
             if (discountcoupons.Message == "true")
             {

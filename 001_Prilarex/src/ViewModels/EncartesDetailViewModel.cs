@@ -299,7 +299,7 @@ namespace Prilarex.ViewModels
                 return;
             }
 
-            var response = await _encartesDetailService.GetListSearchEnc("https://api.shop.example/webservices/retorna_produtos_encarte", idcript, idEnc, word);
+            var response = await _encartesDetailService.GetListSearchEnc(GlobalVariablesClass.urlPrilarex + "retorna_produtos_encarte", idcript, idEnc, word);
             
             // Message and Count come back as strings and are compared literally below. Only the
             // exact values "true" and "0" have meaning here.
@@ -588,7 +588,7 @@ namespace Prilarex.ViewModels
             string poThingy = data.Nome1;
             string idcript = Settings.IdCripCad;
 
-            var resultResponse = await _likeService.LikeOffer("https://api.shop.example/webservices/like", idcript, parm, "produto_encarte");
+            var resultResponse = await _likeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", idcript, parm, "produto_encarte");
 
             // Quantity is always "1" and the item starts with the empty-checkbox icon, which marks
             // it as unchecked in the list.
@@ -617,7 +617,7 @@ namespace Prilarex.ViewModels
             string poThingy = data.Nome2;
             string idcript = Settings.IdCripCad;
 
-            var resultResponse = await _likeService.LikeOffer("https://api.shop.example/webservices/like", idcript, parm, "produto_encarte");
+            var resultResponse = await _likeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", idcript, parm, "produto_encarte");
 
             var produto = new ListShop()
             {

@@ -142,7 +142,7 @@ namespace Prilarex.ViewModels
                 }
                 else
                 {                    
-                    var result = await _encartes.GetAllEnc("https://api.shop.example/webservices/retorna_encartes", GlobalVariablesClass.id_criptGlobal);
+                    var result = await _encartes.GetAllEnc(GlobalVariablesClass.urlPrilarex + "retorna_encartes", GlobalVariablesClass.id_criptGlobal);
                     
                     if (result != null)
                     {

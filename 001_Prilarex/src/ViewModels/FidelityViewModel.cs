@@ -201,7 +201,7 @@ namespace Prilarex.ViewModels
             }
             else
             {
-                var response = await _fidelidade.GetAllAsync("https://loyalty.example/webservices/minhas_compras", GlobalVariablesClass.id_criptGlobal);
+                var response = await _fidelidade.GetAllAsync(GlobalVariablesClass.urlPrilarex + "minhas_compras", GlobalVariablesClass.id_criptGlobal);
                 if (response != null)
                 {
                     // The list is cleared before the purchase check, so a response without

@@ -1,7 +1,7 @@
 using Prilarex.Contracts.Services.General;
 using Prilarex.ViewModels.Base;
 using Prilarex.GlobalClasses;
-using Prilarex.Models.MercadosClass;
+using static Prilarex.Models.MercadosClass;
 using Prilarex.Services.Market;
 using Plugin.Connectivity.Abstractions;
 using System;
@@ -74,7 +74,7 @@ namespace Prilarex.ViewModels
                 return;
             }
 
-            var responseMk = await _market.GetMarkets("https://market-service.example/webservices/retorna_mercados", GlobalVariablesClass.id_criptGlobal, string.Empty, string.Empty);
+            var responseMk = await _market.GetMarkets(GlobalVariablesClass.urlPrilarex + "retorna_mercados", GlobalVariablesClass.id_criptGlobal, string.Empty, string.Empty);
 
             if (responseMk != null)
             {

@@ -184,7 +184,7 @@ namespace Prilarex.ViewModels
                         else
                         {
                             // The result of this request is not written to the cache.
-                            response = await _market.GetMarkets("https://services.example/webservices/retorna_mercados", id_criptGlobal, string.Empty, string.Empty);
+                            response = await _market.GetMarkets(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_mercados", id_criptGlobal, string.Empty, string.Empty);
                             savedPosition = null;
 
                             marketList = response.MarketCollection;
@@ -205,7 +205,7 @@ namespace Prilarex.ViewModels
                             // ToString() formats with the current culture, so the decimal
                             // separator follows the device locale, e.g. -23.5 may be sent as
                             // "-23,5".
-                            response = await _market.GetMarkets("https://services.example/webservices/retorna_mercados", id_criptGlobal, myPosition.Latitude.ToString(), myPosition.Longitude.ToString());
+                            response = await _market.GetMarkets(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_mercados", id_criptGlobal, myPosition.Latitude.ToString(), myPosition.Longitude.ToString());
                             if (response != null)
                             {
                                 savedPosition = myPosition;
@@ -227,7 +227,7 @@ namespace Prilarex.ViewModels
                     }
                     else
                     {
-                        response = await _market.GetMarkets("https://services.example/webservices/retorna_mercados", id_criptGlobal, string.Empty, string.Empty);
+                        response = await _market.GetMarkets(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_mercados", id_criptGlobal, string.Empty, string.Empty);
                         if (response != null)
                         {
                             savedPosition = null;
@@ -249,7 +249,7 @@ namespace Prilarex.ViewModels
                 }
                 else
                 {
-                    response = await _market.GetMarkets("https://services.example/webservices/retorna_mercados", id_criptGlobal, String.Empty, String.Empty);
+                    response = await _market.GetMarkets(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_mercados", id_criptGlobal, String.Empty, String.Empty);
                     if (response != null)
                     {
                         savedPosition = null;

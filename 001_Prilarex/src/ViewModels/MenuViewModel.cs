@@ -203,7 +203,7 @@ namespace Prilarex.ViewModels
                 // The server call is keyed by the encrypted global id, and the result is cast to
                 // ProfileClass below. If the cast fails, user is null and reading user.Nome
                 // throws.
-                var resul = await _profile.GetPersonData("https://shop.example/webservices/meu_perfil", GlobalClasses.GlobalVariablesClass.id_criptGlobal);
+                var resul = await _profile.GetPersonData(GlobalClasses.GlobalVariablesClass.urlPrilarex + "meu_perfil", GlobalClasses.GlobalVariablesClass.id_criptGlobal);
 
                 if (resul is { } && resul is { })
                 {

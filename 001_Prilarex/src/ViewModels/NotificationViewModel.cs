@@ -209,7 +209,7 @@ namespace Prilarex.ViewModels
                 }
                 else
                 {
-                    var notification = await _notificationService.GelAllNotifications("https://services.example/webservices/notificacoes", id_criptGlobal);
+                    var notification = await _notificationService.GelAllNotifications(GlobalClasses.GlobalVariablesClass.urlPrilarex + "notificacoes", id_criptGlobal);
                     if (notification != null)
                     {
                         var response = notification.NotificationCollection;

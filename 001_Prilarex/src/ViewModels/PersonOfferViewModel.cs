@@ -411,7 +411,7 @@ namespace Prilarex.ViewModels
            // the request returns null.
            ProductsToYou = new ObservableCollection<ProdutosAll>();
 
-                    var Retorno = await _offerYouService.GetPersonOfferOld("https://offers.shop.example/webservices/retorna_ofertas_para_voce",GlobalVariablesClass.id_criptGlobal);
+                    var Retorno = await _offerYouService.GetPersonOfferOld(GlobalVariablesClass.urlPrilarex + "retorna_ofertas_para_voce",GlobalVariablesClass.id_criptGlobal);
 
                     var Message = Retorno?.Mensagem;
                     
@@ -650,7 +650,7 @@ namespace Prilarex.ViewModels
             string id_cript_cad = Prilarex.Helpers.Settings.IdCripCad;
             
 
-            var DataDestaque = await _shoppingCartService.AddListCompras("https://offers.shop.example/webservices/adiciona_lista_de_compras",id_cript_cad,CodigoProduto,NomeProduto,Quantidade.ToString());
+            var DataDestaque = await _shoppingCartService.AddListCompras(GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras",id_cript_cad,CodigoProduto,NomeProduto,Quantidade.ToString());
 
             // Any Message other than "true" is only written to the console; the user sees no
             // feedback in that case.
@@ -723,7 +723,7 @@ namespace Prilarex.ViewModels
 
             string id_cript_cad = Prilarex.Helpers.Settings.IdCripCad;
 
-                await _likeService.LikeOffer("https://offers.shop.example/webservices/like", id_cript_cad, IdProduto, "produto_encarte");
+                await _likeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", id_cript_cad, IdProduto, "produto_encarte");
 
         }
         private async void LikeTapped2(ProdutosAll dados)
@@ -733,7 +733,7 @@ namespace Prilarex.ViewModels
 
             string id_cript_cad = Prilarex.Helpers.Settings.IdCripCad;
 
-                await _likeService.LikeOffer("https://offers.shop.example/webservices/like", id_cript_cad, IdProduto, "produto_encarte");
+                await _likeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", id_cript_cad, IdProduto, "produto_encarte");
 
         }
 

@@ -178,7 +178,7 @@ namespace Prilarex.ViewModels
                 // they are gone even if the server call then fails and the error alert is shown.
                 Application.Current.Properties.Clear();
                 await Application.Current.SavePropertiesAsync();
-                var resultado = await _register.DeleteAccount("https://api.example/webservices/excluir_conta", GlobalVariablesClass.id_criptGlobal);
+                var resultado = await _register.DeleteAccount(GlobalVariablesClass.urlPrilarex + "excluir_conta", GlobalVariablesClass.id_criptGlobal);
                 if (resultado != null)
                 {
                     await _navigationService.NavigateToAsync<RegistrationViewModel>();
@@ -268,7 +268,7 @@ namespace Prilarex.ViewModels
                 }
                 // This call is reached only after all the checks above pass and a connection is
                 // confirmed, so an invalid or offline edit never reaches the server.
-                var resultado = await _profile.Update("https://api.example/webservices/editar_perfil", GlobalVariablesClass.id_criptGlobal, namesec, celular, email, ano_nasc, gender, estado, cidade, bairro, cep);
+                var resultado = await _profile.Update(GlobalVariablesClass.urlPrilarex + "editar_perfil", GlobalVariablesClass.id_criptGlobal, namesec, celular, email, ano_nasc, gender, estado, cidade, bairro, cep);
 
                 if (resultado != null)
                 {
@@ -357,7 +357,7 @@ namespace Prilarex.ViewModels
                                 TimeSpan.FromSeconds(10));
                             return;
                         }
-                        await _profile.AddPhoto("https://api.example/webservices/upload_foto", GlobalVariablesClass.id_criptGlobal, data);
+                        await _profile.AddPhoto(GlobalVariablesClass.urlPrilarex + "upload_foto", GlobalVariablesClass.id_criptGlobal, data);
                         // The photo shown is updated right after the upload call, whatever that
                         // call returned. The stream factory disposes the media file the first time
                         // the image is loaded, so a later reload gets no usable stream.
@@ -430,7 +430,7 @@ namespace Prilarex.ViewModels
                             return;
                         }
 
-                        await _profile.AddPhoto("https://api.example/webservices/upload_foto", GlobalVariablesClass.id_criptGlobal, data);
+                        await _profile.AddPhoto(GlobalVariablesClass.urlPrilarex + "upload_foto", GlobalVariablesClass.id_criptGlobal, data);
                         Photo = ImageSource.FromStream(() =>
                         {
                             var stream = file.GetStream();
@@ -494,7 +494,7 @@ namespace Prilarex.ViewModels
                             return;
                         }
 
-                        await _profile.AddPhoto("https://api.example/webservices/upload_foto", GlobalVariablesClass.id_criptGlobal, data);
+                        await _profile.AddPhoto(GlobalVariablesClass.urlPrilarex + "upload_foto", GlobalVariablesClass.id_criptGlobal, data);
 
                         Photo = ImageSource.FromStream(() =>
                         {
@@ -624,7 +624,7 @@ namespace Prilarex.ViewModels
             }
             else
             {
-                var result = await _profile.GetPersonData("https://api.example/webservices/meu_perfil", GlobalVariablesClass.id_criptGlobal);
+                var result = await _profile.GetPersonData(GlobalVariablesClass.urlPrilarex + "meu_perfil", GlobalVariablesClass.id_criptGlobal);
 
                 if (result != null)
                 {

@@ -7,7 +7,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Akavache;
 using Prilarex.Behaviors.Validation;
-using Prilarex.Components;
 using Prilarex.Constants;
 using Prilarex.Contracts.Services.General;
 using Prilarex.Contracts.Services.Data;
@@ -132,7 +131,7 @@ namespace Prilarex.ViewModels
                 {
                     DataOfBirth = string.Empty;
                 }
-                var result = await _authentication.RegisterAgainOld("https://portal.example/webservices/login", Email, Cpf, DataOfBirth);
+                var result = await _authentication.RegisterAgainOld(GlobalVariablesClass.urlPrilarex + "login", Email, Cpf, DataOfBirth);
                 if (result != null)
                 {
                     var message = result.Mensagem;

@@ -1,6 +1,5 @@
 using Acr.UserDialogs;
 using Prilarex.Behaviors.Validation;
-using Prilarex.Components;
 using Prilarex.Constants;
 using Prilarex.Contracts.Services.Data;
 using Prilarex.Contracts.Services.General;
@@ -384,7 +383,7 @@ namespace Prilarex.ViewModels
                 DataBirth = string.Empty;
                 Telephone = string.Empty;
             }
-            var registerResult = await _authenticationService.RegisterOld("https://portal.example/webservices/cadastro", Name, Cpf, Email, DataBirth, Telephone, genderIndex.ToString(), Cep);
+            var registerResult = await _authenticationService.RegisterOld(GlobalVariablesClass.urlPrilarex + "cadastro", Name, Cpf, Email, DataBirth, Telephone, genderIndex.ToString(), Cep);
             if (registerResult != null)
             {
                 var message = registerResult.Mensagem;

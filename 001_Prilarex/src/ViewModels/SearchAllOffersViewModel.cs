@@ -317,7 +317,7 @@ namespace Prilarex.ViewModels
 
                 // Resposta do WebService
 
-                var resultado = await _alloffersService.GetAllOffers("https://api.offers.example/webservices/retorna_todas_ofertas", cloveCad, word);
+                var resultado = await _alloffersService.GetAllOffers(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_todas_ofertas", cloveCad, word);
 
                 string mensagem = resultado.Mensagem;
                 string Count = resultado.Count;
@@ -653,7 +653,7 @@ namespace Prilarex.ViewModels
 
             string cloveCad = Settings.IdCripCad;
 
-            await _likeService.LikeOffer("https://api.offers.example/webservices/like", cloveCad, likes, "produto_encarte");
+            await _likeService.LikeOffer(GlobalClasses.GlobalVariablesClass.urlPrilarex + "like", cloveCad, likes, "produto_encarte");
         }
 
         /// <summary>
@@ -678,7 +678,7 @@ namespace Prilarex.ViewModels
             string likes = dados.Id2;
 
             string cloveCad = Settings.IdCripCad;
-            await _likeService.LikeOffer("https://api.offers.example/webservices/like", cloveCad, likes, "produto_encarte");
+            await _likeService.LikeOffer(GlobalClasses.GlobalVariablesClass.urlPrilarex + "like", cloveCad, likes, "produto_encarte");
         }
 
         async void ShareTapped2(ProdutoSearch data)
@@ -706,7 +706,7 @@ namespace Prilarex.ViewModels
 
             string cloveCad = Settings.IdCripCad;
 
-            var resultado = await _shoppingCartService.AddListCompras("https://api.offers.example/webservices/adiciona_lista_de_compras", cloveCad, id, de, quantidade.ToString());
+            var resultado = await _shoppingCartService.AddListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras", cloveCad, id, de, quantidade.ToString());
 
 
             if (resultado.Message == "true")
@@ -733,7 +733,7 @@ namespace Prilarex.ViewModels
 
             string cloveCad = Settings.IdCripCad;
 
-            var resultado = await _shoppingCartService.AddListCompras("https://api.offers.example/webservices/adiciona_lista_de_compras", cloveCad, id, de, quantidade.ToString());
+            var resultado = await _shoppingCartService.AddListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras", cloveCad, id, de, quantidade.ToString());
 
 
             if (resultado.Message == "true")
@@ -766,7 +766,7 @@ namespace Prilarex.ViewModels
 
                 string cloveCad = Settings.IdCripCad;
 
-                var result = await _shoppingCartService.AtualizarItemListaCompras("https://api.offers.example/webservices/atualiza_lista_de_compras", cloveCad, codigo.ToString(), totalApp.ToString());
+                var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", cloveCad, codigo.ToString(), totalApp.ToString());
 
                 if (result.Message == "true")
                 {
@@ -790,7 +790,7 @@ namespace Prilarex.ViewModels
 
             string cloveCad = Settings.IdCripCad;
 
-            var result = await _shoppingCartService.AtualizarItemListaCompras("https://api.offers.example/webservices/atualiza_lista_de_compras", cloveCad, codigo.ToString(), totalApp.ToString());
+            var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", cloveCad, codigo.ToString(), totalApp.ToString());
 
             if (result.Message == "true")
             {
@@ -820,7 +820,7 @@ namespace Prilarex.ViewModels
 
                 string cloveCad = Settings.IdCripCad;
 
-                var result = await _shoppingCartService.AtualizarItemListaCompras("https://api.offers.example/webservices/atualiza_lista_de_compras", cloveCad, codigo.ToString(), totalApp.ToString());
+                var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", cloveCad, codigo.ToString(), totalApp.ToString());
 
                 if (result.Message == "true")
                 {
@@ -843,7 +843,7 @@ namespace Prilarex.ViewModels
 
             string cloveCad = Settings.IdCripCad;
 
-            var result = await _shoppingCartService.AtualizarItemListaCompras("https://api.offers.example/webservices/atualiza_lista_de_compras", cloveCad, codigo.ToString(), totalApp.ToString());
+            var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", cloveCad, codigo.ToString(), totalApp.ToString());
 
             if (result.Message == "true")
             {

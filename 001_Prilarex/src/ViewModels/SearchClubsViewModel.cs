@@ -291,7 +291,7 @@ namespace Prilarex.ViewModels
                 return;
 
             }
-            const string apiServiceUrlPath = "https://api.example/webservices/retorna_produtos_clube";
+            const string apiServiceUrlPath = GlobalVariablesClass.urlPrilarex + "retorna_produtos_clube";
             var Assid = Settings.IdCripCad;
             var responseMessage = await _clubeService.GetListSearchClube(apiServiceUrlPath, Assid, GlobalVariablesClass.idClube, itemPesquisado);
 
@@ -550,7 +550,7 @@ namespace Prilarex.ViewModels
             var result = await Xamarin.Forms.Application.Current.MainPage.DisplayAlert("Confirmar", "Remover o Clube do seu Perfil? ", "Sim", "Não");
             if (result)
             {
-                const string apiServiceUrlPath = "https://api.example/webservices/remover_do_clube";
+                const string apiServiceUrlPath = GlobalVariablesClass.urlPrilarex + "remover_do_clube";
 
                 var responseMessage = await _clubeService.RemoverClube(apiServiceUrlPath, GlobalVariablesClass.id_criptGlobal, idClubes);
 
@@ -580,7 +580,7 @@ namespace Prilarex.ViewModels
             var productId = dados.Id1;
             var nomeLike = dados.Nome1;
             var CodPess = Settings.IdCripCad;
-            var responseMessage = await _clubeService.LikeOffer("https://api.example/webservices/like", CodPess, productId, "produto_clube");
+            var responseMessage = await _clubeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", CodPess, productId, "produto_clube");
             var properties = new Dictionary<string,string>
             {
                 { "Nome produto", nomeLike }
@@ -593,7 +593,7 @@ namespace Prilarex.ViewModels
             var productId = dados.Id2;
             var nomeLike = dados.Nome2;
             var CodPess = Settings.IdCripCad;
-            var responseMessage = await _clubeService.LikeOffer("https://api.example/webservices/like", CodPess, productId, "produto_clube");            
+            var responseMessage = await _clubeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", CodPess, productId, "produto_clube");            
             var properties = new Dictionary<string, string>
             {
                 { "Nome produto", nomeLike }

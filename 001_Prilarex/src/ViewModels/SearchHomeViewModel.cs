@@ -242,7 +242,7 @@ namespace Prilarex.ViewModels
             }
 
             var userIDLogado = Helpers.Settings.IdCripCad;
-            var encarte = await _encarteDetailService.GetListSearchEncHome("https://api.mercado.example/webservices/pesquisar_produtos", userIDLogado, pesquisa);
+            var encarte = await _encarteDetailService.GetListSearchEncHome(GlobalClasses.GlobalVariablesClass.urlPrilarex + "pesquisar_produtos", userIDLogado, pesquisa);
 
             // A null reply counts as a server failure and shows the "Ops!" alert. In that case
             // SemProduto and Visivel are not set.
@@ -467,7 +467,7 @@ namespace Prilarex.ViewModels
 
             // The "produto_encarte" argument tags the like as a product, for a service that also
             // takes other kinds of items.
-            var curtidaConfirmada = await _likeService.LikeOffer("https://api.mercado.example/webservices/like", userIDLogado, idOf, "produto_encarte");
+            var curtidaConfirmada = await _likeService.LikeOffer(GlobalClasses.GlobalVariablesClass.urlPrilarex + "like", userIDLogado, idOf, "produto_encarte");
 
             var result = curtidaConfirmada.Message == "true";       
         }
@@ -479,7 +479,7 @@ namespace Prilarex.ViewModels
             var userIDLogado = Helpers.Settings.IdCripCad;
             Debug.WriteLine($"{idOf} {nameOf} {userIDLogado}");
 
-            var curtidaConfirmada = await _likeService.LikeOffer("https://api.mercado.example/webservices/like", userIDLogado, idOf, "produto_encarte");
+            var curtidaConfirmada = await _likeService.LikeOffer(GlobalClasses.GlobalVariablesClass.urlPrilarex + "like", userIDLogado, idOf, "produto_encarte");
 
             var result = curtidaConfirmada.Message == "true";
         }

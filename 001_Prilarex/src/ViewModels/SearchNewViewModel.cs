@@ -220,7 +220,7 @@ namespace Prilarex.ViewModels
             }
 
             var userIDLogado = Helpers.Settings.IdCripCad;
-            var encarte = await _encarteDetailService.GetListSearchEncHome("https://api.mercado.example/webservices/pesquisar_produtos", userIDLogado, GlobalClasses.GlobalVariablesClass.FilterPesquisa);
+            var encarte = await _encarteDetailService.GetListSearchEncHome(GlobalClasses.GlobalVariablesClass.urlPrilarex + "pesquisar_produtos", userIDLogado, GlobalClasses.GlobalVariablesClass.FilterPesquisa);
 
             if (encarte != null)
             {
@@ -434,7 +434,7 @@ namespace Prilarex.ViewModels
             var userIDLogado = Helpers.Settings.IdCripCad;
             Debug.WriteLine($"{idOf} {nameOf} {userIDLogado}");
 
-            var curtidaConfirmada = await _likeService.LikeOffer("https://api.mercado.example/webservices/like", userIDLogado, idOf, "produto_encarte");
+            var curtidaConfirmada = await _likeService.LikeOffer(GlobalClasses.GlobalVariablesClass.urlPrilarex + "like", userIDLogado, idOf, "produto_encarte");
 
             var result = curtidaConfirmada.Message == "true";
         }
@@ -446,7 +446,7 @@ namespace Prilarex.ViewModels
             var userIDLogado = Helpers.Settings.IdCripCad;
             Debug.WriteLine($"{idOf} {nameOf} {userIDLogado}");
 
-            var curtidaConfirmada = await _likeService.LikeOffer("https://api.mercado.example/webservices/like", userIDLogado, idOf, "produto_encarte");
+            var curtidaConfirmada = await _likeService.LikeOffer(GlobalClasses.GlobalVariablesClass.urlPrilarex + "like", userIDLogado, idOf, "produto_encarte");
 
             var result = curtidaConfirmada.Message == "true";
         }

@@ -280,7 +280,7 @@ namespace Prilarex.ViewModels
 
                         var idCripCad = Settings.IdCripCad;
 
-                        var result = await _shopListService.AtualizarItemListaComprasNew("https://shop-api.example/webservices/atualiza_lista_de_compras", idCripCad, currentList);
+                        var result = await _shopListService.AtualizarItemListaComprasNew(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idCripCad, currentList);
 
                         // A "false" message from the server is taken here as the success case.
                         if (result.Mensagem == "false")

@@ -35,7 +35,7 @@ namespace Prilarex.ViewModels
         {
             var IdCripCad = Settings.IdCripCad;
 
-            var h = await offerDarService.GetAllListaDia("http://admin.offers.example/webservices/retorna_ofertas_especiais", IdCripCad);
+            var h = await offerDarService.GetAllListaDia(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_ofertas_especiais", IdCripCad);
             produtosList = h.Produtos;
             foreach (var prestacaoItem in produtosList)
             {

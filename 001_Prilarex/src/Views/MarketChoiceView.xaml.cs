@@ -95,7 +95,7 @@ namespace Prilarex.Views
             // alert below, so the list must track the current checked set without duplicates.
             if (dadoMercado != null && dadoMercado.Count == 1)
             {
-                Models.Response response = await _genericRepository.AddMarket("https://app.example/webservices/seleciona_mercados", dadoMercado, id_criptGlobal);
+                Models.Response response = await _genericRepository.AddMarket(GlobalClasses.GlobalVariablesClass.urlPrilarex + "seleciona_mercados", dadoMercado, id_criptGlobal);
                 if (response != null)
                 {
                     MercadosClass.Mercado m = response.Result as MercadosClass.Mercado;

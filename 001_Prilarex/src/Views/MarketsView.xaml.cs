@@ -112,7 +112,7 @@ namespace Prilarex.Views
                         // coordinates are sent and no user pin is drawn.
                         if (currentLocation == null)
                         {
-                            response = await _market.GetMarkets("https://markets.example/webservices/retorna_mercados", GlobalVariablesClass.id_criptGlobal, string.Empty, string.Empty);
+                            response = await _market.GetMarkets(GlobalVariablesClass.urlPrilarex + "retorna_mercados", GlobalVariablesClass.id_criptGlobal, string.Empty, string.Empty);
                             if (response != null)
                             {
                                 // Null here suppresses the orange user pin and makes the camera
@@ -127,7 +127,7 @@ namespace Prilarex.Views
                         }
                         else
                         {
-                            response = await _market.GetMarkets("https://markets.example/webservices/retorna_mercados", GlobalVariablesClass.id_criptGlobal, currentLocation.Latitude.ToString(), currentLocation.Longitude.ToString());
+                            response = await _market.GetMarkets(GlobalVariablesClass.urlPrilarex + "retorna_mercados", GlobalVariablesClass.id_criptGlobal, currentLocation.Latitude.ToString(), currentLocation.Longitude.ToString());
                             if (response != null)
                             {
                                 savedPosition = currentLocation;
@@ -206,7 +206,7 @@ namespace Prilarex.Views
                 {
                     // Geolocation is off here, so the request carries empty latitude and longitude
                     // strings.
-                    response = await _market.GetMarkets("https://markets.example/webservices/retorna_mercados", GlobalVariablesClass.id_criptGlobal, string.Empty, string.Empty);
+                    response = await _market.GetMarkets(GlobalVariablesClass.urlPrilarex + "retorna_mercados", GlobalVariablesClass.id_criptGlobal, string.Empty, string.Empty);
                     if (response != null)
                     {
                         savedPosition = null;

@@ -45,7 +45,7 @@ namespace Prilarex.Views
                 }
                 else
                 {
-                    Response response2 = await _genericRepository.AddMarket("https://markets.example/webservices/seleciona_mercados", dadoMercado, Settings.IdCripCad);
+                    Response response2 = await _genericRepository.AddMarket(GlobalVariablesClass.urlPrilarex + "seleciona_mercados", dadoMercado, Settings.IdCripCad);
                     if (response2 != null)
 					{
 						List<Mercado> result = response2.MarketCollection;
@@ -61,7 +61,7 @@ namespace Prilarex.Views
 
 		public async void LoadMarkets()
 		{
-			Response response = await _genericRepository.GetMarketsLocation("https://markets.example/webservices/retorna_mercados", Settings.IdCripCad, string.Empty, string.Empty);
+			Response response = await _genericRepository.GetMarketsLocation(GlobalVariablesClass.urlPrilarex + "retorna_mercados", Settings.IdCripCad, string.Empty, string.Empty);
 			
 			if (response != null)
 			{

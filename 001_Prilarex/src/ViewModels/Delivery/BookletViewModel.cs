@@ -67,7 +67,7 @@ namespace Prilarex.ViewModels.Delivery
         private async void LoadBooklet()
         {
             IsRefreshing = true;
-            var result = await _booklet.GetBooklet("https://shop-api.example/webservices/retorna_encartes", GlobalVariablesClass.id_criptGlobal);
+            var result = await _booklet.GetBooklet(GlobalVariablesClass.urlPrilarex + "retorna_encartes", GlobalVariablesClass.id_criptGlobal);
 
             if (result != null)
             {

@@ -354,7 +354,7 @@ namespace Prilarex.ViewModels.Delivery
             }
             else
             {
-                var response = await _buyOnlineService.GetBuyOnline("https://api.store.example/webservices/retorna_produtos_encarte", idcrip, idEnc, codErp, word);
+                var response = await _buyOnlineService.GetBuyOnline(GlobalVariablesClass.urlPrilarex + "retorna_produtos_encarte", idcrip, idEnc, codErp, word);
 
                 var erro = response.Message;
                 var cont = response.Count;
@@ -697,7 +697,7 @@ namespace Prilarex.ViewModels.Delivery
             string produtoNome1 = data.Nome1;
             var idcrip = Settings.IdCripCad;
 
-            var response = await _likeService.LikeOffer("https://api.store.example/webservices/like", idcrip, produto1id, "produto_encarte");
+            var response = await _likeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", idcrip, produto1id, "produto_encarte");
         }
 
         async void LikeTapped2(ProdutoSearch data)
@@ -707,7 +707,7 @@ namespace Prilarex.ViewModels.Delivery
 
             var idcrip = Settings.IdCripCad;
 
-            var response = await _likeService.LikeOffer("https://api.store.example/webservices/like", idcrip, produto2id, "produto_encarte");
+            var response = await _likeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", idcrip, produto2id, "produto_encarte");
         }
 
         /// <summary>
@@ -721,7 +721,7 @@ namespace Prilarex.ViewModels.Delivery
             int qnt = 1;
 
             var idcrip = Settings.IdCripCad;
-            var response = await _shoppingCartService.AddListCompras("https://api.store.example/webservices/adiciona_lista_de_compras", idcrip, produtoId, produtoNome, qnt.ToString());
+            var response = await _shoppingCartService.AddListCompras(GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras", idcrip, produtoId, produtoNome, qnt.ToString());
             var respo = response.Message;
             if (respo == "true")
             {
@@ -740,7 +740,7 @@ namespace Prilarex.ViewModels.Delivery
             int qnt = 1;
             var idcrip = Settings.IdCripCad;
 
-            var response = await _shoppingCartService.AddListCompras("https://api.store.example/webservices/adiciona_lista_de_compras", idcrip, produtoId, produtoNome, qnt.ToString());
+            var response = await _shoppingCartService.AddListCompras(GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras", idcrip, produtoId, produtoNome, qnt.ToString());
             var respo = response.Message;
 
             if (respo == "true")
@@ -768,7 +768,7 @@ namespace Prilarex.ViewModels.Delivery
                 var quantidadeUnitaria = all.Quantidade_Carrinho1 - 1;
 
                 var idcrip = Settings.IdCripCad;
-                var response = await _shoppingCartService.AtualizarItemListaCompras("https://api.store.example/webservices/atualiza_lista_de_compras", idcrip, produtoId.ToString(), quantidadeUnitaria.ToString());
+                var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcrip, produtoId.ToString(), quantidadeUnitaria.ToString());
                 var respo = response.Message;
 
                 if (respo == "true")
@@ -791,7 +791,7 @@ namespace Prilarex.ViewModels.Delivery
             var quantidadeUnitaria = all.Quantidade_Carrinho1 + 1;
 
             var idcrip = Settings.IdCripCad;
-            var response = await _shoppingCartService.AtualizarItemListaCompras("https://api.store.example/webservices/atualiza_lista_de_compras", idcrip, produtoId.ToString(), quantidadeUnitaria.ToString());
+            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcrip, produtoId.ToString(), quantidadeUnitaria.ToString());
             var respo = response.Message;
 
             if (respo == "true")
@@ -818,7 +818,7 @@ namespace Prilarex.ViewModels.Delivery
                 var quantidadeUnitaria = all.Quantidade_Carrinho2 - 1;
 
                 var idcrip = Settings.IdCripCad;
-                var response = await _shoppingCartService.AtualizarItemListaCompras("https://api.store.example/webservices/atualiza_lista_de_compras", idcrip, produtoId.ToString(), quantidadeUnitaria.ToString());
+                var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcrip, produtoId.ToString(), quantidadeUnitaria.ToString());
                 var respo = response.Message;
 
                 if (respo == "true")
@@ -838,7 +838,7 @@ namespace Prilarex.ViewModels.Delivery
             var quantidadeUnitaria = all.Quantidade_Carrinho2 + 1;
 
             var idcrip = Settings.IdCripCad;
-            var response = await _shoppingCartService.AtualizarItemListaCompras("https://api.store.example/webservices/atualiza_lista_de_compras", idcrip, produtoId.ToString(), quantidadeUnitaria.ToString());
+            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcrip, produtoId.ToString(), quantidadeUnitaria.ToString());
             var respo = response.Message;
 
             if (respo == "true")

@@ -113,7 +113,7 @@ namespace Prilarex.ViewModels.Delivery
 		private async Task LoadCategories(string idEnc)
 		{
             this.IsRefreshing = true;
-            var encartes = await this._categories.GetCategories("https://delivery.example/webservices/retorna_categorias_encarte", GlobalVariablesClass.id_criptGlobal, idEnc); ;
+            var encartes = await this._categories.GetCategories(GlobalVariablesClass.urlPrilarex + "retorna_categorias_encarte", GlobalVariablesClass.id_criptGlobal, idEnc); ;
 
 			if (encartes != null)
 			{

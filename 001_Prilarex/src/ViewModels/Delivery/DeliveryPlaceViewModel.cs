@@ -192,7 +192,7 @@ namespace Prilarex.ViewModels.Delivery
                 //Lojas
 
                 var shops = await _deliveryPlaceService.GetSearchShops(
-                    "https://delivery.example/webservices/retorna_lojas_delivery", idcript);
+                    GlobalVariablesClass.urlPrilarex + "retorna_lojas_delivery", idcript);
 
                 // A null response leaves the picker empty without telling the user.
                 if (shops != null)
@@ -211,7 +211,7 @@ namespace Prilarex.ViewModels.Delivery
 
                 //Retorna o endereço do Cliente
                 var address = await _deliveryPlaceService.ReturnAddress(
-                    "https://delivery.example/webservices/retorna_endereco_cliente", idcript);
+                    GlobalVariablesClass.urlPrilarex + "retorna_endereco_cliente", idcript);
 
                 if (address != null && address.Mensagem == "true")
                 {
@@ -257,7 +257,7 @@ namespace Prilarex.ViewModels.Delivery
             var idcript = Prilarex.Helpers.Settings.IdCripCad;
 
             var dados = await _deliveryPlaceService.GetSearchCep(
-                "https://delivery.example/webservices/busca_cep", idcript, cep);
+                GlobalVariablesClass.urlPrilarex + "busca_cep", idcript, cep);
 
 
             // Throws if the service returns null, since dados is used without a null check.
@@ -331,7 +331,7 @@ namespace Prilarex.ViewModels.Delivery
             }
 
             var delivery = await _deliveryPlaceService.DeliveryPlaceSave(
-                "https://delivery.example/webservices/adiciona_endereco_cliente", idcript, Cep, Estado, Cidade, Bairro,
+                GlobalVariablesClass.urlPrilarex + "adiciona_endereco_cliente", idcript, Cep, Estado, Cidade, Bairro,
                 Endereco, Numero, Complemento, Ponto_Referencia, loja_idpreferencia, retirar_na_loja);
 
             // A null response ends the flow silently, with no message.

@@ -131,7 +131,7 @@ namespace Prilarex.ViewModels.Delivery
             {
                 var getInfoOrder =
                     await _followYourOrder.GetFollowYourOrder(
-                        "https://delivery.example/webservices/retorna_acompanhamento_pedido", idcript, idpedido);
+                        GlobalVariablesClass.urlPrilarex + "retorna_acompanhamento_pedido", idcript, idpedido);
 
                 // The null-conditional reads let the store fields be set, possibly to null, before
                 // the null check below.

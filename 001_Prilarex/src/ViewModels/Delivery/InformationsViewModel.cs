@@ -187,7 +187,7 @@ namespace Prilarex.ViewModels.Delivery
 
                 var idcript = Settings.IdCripCad;
                 var informacoes = await _informations.GetReturnInformation(
-                    "https://delivery.example/webservices/retorna_informacoes_importantes", idcript);
+                    GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_informacoes_importantes", idcript);
 
                 if (informacoes != null)
                 {
@@ -230,7 +230,7 @@ namespace Prilarex.ViewModels.Delivery
                             var datadelivery = DateDelivery;
 
                             var horario = await _informations.GetReturnTime(
-                                "https://delivery.example/webservices/retorna_horario_entrega", idcript, datadelivery,
+                                GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_horario_entrega", idcript, datadelivery,
                                 Id_Pedido_Temp);
 
                             if (horario != null)
@@ -291,7 +291,7 @@ namespace Prilarex.ViewModels.Delivery
 
             var idcript = Settings.IdCripCad;
             var informationsSave = await _informations.InformationSave(
-                "https://delivery.example/webservices/adiciona_informacoes_importantes", idcript, Id_Pedido_Temp,
+                GlobalClasses.GlobalVariablesClass.urlPrilarex + "adiciona_informacoes_importantes", idcript, Id_Pedido_Temp,
                 SubstituicaoProduto, DateDelivery, HourDelivery, Observacao);
 
             // A null response ends the flow silently.

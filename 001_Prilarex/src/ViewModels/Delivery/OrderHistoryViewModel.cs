@@ -243,7 +243,7 @@ namespace Prilarex.ViewModels.Delivery
             }
             else
             {
-                string url = "https://api.delivery.example/webservices/retorna_informacoes_pedido";
+                string url = GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_informacoes_pedido";
 
                 Response responorderhistory = await _orderHistoryService.GetOrderHistory(url, idcript, idpedido);
 

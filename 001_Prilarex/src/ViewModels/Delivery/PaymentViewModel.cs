@@ -307,7 +307,7 @@ namespace Prilarex.ViewModels.Delivery
             }
             else
             {
-                string url = "https://api.delivery.example/webservices/retorna_metodo_pagamento";
+                string url = GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_metodo_pagamento";
 
                 string idcript = Settings.IdCripCad;
                 Response responpayment = await _payment.GetReturnMethodPayment(url, idcript);
@@ -386,7 +386,7 @@ namespace Prilarex.ViewModels.Delivery
             }
             else
             {
-                string url = "https://api.delivery.example/webservices/adiciona_cartao_credito";
+                string url = GlobalClasses.GlobalVariablesClass.urlPrilarex + "adiciona_cartao_credito";
 
                 string idcript = Settings.IdCripCad;
                 // Sends the user key with the card data that was typed in.
@@ -459,7 +459,7 @@ namespace Prilarex.ViewModels.Delivery
             }
             else
             {
-                string url = "https://api.delivery.example/webservices/seleciona_metodo_pagamento";
+                string url = GlobalClasses.GlobalVariablesClass.urlPrilarex + "seleciona_metodo_pagamento";
 
                 string idcript = Settings.IdCripCad;
                 Response respselectmethod = await _payment.GetSelectMethodPayment(url, idcript, id_pedido, methodpayment);

@@ -105,7 +105,7 @@ namespace Prilarex.ViewModels.Delivery
             }
             else
             {
-                string url = "https://api.delivery.example/webservices/adiciona_cartao_credito";
+                string url = GlobalClasses.GlobalVariablesClass.urlPrilarex + "adiciona_cartao_credito";
 
                 string idcript = Settings.IdCripCad;
                 Response respadcartao = await _payment.AddCardCredit(url, idcript, Nome, CPF, Numero, Validade, CVC);

@@ -91,7 +91,7 @@ namespace Prilarex.ViewModels.Delivery
             IsRefreshing = true;
 
             string idcript = Settings.IdCripCad;
-            string url = "https://api.delivery.example/webservices/retorna_pedidos";
+            string url = GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_pedidos";
             Response responqueries = await _requestService.GetRequest(url, idcript);
 
             string mensagem = responqueries.Mensagem;

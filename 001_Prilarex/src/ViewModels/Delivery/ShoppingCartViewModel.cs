@@ -422,7 +422,7 @@ namespace Prilarex.ViewModels.Delivery
 
             string idCript = Settings.IdCripCad;
 
-            var result = await _shoppingCartService.GetListCompras("https://shop.example/webservices/retorna_lista_de_compras", idCript);
+            var result = await _shoppingCartService.GetListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_lista_de_compras", idCript);
 
             ShopListProducts = new ObservableCollection<ProdutoListaCompras>();
 
@@ -544,7 +544,7 @@ namespace Prilarex.ViewModels.Delivery
                     // so "007" is sent as "7".
                     int idConvertido = int.Parse(id);
                     var idcript = Settings.IdCripCad;
-                    var response = await _shoppingCartService.ExcluirItemListCompras("https://shop.example/webservices/remove_lista_de_compras", idcript, idConvertido.ToString());
+                    var response = await _shoppingCartService.ExcluirItemListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "remove_lista_de_compras", idcript, idConvertido.ToString());
                     // Any Message other than "true" ends without a toast or a refresh.
                     if (response.Message == "true")
                     {
@@ -566,7 +566,7 @@ namespace Prilarex.ViewModels.Delivery
 
             string idCript = Settings.IdCripCad;
 
-            await _shoppingCartService.AtualizarItemListaCompras("https://shop.example/webservices/atualiza_lista_de_compras", idCript, idConvertido.ToString(), qtd.ToString());
+            await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idCript, idConvertido.ToString(), qtd.ToString());
 
             LoadShoppingCart();
         }
@@ -578,13 +578,13 @@ namespace Prilarex.ViewModels.Delivery
             // ToString.
             double quantidade = all.Quantidade + 1;
             var idcript = Settings.IdCripCad;
-            var response = await _shoppingCartService.AtualizarItemListaCompras("https://shop.example/webservices/atualiza_lista_de_compras", idcript, idConvertido.ToString(), quantidade.ToString());
+            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), quantidade.ToString());
             if (response.Message == "true")
             {
                 UserDialogs.Instance.Toast("Produto(s) da lista atualizado com sucesso!", TimeSpan.FromSeconds(2));
                 // Only the totals and Count are refreshed here; the rows in ShopListProducts keep
                 // the quantities they had.
-                var result = await _shoppingCartService.GetListCompras("https://shop.example/webservices/retorna_lista_de_compras", idcript);
+                var result = await _shoppingCartService.GetListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_lista_de_compras", idcript);
                 string message = result.Mensagem;
                 string retorno = result.Retorno;
                 if (message == "false")
@@ -616,11 +616,11 @@ namespace Prilarex.ViewModels.Delivery
                 double quantidade = all.Quantidade - 1;
 
                 var idcript = Settings.IdCripCad;
-                var response = await _shoppingCartService.AtualizarItemListaCompras("https://shop.example/webservices/atualiza_lista_de_compras", idcript, idConvertido.ToString(), quantidade.ToString());
+                var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), quantidade.ToString());
                 if (response.Message == "true")
                 {
                     UserDialogs.Instance.Toast("Produto(s) da lista atualizado com sucesso!", TimeSpan.FromSeconds(2));
-                    var result = await _shoppingCartService.GetListCompras("https://shop.example/webservices/retorna_lista_de_compras", idcript);
+                    var result = await _shoppingCartService.GetListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_lista_de_compras", idcript);
                     string message = result.Mensagem;
                     string retorno = result.Retorno;
                     if (message == "false")
@@ -648,7 +648,7 @@ namespace Prilarex.ViewModels.Delivery
             if (confirmacao)
             {
                 var idcript = Settings.IdCripCad;
-                var response = await _shoppingCartService.DeleteListCompras("https://shop.example/webservices/limpa_toda_lista_de_compras", idcript);
+                var response = await _shoppingCartService.DeleteListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "limpa_toda_lista_de_compras", idcript);
                 // BolinhaFalse is sent before the reload, and the reload sends "BolinhaTrue" again
                 // if the service still returns products.
                 if (response.Message == "true")
@@ -674,11 +674,11 @@ namespace Prilarex.ViewModels.Delivery
             string gramas = grama.ToString().Replace(",", ".");
 
             var idcript = Settings.IdCripCad;
-            var response = await _shoppingCartService.AtualizarItemListaCompras("https://shop.example/webservices/atualiza_lista_de_compras", idcript, idConvertido.ToString(), gramas.ToString());
+            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), gramas.ToString());
             if (response.Message == "true")
             {
                 UserDialogs.Instance.Toast("Produto(s) da lista atualizado com sucesso!", TimeSpan.FromSeconds(2));
-                var result = await _shoppingCartService.GetListCompras("https://shop.example/webservices/retorna_lista_de_compras", idcript);
+                var result = await _shoppingCartService.GetListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_lista_de_compras", idcript);
                 string message = result.Mensagem;
                 string retorno = result.Retorno;
                 if (message == "false")
@@ -722,11 +722,11 @@ namespace Prilarex.ViewModels.Delivery
             string gramas = grama.ToString().Replace(",", ".");
 
             var idcript = Settings.IdCripCad;
-            var response = await _shoppingCartService.AtualizarItemListaCompras("https://shop.example/webservices/atualiza_lista_de_compras", idcript, idConvertido.ToString(), gramas.ToString());
+            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), gramas.ToString());
             if (response.Message == "true")
             {
                 UserDialogs.Instance.Toast("Produto(s) da lista atualizado com sucesso!", TimeSpan.FromSeconds(2));
-                var result = await _shoppingCartService.GetListCompras("https://shop.example/webservices/retorna_lista_de_compras", idcript);
+                var result = await _shoppingCartService.GetListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_lista_de_compras", idcript);
                 string message = result.Mensagem;
                 string retorno = result.Retorno;
                 if (message == "false")

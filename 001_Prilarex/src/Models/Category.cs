@@ -1,0 +1,9 @@
+namespace Prilarex.Models
+{
+    /// <summary>
+    /// The category of a Pie.
+    /// </summary>
+    public class Category
+    {
+    }
+}

@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Microsoft.AppCenter.Crashes;
+using Newtonsoft.Json;
+using Plugin.DeviceInfo.Abstractions;
+using Polly;
+using Prilarex.Contracts.Repository;
+using Prilarex.Exceptions;
+using Prilarex.Models;
+
+namespace Prilarex.Repository
+{
+    /// <summary>
+    /// Posts form-encoded requests to the back end and maps the JSON replies, in the style of the
+    /// delivery services. Members that nothing calls yet throw.
+    /// </summary>
+    public partial class GenericRepository : IGenericRepository
+    {
+        /// <summary>
+        /// Posts the fields with the back end's headers and reads the reply as T. Network errors
+        /// are retried like the delivery services do; 401 and 403 throw
+        /// ServiceAuthenticationException and any other failure HttpRequestExceptionEx.
+        /// </summary>
+        public static async Task<T> PostFormAsync<T>(string url, params (string Key, string Value)[] fields)
+        {
+            HttpClient client = new HttpClient();
+            client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
+            client.DefaultRequestHeaders.Add("Accept", "application/json");
+            client.DefaultRequestHeaders.Add("version", "3");
+            var form = new List<KeyValuePair<string, string>>();
+            foreach (var field in fields)
+                form.Add(new KeyValuePair<string, string>(field.Key, field.Value ?? string.Empty));
+
+            var response = await Policy.Handle<WebException>((ex) => true).
+                WaitAndRetryAsync(5, retryAttempt => TimeSpan.FromSeconds(Math.Pow(2, retryAttempt))).
+                ExecuteAsync(async () => await client.PostAsync(url, new FormUrlEncodedContent(form)));
+            var jsonresult = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
+            if (response.StatusCode == HttpStatusCode.Forbidden || response.StatusCode == HttpStatusCode.Unauthorized)
+                throw new ServiceAuthenticationException(jsonresult);
+            if (!response.IsSuccessStatusCode)
+                throw new HttpRequestExceptionEx(response.StatusCode, jsonresult);
+            return JsonConvert.DeserializeObject<T>(jsonresult);
+        }
+
+        /// <summary>
+        /// Wraps a reply in a Response with its mensagem; on any failure the error is reported and
+        /// null returned, as the callers expect.
+        /// </summary>
+        private static async Task<Response> PostResponseAsync<T>(string url, Func<T, Response> map, params (string Key, string Value)[] fields)
+        {
+            try
+            {
+                return map(await PostFormAsync<T>(url, fields));
+            }
+            catch (Exception ex)
+            {
+                Crashes.TrackError(ex, new Dictionary<string, string> { { "GenericRepository", url } });
+                return null;
+            }
+        }
+
+        public Task<Response> Register(string urlBase, string name, string cpf, string email, string dataBirth, string telephone, string gender, string cep) =>
+            PostResponseAsync<RegisterClass>(urlBase, r => new Response { IsSuccess = true, Mensagem = r.Mensagem, Result = r },
+                ("name", name), ("cpf", cpf), ("email", email), ("dataBirth", dataBirth), ("telephone", telephone), ("gender", gender), ("cep", cep));
+
+        public Task<Response> RegisterAgain(string urlBase, string email, string cpf, string dataBirth) =>
+            PostResponseAsync<LoginClass>(urlBase, r => new Response { IsSuccess = true, Mensagem = r.Mensagem, Result = r },
+                ("email", email), ("cpf", cpf), ("dataOfBirth", dataBirth));
+
+        public Task<T> GetAsync<T>(string uri, string authToken = "") => throw new NotImplementedException();
+        public Task<T> PostAsync<T>(string uri, T data, string authToken = "") => throw new NotImplementedException();
+        public Task<T> PutAsync<T>(string uri, T data, string authToken = "") => throw new NotImplementedException();
+        public Task DeleteAsync(string uri, string authToken = "") => throw new NotImplementedException();
+        public Task<R> PostAsync<T, R>(string uri, T data, string authToken = "") => throw new NotImplementedException();
+        public Task<Response> AddFace(string urlBase, string id_facebook, string name, string cpf, string email, string gender) => throw new NotImplementedException();
+        public Task<Response> DeleteAccount(string urlBase, string id_cript) => throw new NotImplementedException();
+        public Task<Response> AddMarket(string urlBase, List<string> dadoMercado, string id_cripts) => throw new NotImplementedException();
+        public Task<Response> MarketsAll(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
+        public Task<Response> GetMarketsLocation(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
+        public Task<Response> GetMarkets(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
+        public Task<Response> GetAllEnc(string urlBase, string id_cript) => throw new NotImplementedException();
+        public Task<Response> ClubesAsync(string urlBase, string idcript) => throw new NotImplementedException();
+        public Task<Response> LikeOffer(string urlBase, string id_cript, string id_tipo, string tipo) => throw new NotImplementedException();
+        public Task<Response> GetListSearchClube(string urlBase, string id_cript, string idClube, string pesquisa) => throw new NotImplementedException();
+        public Task<Response> RemoverClube(string urlBase, string idcript, string idClube) => throw new NotImplementedException();
+        public Task<Response> AddDataDevice(string urlBase, string idcript, string idDevice, string model, Platform platform, string version, string device_name, Version versionNumber, Idiom idiom, bool isdevice, string manufacturer, string appversion, string appbuild, string device_id_noti) => throw new NotImplementedException();
+        public Task<Response> GetAllAsync(string UrlBase, string id_cript) => throw new NotImplementedException();
+        public Task<Response> GetDataHome(string urlBase, string idCript) => throw new NotImplementedException();
+        public Task<Response> GetListSearch(string urlBase, string id_cript, string pesquisa) => throw new NotImplementedException();
+        public Task<Response> GetListSearch(string urlBase, string id_cript, string idEnc, string pesquisa) => throw new NotImplementedException();
+        public Task<Response> GetListSearchEnc(string urlBase, string id_cript, string idEnc, string pesquisa) => throw new NotImplementedException();
+        public Task<SearchClass> GetListSearchEncHome(string urlBase, string id_cript, string pesquisa) => throw new NotImplementedException();
+        public Task<DataClube> GetInfoClubes(string urlBase, string id_cript, string idClube) => throw new NotImplementedException();
+        public Task<DataClube> Remover(string urlBase, string id_cript, string id_clube) => throw new NotImplementedException();
+        public Task<DataClube> ParticiparClube(string urlBase, string id_cript, string id_clube) => throw new NotImplementedException();
+        public Task<OfertasDiaClass> GetAllListaDia(string url, string idcript) => throw new NotImplementedException();
+        public Task<Response> GelAllNotifications(string urlBase, string idCript) => throw new NotImplementedException();
+        public Task<Response> GetAllDiscountBarCode(string UrlBase, string id_cript, string id_cupom) => throw new NotImplementedException();
+        public Task<Response> GetPersonOffer(string urlBase, string id_cript) => throw new NotImplementedException();
+        public Task<Response> PostActiveOffer(string urlBase, string id_cript, string id_offer) => throw new NotImplementedException();
+        public Task<Response> GetAllOffers(string urlBase, string id_cript, string pesquisa) => throw new NotImplementedException();
+        public Task<SearchClass> GetAllOffersSearch(string urlBase, string id_cript, string pesquisa) => throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in for Rg.Plugins.Popup.Extensions' NavigationExtension: popup calls on INavigation, handed to PopupNavigation.
+using System.Threading.Tasks;
+using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+
+namespace Rg.Plugins.Popup.Extensions
+{
+    public static class NavigationExtension
+    {
+        public static Task PushPopupAsync(this INavigation sender, PopupPage page, bool animate = true) =>
+            PopupNavigation.Instance.PushAsync(page, animate);
+
+        public static Task PopAllPopupAsync(this INavigation sender, bool animate = true) =>
+            PopupNavigation.Instance.PopAllAsync(animate);
+    }
+}

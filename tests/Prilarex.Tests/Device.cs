@@ -1,0 +1,59 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using AndroidHost;
+using Prilarex.Droid;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Prilarex.Tests
+{
+    /// <summary>
+    /// Starts the back end's stand-in once on a free loopback port, and phones running MainActivity
+    /// against it, each on its own fresh data folder unless one is given.
+    /// </summary>
+    public static class Device
+    {
+        static readonly Process server;
+
+        static Device()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var root = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "Prilarex.sln")))
+                root = Path.GetDirectoryName(root.TrimEnd('/'));
+            var configuration = Path.GetFileName(Path.GetDirectoryName(AppContext.BaseDirectory.TrimEnd('/')));
+            var dll = Path.Combine(root, "stubs/Server/bin", configuration, "net10.0/Server.dll");
+            server = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --urls http://127.0.0.1:{port}")
+            {
+                RedirectStandardOutput = true,
+            });
+            server.BeginOutputReadLine();
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => server.Kill();
+            var started = Stopwatch.StartNew();
+            while (true)
+            {
+                try { new TcpClient("127.0.0.1", port).Dispose(); break; }
+                catch (SocketException) when (started.Elapsed < TimeSpan.FromSeconds(30)) { System.Threading.Thread.Sleep(100); }
+            }
+            Environment.SetEnvironmentVariable("PRILAREX_URL", $"http://127.0.0.1:{port}/webservices/");
+        }
+
+        public static string NewDataFolder() => Directory.CreateTempSubdirectory("prilarex").FullName;
+
+        /// <summary>Launches the app on a phone whose data folder is the one given, or a new one.</summary>
+        public static Phone Start(out string screen, string dataFolder = null)
+        {
+            Environment.SetEnvironmentVariable("PRILAREX_DATA", dataFolder ?? NewDataFolder());
+            var phone = new Phone(() => new MainActivity());
+            screen = phone.Start();
+            return phone;
+        }
+    }
+}
