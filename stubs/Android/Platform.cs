@@ -1,5 +1,5 @@
 // Stand-in for the rest of Mono.Android and Google Play services that the app calls: the log (to
-// the console's error stream), permissions, speech, Bluetooth and Play services availability.
+// the console's error stream), permissions, settings screens, speech, Bluetooth and Play services availability.
 using System;
 
 namespace Android
@@ -13,6 +13,14 @@ namespace Android
             public const string Bluetooth = "android.permission.BLUETOOTH";
             public const string AccessNotificationPolicy = "android.permission.ACCESS_NOTIFICATION_POLICY";
         }
+    }
+}
+
+namespace Android.Provider
+{
+    public static class Settings
+    {
+        public const string ActionLocationSourceSettings = "android.settings.LOCATION_SOURCE_SETTINGS";
     }
 }
 

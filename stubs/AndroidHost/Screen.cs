@@ -227,6 +227,10 @@ namespace AndroidHost
                     foreach (var child in ((IElementController)layout).LogicalChildren)
                         Walk(child, tap, gesture, lines);
                     break;
+                case Xamarin.Forms.GoogleMaps.Map map:
+                    Target(map, null, tap);
+                    foreach (var pin in map.Pins) lines.Add("(pin) " + pin.Label);
+                    break;
                 default:
                     var shown = element.GetType().GetProperty("Text")?.GetValue(element) as string;
                     Show(lines, element, shown, tap, shown);

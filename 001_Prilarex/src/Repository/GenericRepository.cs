@@ -5,6 +5,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Microsoft.AppCenter.Crashes;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Plugin.DeviceInfo.Abstractions;
 using Polly;
 using Prilarex.Contracts.Repository;
@@ -76,11 +77,14 @@ namespace Prilarex.Repository
         public Task DeleteAsync(string uri, string authToken = "") => throw new NotImplementedException();
         public Task<R> PostAsync<T, R>(string uri, T data, string authToken = "") => throw new NotImplementedException();
         public Task<Response> AddFace(string urlBase, string id_facebook, string name, string cpf, string email, string gender) => throw new NotImplementedException();
-        public Task<Response> DeleteAccount(string urlBase, string id_cript) => throw new NotImplementedException();
+        public Task<Response> DeleteAccount(string urlBase, string id_cript) =>
+            PostResponseAsync<Response>(urlBase, r => new Response { IsSuccess = r.Mensagem == "true", Mensagem = r.Mensagem, Retorno = r.Retorno }, ("id_cript", id_cript));
         public Task<Response> AddMarket(string urlBase, List<string> dadoMercado, string id_cripts) => throw new NotImplementedException();
         public Task<Response> MarketsAll(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
         public Task<Response> GetMarketsLocation(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
-        public Task<Response> GetMarkets(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
+        public Task<Response> GetMarkets(string urlBase, string idCript, string latitude, string longitude) =>
+            PostResponseAsync<JObject>(urlBase, r => new Response { IsSuccess = true, Mensagem = (string)r["mensagem"], MarketCollection = r["mercados"]?.ToObject<List<MercadosClass.Mercado>>() },
+                ("id_cript", idCript), ("latitude", latitude), ("longitude", longitude));
         public Task<Response> GetAllEnc(string urlBase, string id_cript) => throw new NotImplementedException();
         public Task<Response> ClubesAsync(string urlBase, string idcript) => throw new NotImplementedException();
         public Task<Response> LikeOffer(string urlBase, string id_cript, string id_tipo, string tipo) => throw new NotImplementedException();
@@ -97,7 +101,8 @@ namespace Prilarex.Repository
         public Task<DataClube> Remover(string urlBase, string id_cript, string id_clube) => throw new NotImplementedException();
         public Task<DataClube> ParticiparClube(string urlBase, string id_cript, string id_clube) => throw new NotImplementedException();
         public Task<OfertasDiaClass> GetAllListaDia(string url, string idcript) => throw new NotImplementedException();
-        public Task<Response> GelAllNotifications(string urlBase, string idCript) => throw new NotImplementedException();
+        public Task<Response> GelAllNotifications(string urlBase, string idCript) =>
+            PostResponseAsync<NotificationClass>(urlBase, r => new Response { IsSuccess = true, Mensagem = r.Mensagem, NotificationCollection = r.Mensagem == "true" ? r.Notificacoes : null }, ("id_cript", idCript));
         public Task<Response> GetAllDiscountBarCode(string UrlBase, string id_cript, string id_cupom) => throw new NotImplementedException();
         public Task<Response> GetPersonOffer(string urlBase, string id_cript) => throw new NotImplementedException();
         public Task<Response> PostActiveOffer(string urlBase, string id_cript, string id_offer) => throw new NotImplementedException();

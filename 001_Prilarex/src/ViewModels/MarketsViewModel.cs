@@ -9,10 +9,8 @@ using Acr.UserDialogs;
 using Prilarex.Contracts.Services.General;
 using Prilarex.Helpers;
 using Prilarex.Models;
-using Prilarex.Models.MercadosClass;
+using static Prilarex.Models.MercadosClass;
 using Prilarex.Services.BaseChacheService;
-using Prilarex.Services.BaseNetService;
-using Prilarex.Services.BaseNetService.Dto;
 using Prilarex.Services.Market;
 using Prilarex.ViewModels.Base;
 using Prilarex.Views;
@@ -303,6 +301,7 @@ namespace Prilarex.ViewModels
         /// </summary>
         private async void GoDetailMarket(Mercado data)
         {
+            if (data == null) return;
             Mercado local = data;
             await _navigationService.NavigateToAsync<MarketDetailViewModel>(local);
         }

@@ -1,6 +1,5 @@
 using Prilarex.Models;
-using Prilarex.Models.MercadosClass;
-using Prilarex.ViewModels.Common;
+using static Prilarex.Models.MercadosClass;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
@@ -16,15 +15,9 @@ namespace Prilarex.Views
         public MarketDetailView()
         {
             InitializeComponent();
-        }
 
-        /*Message Center */
-        //Marca no mapa o mercado recebido
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-            // Only messages sent while the page is showing are received; one sent before
-            // OnAppearing runs never places a pin.
+            /*Message Center */
+            //Marca no mapa o mercado recebido
             MessagingCenter.Subscribe<Mercado>(this, "PinMapMarket", (tappedMercado) =>
             {
                 pinPrilarex = new Pin
@@ -50,8 +43,7 @@ namespace Prilarex.Views
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
-            // Pairs with the OnAppearing subscription, so each reappearance does not add another
-            // handler that would drop duplicate pins.
+            // Ends the constructor's subscription, so a later market's message places no pin here.
             MessagingCenter.Unsubscribe<Mercado>(this, "PinMapMarket");
         }
     }
