@@ -18,7 +18,7 @@ namespace Prilarex.ViewModels
     /// View model for received notifications. Loading starts from the constructor, and the cache is
     /// consulted before the service.
     /// </summary>
-    public class NotificationViewModel : ViewModelBase
+    public class NotificationViewModel : ViewModelBase, INotifyPropertyChanged
     {
         public ObservableCollection<NotificationClasses> _notifications;
 
