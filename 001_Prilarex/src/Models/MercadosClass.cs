@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Newtonsoft.Json;
 
 namespace Prilarex.Models
@@ -7,6 +8,12 @@ namespace Prilarex.Models
     /// </summary>
     public class MercadosClass
     {
+        [JsonProperty(PropertyName = "mensagem")]
+        public string Mensagem { get; set; }
+
+        [JsonProperty(PropertyName = "mercados")]
+        public List<Mercado> Mercados { get; set; }
+
         public class Mercado
         {
             [JsonProperty(PropertyName = "id")]
@@ -68,6 +75,9 @@ namespace Prilarex.Models
 
             [JsonProperty(PropertyName = "ativo")]
             public bool Ativo { get; set; }
+
+            [JsonProperty(PropertyName = "mensagem")]
+            public string Mensagem { get; set; }
 
             [JsonProperty(PropertyName = "codigo")]
             public int Codigo { get; set; }

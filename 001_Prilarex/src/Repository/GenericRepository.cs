@@ -77,10 +77,7 @@ namespace Prilarex.Repository
         public Task<R> PostAsync<T, R>(string uri, T data, string authToken = "") => throw new NotImplementedException();
         public Task<Response> AddFace(string urlBase, string id_facebook, string name, string cpf, string email, string gender) => throw new NotImplementedException();
         public Task<Response> DeleteAccount(string urlBase, string id_cript) => throw new NotImplementedException();
-        public Task<Response> AddMarket(string urlBase, List<string> dadoMercado, string id_cripts) => throw new NotImplementedException();
         public Task<Response> MarketsAll(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
-        public Task<Response> GetMarketsLocation(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
-        public Task<Response> GetMarkets(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
         public Task<Response> GetAllEnc(string urlBase, string id_cript) => throw new NotImplementedException();
         public Task<Response> ClubesAsync(string urlBase, string idcript) => throw new NotImplementedException();
         public Task<Response> LikeOffer(string urlBase, string id_cript, string id_tipo, string tipo) => throw new NotImplementedException();

@@ -1,13 +1,10 @@
 using Prilarex.Contracts.Repository;
 using Prilarex.Contracts.Services.General;
-using Prilarex.Contracts.Services.Persistence;
 using Prilarex.CustomControls;
 using Prilarex.Helpers;
 using Prilarex.Models;
 using Prilarex.Repository;
-using Prilarex.Services.Connectivity;
 using Prilarex.Services.General;
-using Prilarex.Services.Persistence;
 using Prilarex.ViewModels;
 using System;
 using System.Collections.Generic;
@@ -15,7 +12,6 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using static Prilarex.GlobalClasses.GlobalVariablesClass;
-using static Prilarex.Models.DadosRegistroClass;
 
 namespace Prilarex.Views
 {
@@ -50,7 +46,7 @@ namespace Prilarex.Views
 
             string idLoja = lojaCheck.Id;
             string nomeLoja = lojaCheck.Nome;
-            string ativo = lojaCheck.Ativo;
+            string ativo = lojaCheck.Ativo.ToString();
 
             if (checkBox.IsChecked)
             {
@@ -67,15 +63,15 @@ namespace Prilarex.Views
         }
         public void AddListaCheck(object sender, EventArgs e)
         {
-            var checkBox = (CheckBoxs)sender;
+            var checkBox = (Plugin.InputKit.Shared.Controls.CheckBox)sender;
 
-            var isChecked = checkBox.Checked;
+            var isChecked = checkBox.IsChecked;
 
             MercadosClass.Mercado parceiroCheck = checkBox.CommandParameter as MercadosClass.Mercado;
 
             string idparceiro = parceiroCheck.Id;
             string nomeParceiro = parceiroCheck.Nome;
-            string ativo = parceiroCheck.Ativo;
+            string ativo = parceiroCheck.Ativo.ToString();
 
             if (isChecked)
             {
