@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using AndroidHost;
@@ -54,6 +56,26 @@ namespace Prilarex.Tests
             var phone = new Phone(() => new MainActivity());
             screen = phone.Start();
             return phone;
+        }
+
+        /// <summary>Launches the app on a new (or the given) data folder and, as a new customer would, registers with a
+        /// unique e-mail and CPF, passes the help guide and saves the first market; the phone is left on the main page's route.</summary>
+        public static Phone StartRegistered(out string screen, string dataFolder = null)
+        {
+            var phone = Start(out screen, dataFolder);
+            foreach (var line in new[] { "type Nome Cliente Teste", "type CPF " + NewCpf(), $"type E-mail {Guid.NewGuid():N}@example.com",
+                "type CEP 01310100", "tap toggleAccept", "tap Entrar", "OK", "tap Continuar", "tap ☐", "tap Salvar" })
+                screen = phone.Send(line);
+            return phone;
+        }
+
+        /// <summary>A new CPF with valid check digits.</summary>
+        internal static string NewCpf()
+        {
+            var digits = new List<int>();
+            while (digits.Count < 9) digits.Add(Random.Shared.Next(10));
+            while (digits.Count < 11) digits.Add(digits.Select((d, i) => d * (digits.Count + 1 - i)).Sum() * 10 % 11 % 10);
+            return string.Concat(digits);
         }
     }
 }
