@@ -62,7 +62,6 @@ namespace Prilarex.Tests
                 ("type CEP 01310100", "Você deve aceitar o Termo de Uso"),
                 ("tap toggleAccept", "Verifique sua conexão com a internet."),
                 ("type CPF 12345678900", "CPF Inválido"),
-                ("type CPF 52998224725", "Este CPF já está cadastrado."),
                 ("type CPF " + Device.NewCpf(), "Este e-mail já está cadastrado."),
             };
             foreach (var step in steps)
@@ -78,10 +77,23 @@ namespace Prilarex.Tests
         }
 
         [Fact]
-        public void SignInAgainRefusesUnknownAndSignsInKnownCustomer()
+        public void SecondRegistrationWithSameCpfRefusedThenSignInAgain()
         {
+            var cpf = Device.NewCpf();
+            var email = $"{Guid.NewGuid():N}@example.com";
+            var phone = Device.Start(out var screen);
+            foreach (var line in new[] { "type Nome Ana Lima", "type CPF " + cpf, "type E-mail " + email, "type CEP 01310100", "tap toggleAccept" })
+                phone.Send(line);
+            Assert.Contains("Cadastro efetuado com sucesso!", phone.Send("tap Entrar"));
+            phone.Send("OK");
+            phone.Stop();
+
             var data = Device.NewDataFolder();
-            var phone = Device.Start(out var screen, data);
+            phone = Device.Start(out screen, data);
+            foreach (var line in new[] { "type Nome Ana Lima", "type CPF " + cpf, "type E-mail outra." + email, "type CEP 01310100", "tap toggleAccept" })
+                phone.Send(line);
+            Assert.Contains("Este CPF já está cadastrado.", phone.Send("tap Entrar"));
+            phone.Send("OK");
             Assert.Contains("Login", phone.Send("tap Já sou cadastrado"));
             var console = Console.Out;
             var opened = new StringWriter();
@@ -92,10 +104,10 @@ namespace Prilarex.Tests
             Assert.Contains("Preencher todos os campos", phone.Send("tap Entrar"));
             phone.Send("OK");
             phone.Send("type E-mail ninguem@example.com");
-            phone.Send("type CPF 52998224725");
+            phone.Send("type CPF " + cpf);
             Assert.Contains("Não encontramos um cadastro com este e-mail e CPF.", phone.Send("tap Entrar"));
             phone.Send("OK");
-            phone.Send("type E-mail maria.souza@exemplo.com.br");
+            phone.Send("type E-mail " + email);
             Assert.Contains("Login realizado com sucesso!", phone.Send("tap Entrar"));
             Assert.Contains("Guia de ajuda", phone.Send("OK"));
             Assert.Contains("\"idcript\"", Stored(data));
