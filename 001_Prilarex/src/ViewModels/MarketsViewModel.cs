@@ -9,7 +9,7 @@ using Acr.UserDialogs;
 using Prilarex.Contracts.Services.General;
 using Prilarex.Helpers;
 using Prilarex.Models;
-using Prilarex.Models.MercadosClass;
+using static Prilarex.Models.MercadosClass;
 using Prilarex.Services.BaseChacheService;
 using Prilarex.Services.BaseNetService;
 using Prilarex.Services.BaseNetService.Dto;

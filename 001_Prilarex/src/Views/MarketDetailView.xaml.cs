@@ -1,5 +1,5 @@
 using Prilarex.Models;
-using Prilarex.Models.MercadosClass;
+using static Prilarex.Models.MercadosClass;
 using Prilarex.ViewModels.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;

@@ -5,7 +5,7 @@ using Prilarex.GlobalClasses;
 using Prilarex.Helpers;
 using Prilarex.Interfaces;
 using Prilarex.Models;
-using Prilarex.Models.MercadosClass;
+using static Prilarex.Models.MercadosClass;
 using Prilarex.Services.BaseChacheService;
 using Prilarex.Services.Market;
 using Plugin.Geolocator;
