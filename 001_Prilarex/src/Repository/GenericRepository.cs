@@ -5,7 +5,6 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Microsoft.AppCenter.Crashes;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using Plugin.DeviceInfo.Abstractions;
 using Polly;
 using Prilarex.Contracts.Repository;
@@ -79,12 +78,7 @@ namespace Prilarex.Repository
         public Task<Response> AddFace(string urlBase, string id_facebook, string name, string cpf, string email, string gender) => throw new NotImplementedException();
         public Task<Response> DeleteAccount(string urlBase, string id_cript) =>
             PostResponseAsync<Response>(urlBase, r => new Response { IsSuccess = r.Mensagem == "true", Mensagem = r.Mensagem, Retorno = r.Retorno }, ("id_cript", id_cript));
-        public Task<Response> AddMarket(string urlBase, List<string> dadoMercado, string id_cripts) => throw new NotImplementedException();
         public Task<Response> MarketsAll(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
-        public Task<Response> GetMarketsLocation(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
-        public Task<Response> GetMarkets(string urlBase, string idCript, string latitude, string longitude) =>
-            PostResponseAsync<JObject>(urlBase, r => new Response { IsSuccess = true, Mensagem = (string)r["mensagem"], MarketCollection = r["mercados"]?.ToObject<List<MercadosClass.Mercado>>() },
-                ("id_cript", idCript), ("latitude", latitude), ("longitude", longitude));
         public Task<Response> GetAllEnc(string urlBase, string id_cript) => throw new NotImplementedException();
         public Task<Response> ClubesAsync(string urlBase, string idcript) => throw new NotImplementedException();
         public Task<Response> LikeOffer(string urlBase, string id_cript, string id_tipo, string tipo) => throw new NotImplementedException();

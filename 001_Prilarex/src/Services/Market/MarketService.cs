@@ -8,7 +8,7 @@ using Prilarex.Repository;
 namespace Prilarex.Services.Market
 {
     /// <summary>
-    /// The markets, forwarded to the repository.
+    /// Markets, forwarded to the repository. Only the called members are written.
     /// </summary>
     public class MarketService : IMarket
     {
