@@ -1,0 +1,242 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using AndroidHost;
+using Newtonsoft.Json.Linq;
+using Prilarex.Bootstrap;
+using Prilarex.Contracts.Services.General;
+using Prilarex.ViewModels;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+
+namespace Prilarex.Tests
+{
+    /// <summary>Markets and a market's detail, notifications and the profile, opened from the menu by a registered customer.</summary>
+    public class MarketsProfileTests
+    {
+        static readonly Dictionary<string, Type> menu = new Dictionary<string, Type>
+        {
+            ["Mercados"] = typeof(MarketsViewModel),
+            ["Notificações"] = typeof(NotificationViewModel),
+            ["Meu Perfil"] = typeof(ProfileViewModel),
+        };
+
+        /// <summary>Opens a menu entry and returns what the device printed (toasts) and the screen.</summary>
+        static string Open(Phone phone, string entry) => Printed(() =>
+        {
+            UiThread.Main.Post(() => AppContainer.Resolve<INavigationService>().NavigateToAsync(menu[entry]));
+            return phone.Send("");
+        });
+
+        /// <summary>What the device printed on its console (toasts, opened addresses) while the action ran, then the screen it returned.</summary>
+        static string Printed(Func<string> action)
+        {
+            var console = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                var screen = action();
+                return output + screen;
+            }
+            finally { Console.SetOut(console); }
+        }
+
+        /// <summary>Runs with the device's settings given (position, network, photo), put back afterwards.</summary>
+        static void With(string name, string value, Action action)
+        {
+            var before = Environment.GetEnvironmentVariable(name);
+            Environment.SetEnvironmentVariable(name, value);
+            try { action(); }
+            finally { Environment.SetEnvironmentVariable(name, before); }
+        }
+
+        static string Customer(string dataFolder) =>
+            (string)JObject.Parse(File.ReadAllText(Path.Combine(dataFolder, "PropertyStore.json")))["idcript"]["value"];
+
+        /// <summary>The customer's profile as the back end keeps it.</summary>
+        static JObject Profile(string customer)
+        {
+            using var client = new HttpClient();
+            var reply = client.PostAsync(Environment.GetEnvironmentVariable("PRILAREX_URL") + "meu_perfil",
+                new FormUrlEncodedContent(new Dictionary<string, string> { ["id_cript"] = customer })).Result;
+            return JObject.Parse(reply.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void MarketsByDistanceWithPinsThenDetailWithPinAndSite()
+        {
+            With("PRILAREX_POSITION", "-23.60,-46.66", () =>
+            {
+                var phone = Device.StartRegistered(out _);
+                var screen = Open(phone, "Mercados");
+                Assert.Contains("3 próximos a você", screen);
+                Assert.Contains("(pin) Você está aqui", screen);
+                Assert.True(screen.IndexOf("- 0,5 km | Prilarex Moema") < screen.IndexOf("- 4,3 km | Prilarex Paulista"), screen);
+                screen = phone.Send("tap Prilarex Moema");
+                foreach (var shown in new[] { "Prilarex Moema", "Segundas à Sextas 07:00 às 23:00", "moema@prilarex.example", "(11) 3000-2900", "Av. Ibirapuera, 2900 - Moema São Paulo", "(pin) Prilarex Moema" })
+                    Assert.Contains(shown, screen);
+                Assert.Matches("(Aberto|Fechado) Ir para o Site", screen);
+                Assert.Contains("[open] https://prilarex.example/lojas/moema", Printed(() => phone.Send("tap Ir para o Site")));
+                Assert.Contains("3 próximos a você", phone.Send("back"));
+                phone.Stop();
+            });
+        }
+
+        [Fact]
+        public void MarketsWithoutPositionAskForLocationAndListUnordered()
+        {
+            var phone = Device.StartRegistered(out _);
+            var screen = Open(phone, "Mercados");
+            Assert.Contains("== activity: android.settings.LOCATION_SOURCE_SETTINGS ==", screen);
+            screen = phone.Send("back");
+            phone.Stop();
+            Assert.Contains("(pin) Prilarex Paulista", screen);
+            Assert.DoesNotContain("Você está aqui", screen);
+            Assert.Contains("- Prilarex Paulista | Av. Paulista, 1500 - Bela Vista", screen);
+            Assert.DoesNotContain(" km |", screen);
+        }
+
+        [Fact]
+        public void NotificationsListed()
+        {
+            var phone = Device.StartRegistered(out _);
+            var screen = Open(phone, "Notificações");
+            phone.Stop();
+            Assert.Contains("- Novo encarte | O Encarte da Semana já está disponível no app. 02/06/2025", screen);
+            Assert.Contains("- Festival da Padaria |", screen);
+            Assert.DoesNotContain("Nenhuma notificação recebida!", screen);
+        }
+
+        [Fact]
+        public void OfflineMarketsNotificationsAndProfileComeFromTheCache()
+        {
+            var data = Device.NewDataFolder();
+            Phone phone = null;
+            With("PRILAREX_POSITION", "-23.56,-46.65", () =>
+            {
+                phone = Device.StartRegistered(out _, data);
+                Open(phone, "Mercados");
+            });
+            Open(phone, "Notificações");
+            Assert.Contains("Cliente Teste", Open(phone, "Meu Perfil"));
+            phone.Stop();
+
+            With("PRILAREX_OFFLINE", "1", () =>
+            {
+                phone = Device.Start(out _, data);
+                var markets = Open(phone, "Mercados");
+                phone.Send("back");
+                var notifications = Open(phone, "Notificações");
+                var profile = Open(phone, "Meu Perfil");
+                phone.Stop();
+                Assert.Contains("[toast] Sem Conexão com a Internet !", markets);
+                Assert.Contains("- 0,6 km | Prilarex Paulista", markets);
+                Assert.Contains("[toast] Sem Conexão com a Internet !", notifications);
+                Assert.Contains("- Novo encarte |", notifications);
+                Assert.Contains("[toast] Sem Conexão com a Internet !", profile);
+                Assert.Contains("Olá, Cliente", profile);
+            });
+        }
+
+        [Fact]
+        public void ProfileChecksInOrderThenBackEndRefusalThenUpdate()
+        {
+            var data = Device.NewDataFolder();
+            var phone = Device.StartRegistered(out _, data);
+            var screen = Open(phone, "Meu Perfil");
+            Assert.Contains("Olá, Cliente", screen);
+            Assert.Contains("[: Cliente Teste]", screen);
+            var email = Guid.NewGuid().ToString("N") + "@example.com";
+            (string Line, string Message)[] steps =
+            {
+                ("type txtDataNasc ", "Você deve inserir sua data de Nascimento"),
+                ("type txtDataNasc 01021990", "Você deve inserir seu Telefone"),
+                ("type txtCelular 11988", "Digite um telefone válido, ex:(11)98800-0088"),
+                ("type txtCelular (11)98800-0088", null),
+                ("type txtEmail ", "Você deve inserir seu Email"),
+                ("type txtEmail " + email, "Você deve escolher o Genero"),
+                ("pick Escolha o Gênero Outros", null),
+                ("type txtNome ", "Informe nome e e-mail."),
+                ("type txtNome Cliente Novo", "Atualizado com Sucesso!"),
+            };
+            foreach (var (line, message) in steps)
+            {
+                phone.Send(line);
+                if (message == null) continue;
+                Assert.Contains(message, phone.Send("tap Atualizar"));
+                phone.Send("OK");
+            }
+            phone.Stop();
+            var profile = Profile(Customer(data));
+            Assert.Equal("Cliente Novo", (string)profile["nome"]);
+            Assert.Equal("01/02/1990", (string)profile["data_nasc"]);
+            Assert.Equal("3", (string)profile["genero"]);
+            Assert.Equal(email, (string)profile["email"]);
+            Assert.Equal("(11)98800-0088", (string)profile["celular"]);
+        }
+
+        [Fact]
+        public void ProfileNameCheckWhenOfflineWithNothingCached()
+        {
+            var data = Device.NewDataFolder();
+            Device.StartRegistered(out _, data).Stop();
+            With("PRILAREX_OFFLINE", "1", () =>
+            {
+                var phone = Device.Start(out _, data);
+                Open(phone, "Meu Perfil");
+                var screen = phone.Send("tap Atualizar");
+                phone.Stop();
+                Assert.Contains("Você deve inserir seu Nome.", screen);
+            });
+        }
+
+        [Fact]
+        public void ProfilePhotoFromGalleryAndCameraIsStoredAndCancelledPhotoIsNot()
+        {
+            var data = Device.NewDataFolder();
+            var phone = Device.StartRegistered(out _, data);
+            var customer = Customer(data);
+            Open(phone, "Meu Perfil");
+            Assert.Contains("[Galeria]", phone.Send("tap Alterar Foto"));
+            phone.Send("tap Galeria");
+            Assert.True(string.IsNullOrEmpty((string)Profile(customer)["foto"]));
+
+            var photo = Path.Combine(data, "photo.png");
+            File.WriteAllBytes(photo, new byte[] { 0x89, 0x50, 0x4E, 0x47, 1, 2, 3 });
+            With("PRILAREX_PHOTO", photo, () =>
+            {
+                phone.Send("tap Alterar Foto");
+                phone.Send("tap Galeria");
+                var gallery = (string)Profile(customer)["foto"];
+                Assert.Contains("/webservices/foto/" + customer, gallery);
+                using var client = new HttpClient();
+                Assert.Equal(File.ReadAllBytes(photo), client.GetByteArrayAsync(gallery).Result);
+
+                Assert.Contains("[Câmera]", phone.Send("tap camerabranca.svg"));
+                phone.Send("tap Câmera");
+                Assert.NotEqual(gallery, (string)Profile(customer)["foto"]);
+            });
+            phone.Stop();
+        }
+
+        [Fact]
+        public void DeleteAccountAfterConfirmOpensRegistration()
+        {
+            var data = Device.NewDataFolder();
+            var phone = Device.StartRegistered(out _, data);
+            var customer = Customer(data);
+            Open(phone, "Meu Perfil");
+            Assert.Contains("[Excluir Conta]", phone.Send("tap Excluir Cadastro"));
+            Assert.Contains("[Excluir Cadastro]", phone.Send("Cancelar"));
+            Assert.Equal("true", (string)Profile(customer)["mensagem"]);
+            phone.Send("tap Excluir Cadastro");
+            var screen = phone.Send("Excluir Conta");
+            phone.Stop();
+            Assert.Contains("Crie sua conta", screen);
+            Assert.Equal("Cliente não encontrado.", (string)Profile(customer)["retorno"]);
+            Assert.DoesNotContain("idcript", File.ReadAllText(Path.Combine(data, "PropertyStore.json")));
+        }
+    }
+}
