@@ -1,6 +1,6 @@
 // Stand-in for Xamarin.Forms' Android Forms.Init: gives Xamarin.Forms the platform services of an Android phone
 // (the UI thread, timers, the ticker, named sizes, opening uris), the system styles, the store of
-// Application.Properties in the app's data folder, and hands page alerts to the device.
+// Application.Properties and the app's files in the app's data folder, and hands page alerts to the device.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -100,10 +100,23 @@ namespace Xamarin.Forms.Platform.Android
                 return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(input))).Replace("-", "").ToLowerInvariant();
         }
 
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
+        public IIsolatedStorageFile GetUserStoreForApplication() => new AndroidIsolatedStorageFile();
 
         // No native views are drawn, so there is nothing native to measure.
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest();
+    }
+
+    /// <summary>The app's own files (the image cache of UriImageSource) in a folder of its data folder.</summary>
+    class AndroidIsolatedStorageFile : IIsolatedStorageFile
+    {
+        static string FullPath(string path) => Path.Combine(global::Android.App.Application.Context.FilesDir.AbsolutePath, "IsolatedStorage", path);
+
+        public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(FullPath(path)));
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(FullPath(path)));
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(FullPath(path)));
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(FullPath(path))));
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => OpenFileAsync(path, mode, access, FileShare.None);
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(new FileStream(FullPath(path), mode, access, share));
     }
 
     /// <summary>Drives animations from the UI thread at about 60 frames a second while any runs.</summary>

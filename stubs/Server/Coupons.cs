@@ -55,9 +55,9 @@ static class Coupons
                 mensagem = customer.Compras.Count > 0 ? "true" : "false",
                 usuario = new[]
                 {
-                    new { foto = customer.Foto, nome = customer.Nome, pontuacao = Points(customer).ToString(), economia = Store.Money(customer.Compras.Sum(c => c.Economia)) }
+                    new { foto = customer.Foto, nome = customer.Nome, pontuacao = Points(customer).ToString(), economia = Savings(customer) }
                 },
-                compras = customer.Compras.Select(c => new
+                compras = customer.Compras.Count == 0 ? null : customer.Compras.Select(c => new
                 {
                     id = c.Id,
                     nome = c.Nome,
@@ -72,6 +72,9 @@ static class Coupons
     }
 
     public static int Points(Customer customer) => customer.Compras.Sum(c => (int)c.Valor);
+
+    static string Savings(Customer customer) =>
+        customer.Compras.Count == 0 ? "0" : customer.Compras.Sum(c => c.Economia).ToString("N2", Store.Brazil);
 
     static string Status(Coupon coupon) =>
         coupon.Utilizado ? "Utilizado"

@@ -65,13 +65,13 @@ namespace Prilarex.Models
         /// <summary>
         /// Guarda a cada linha da pontuação gerada pelas compras 
         /// </summary>
-        [JsonProperty(PropertyName = "id")]
+        [JsonProperty(PropertyName = "economia")]
         public string Economia { get; set; }
 
         /// <summary>
         /// Guarda a cada linha da pontuação gerada pelas compras 
         /// </summary>
-        [JsonProperty(PropertyName = "economia")]
+        [JsonProperty(PropertyName = "id")]
         public string Id { get; set; }
 
         /// <summary>

@@ -87,7 +87,6 @@ namespace Prilarex.Repository
         public Task<Response> GetListSearchClube(string urlBase, string id_cript, string idClube, string pesquisa) => throw new NotImplementedException();
         public Task<Response> RemoverClube(string urlBase, string idcript, string idClube) => throw new NotImplementedException();
         public Task<Response> AddDataDevice(string urlBase, string idcript, string idDevice, string model, Platform platform, string version, string device_name, Version versionNumber, Idiom idiom, bool isdevice, string manufacturer, string appversion, string appbuild, string device_id_noti) => throw new NotImplementedException();
-        public Task<Response> GetAllAsync(string UrlBase, string id_cript) => throw new NotImplementedException();
         public Task<Response> GetDataHome(string urlBase, string idCript) => throw new NotImplementedException();
         public Task<Response> GetListSearch(string urlBase, string id_cript, string pesquisa) => throw new NotImplementedException();
         public Task<Response> GetListSearch(string urlBase, string id_cript, string idEnc, string pesquisa) => throw new NotImplementedException();
@@ -98,7 +97,6 @@ namespace Prilarex.Repository
         public Task<DataClube> ParticiparClube(string urlBase, string id_cript, string id_clube) => throw new NotImplementedException();
         public Task<OfertasDiaClass> GetAllListaDia(string url, string idcript) => throw new NotImplementedException();
         public Task<Response> GelAllNotifications(string urlBase, string idCript) => throw new NotImplementedException();
-        public Task<Response> GetAllDiscountBarCode(string UrlBase, string id_cript, string id_cupom) => throw new NotImplementedException();
         public Task<Response> GetPersonOffer(string urlBase, string id_cript) => throw new NotImplementedException();
         public Task<Response> PostActiveOffer(string urlBase, string id_cript, string id_offer) => throw new NotImplementedException();
         public Task<Response> GetAllOffers(string urlBase, string id_cript, string pesquisa) => throw new NotImplementedException();
