@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using AndroidHost;
 using Prilarex.Bootstrap;
@@ -12,19 +11,22 @@ namespace Prilarex.Tests
 {
     public class CouponsTests
     {
-        const string Demo = "7d1f0a2b9c4e4e4f8a51c3b2d6e8f901";
-
-        /// <summary>Starts the app for a stored customer and opens the view model's page.</summary>
-        static Phone Open<TViewModel>(string customer, out string screen, string dataFolder = null)
+        /// <summary>Signs in again as the back end's demo customer (coupons 501 to 503, purchases 701 and 702) up to
+        /// the main page's route.</summary>
+        static Phone StartDemo(string dataFolder = null)
         {
-            dataFolder ??= Device.NewDataFolder();
-            File.WriteAllText(Path.Combine(dataFolder, "PropertyStore.json"),
-                "{\"idcript\":{\"type\":\"System.String, System.Private.CoreLib\",\"value\":\"" + customer + "\"}," +
-                "\"Selecionadomarket\":{\"type\":\"System.String, System.Private.CoreLib\",\"value\":\"Selecionado\"}}");
             var phone = Device.Start(out _, dataFolder);
-            UiThread.Main.Post(() => AppContainer.Resolve<INavigationService>().NavigateToAsync<TViewModel>());
-            screen = phone.Send("");
+            foreach (var line in new[] { "tap Já sou cadastrado", "type E-mail maria.souza@exemplo.com.br", "type CPF 52998224725",
+                "tap Entrar", "OK", "tap Continuar", "tap ☐", "tap Salvar" })
+                phone.Send(line);
             return phone;
+        }
+
+        /// <summary>Opens the view model's page.</summary>
+        static string Open<TViewModel>(Phone phone)
+        {
+            UiThread.Main.Post(() => AppContainer.Resolve<INavigationService>().NavigateToAsync<TViewModel>());
+            return phone.Send("");
         }
 
         static T ViewModel<T>(Phone phone)
@@ -38,7 +40,8 @@ namespace Prilarex.Tests
         [Fact]
         public void CouponsListEachCouponWithItsStatusColour()
         {
-            var phone = Open<DiscountCouponsPageViewModel>(Demo, out var screen);
+            var phone = StartDemo();
+            var screen = Open<DiscountCouponsPageViewModel>(phone);
             var coupons = ViewModel<DiscountCouponsPageViewModel>(phone).DiscountCoupons;
             phone.Stop();
             Assert.Contains("3 cupons", screen);
@@ -53,7 +56,8 @@ namespace Prilarex.Tests
         [Fact]
         public void OpeningACouponShowsItsCode()
         {
-            var phone = Open<DiscountCouponsPageViewModel>(Demo, out _);
+            var phone = StartDemo();
+            Open<DiscountCouponsPageViewModel>(phone);
             var screen = phone.Send("tap R$ 10 em Hortifruti");
             var code = ViewModel<DiscountCouponsBarCodePageViewModel>(phone);
             var back = phone.Send("back");
@@ -68,9 +72,9 @@ namespace Prilarex.Tests
         [Fact]
         public void NewCustomerHasNoCouponsNorPurchases()
         {
-            var phone = Open<DiscountCouponsPageViewModel>("0000", out var coupons);
-            phone.Stop();
-            phone = Open<FidelityViewModel>("0000", out var loyalty);
+            var phone = Device.StartRegistered(out _);
+            var coupons = Open<DiscountCouponsPageViewModel>(phone);
+            var loyalty = Open<FidelityViewModel>(phone);
             phone.Stop();
             Assert.Contains("0 cupons", coupons);
             Assert.Contains("você ainda não possui cupons", coupons);
@@ -81,12 +85,14 @@ namespace Prilarex.Tests
         public void LoyaltyShowsPointsSavingsAndPurchasesAlsoOffline()
         {
             var dataFolder = Device.NewDataFolder();
-            var phone = Open<FidelityViewModel>(Demo, out var online, dataFolder);
+            var phone = StartDemo(dataFolder);
+            var online = Open<FidelityViewModel>(phone);
             phone.Stop();
             System.Environment.SetEnvironmentVariable("PRILAREX_OFFLINE", "1");
             try
             {
-                phone = Open<FidelityViewModel>(Demo, out var offline, dataFolder);
+                phone = Device.Start(out _, dataFolder);
+                var offline = Open<FidelityViewModel>(phone);
                 phone.Stop();
                 Assert.Equal(online, offline);
             }
