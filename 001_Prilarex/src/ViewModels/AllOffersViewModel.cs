@@ -9,7 +9,7 @@ using Prilarex.Contracts.Services.General;
 using Prilarex.GlobalClasses;
 using Prilarex.Helpers;
 using Prilarex.Models;
-using Prilarex.Models.SearchClass;
+using static Prilarex.Models.SearchClass;
 using Prilarex.Services.AllOffers;
 using Prilarex.Services.Delivery;
 using Prilarex.Services.LikeService;

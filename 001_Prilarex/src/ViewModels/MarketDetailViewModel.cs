@@ -1,5 +1,5 @@
 using Prilarex.Contracts.Services.General;
-using Prilarex.Models.MercadosClass;
+using static Prilarex.Models.MercadosClass;
 using Prilarex.ViewModels.Base;
 using GalaSoft.MvvmLight.Command;
 using System;

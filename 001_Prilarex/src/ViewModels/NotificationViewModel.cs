@@ -1,7 +1,6 @@
 using Prilarex.Contracts.Services.General;
 using Prilarex.Models;
 using Prilarex.Services.BaseChacheService;
-using Prilarex.Services.BaseNetService.Dto;
 using Prilarex.Services.NotificationsService;
 using Prilarex.ViewModels.Base;
 using System;

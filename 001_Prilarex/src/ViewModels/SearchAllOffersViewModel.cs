@@ -6,7 +6,7 @@ using System.Windows.Input;
 using Acr.UserDialogs;
 using Prilarex.Contracts.Services.General;
 using Prilarex.Helpers;
-using Prilarex.Models.SearchClass;
+using static Prilarex.Models.SearchClass;
 using Prilarex.Services.AllOffers;
 using Prilarex.Services.BaseChacheService;
 using Prilarex.Services.Delivery;

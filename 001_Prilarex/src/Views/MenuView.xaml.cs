@@ -11,7 +11,7 @@ using Prilarex.Services.General;
 using Prilarex.Services.Profile;
 using Prilarex.Contracts.Services.General;
 using Prilarex.Contracts.Repository;
-using Prilarex.Models.MercadosClass;
+using static Prilarex.Models.MercadosClass;
 using Prilarex.Services.BaseChacheService;
 using Prilarex.Models;
 
