@@ -100,10 +100,28 @@ namespace Xamarin.Forms.Platform.Android
                 return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(input))).Replace("-", "").ToLowerInvariant();
         }
 
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
+        public IIsolatedStorageFile GetUserStoreForApplication() =>
+            new AndroidIsolatedStorageFile(Path.Combine(global::Android.App.Application.Context.FilesDir.AbsolutePath, "IsolatedStorage"));
 
         // No native views are drawn, so there is nothing native to measure.
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest();
+    }
+
+    /// <summary>The app's isolated storage (where Xamarin.Forms caches downloaded images): a folder in the app's data folder.</summary>
+    class AndroidIsolatedStorageFile : IIsolatedStorageFile
+    {
+        readonly string root;
+
+        public AndroidIsolatedStorageFile(string root) { this.root = root; }
+
+        string Full(string path) => Path.Combine(root, path);
+
+        public Task CreateDirectoryAsync(string path) { Directory.CreateDirectory(Full(path)); return Task.CompletedTask; }
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTime(Full(path))));
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => Task.FromResult<Stream>(new FileStream(Full(path), mode, access));
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
     }
 
     /// <summary>Drives animations from the UI thread at about 60 frames a second while any runs.</summary>

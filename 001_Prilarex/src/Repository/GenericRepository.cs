@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Microsoft.AppCenter.Crashes;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Plugin.DeviceInfo.Abstractions;
 using Polly;
 using Prilarex.Contracts.Repository;
@@ -77,13 +79,19 @@ namespace Prilarex.Repository
         public Task<R> PostAsync<T, R>(string uri, T data, string authToken = "") => throw new NotImplementedException();
         public Task<Response> AddFace(string urlBase, string id_facebook, string name, string cpf, string email, string gender) => throw new NotImplementedException();
         public Task<Response> DeleteAccount(string urlBase, string id_cript) => throw new NotImplementedException();
-        public Task<Response> AddMarket(string urlBase, List<string> dadoMercado, string id_cripts) => throw new NotImplementedException();
+        public Task<Response> AddMarket(string urlBase, List<string> dadoMercado, string id_cripts) =>
+            PostResponseAsync<JObject>(urlBase, r => new Response { IsSuccess = (string)r["mensagem"] == "true", Mensagem = (string)r["mensagem"], Retorno = (string)r["retorno"] },
+                dadoMercado.Select(id => ("dadoMercado", id)).Append(("id_cript", id_cripts)).ToArray());
         public Task<Response> MarketsAll(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
-        public Task<Response> GetMarketsLocation(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
+        public Task<Response> GetMarketsLocation(string urlBase, string idCript, string latitude, string longitude) =>
+            PostResponseAsync<JObject>(urlBase, r => new Response { IsSuccess = true, Mensagem = (string)r["mensagem"], MarketCollection = r["mercados"].ToObject<List<MercadosClass.Mercado>>() },
+                ("id_cript", idCript), ("latitude", latitude), ("longitude", longitude));
         public Task<Response> GetMarkets(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
         public Task<Response> GetAllEnc(string urlBase, string id_cript) => throw new NotImplementedException();
         public Task<Response> ClubesAsync(string urlBase, string idcript) => throw new NotImplementedException();
-        public Task<Response> LikeOffer(string urlBase, string id_cript, string id_tipo, string tipo) => throw new NotImplementedException();
+        public Task<Response> LikeOffer(string urlBase, string id_cript, string id_tipo, string tipo) =>
+            PostResponseAsync<JObject>(urlBase, r => new Response { IsSuccess = (string)r["mensagem"] == "true", Mensagem = (string)r["mensagem"], Retorno = (string)r["retorno"] },
+                ("id_cript", id_cript), ("id_tipo", id_tipo), ("tipo", tipo));
         public Task<Response> GetListSearchClube(string urlBase, string id_cript, string idClube, string pesquisa) => throw new NotImplementedException();
         public Task<Response> RemoverClube(string urlBase, string idcript, string idClube) => throw new NotImplementedException();
         public Task<Response> AddDataDevice(string urlBase, string idcript, string idDevice, string model, Platform platform, string version, string device_name, Version versionNumber, Idiom idiom, bool isdevice, string manufacturer, string appversion, string appbuild, string device_id_noti) => throw new NotImplementedException();
@@ -101,7 +109,9 @@ namespace Prilarex.Repository
         public Task<Response> GetAllDiscountBarCode(string UrlBase, string id_cript, string id_cupom) => throw new NotImplementedException();
         public Task<Response> GetPersonOffer(string urlBase, string id_cript) => throw new NotImplementedException();
         public Task<Response> PostActiveOffer(string urlBase, string id_cript, string id_offer) => throw new NotImplementedException();
-        public Task<Response> GetAllOffers(string urlBase, string id_cript, string pesquisa) => throw new NotImplementedException();
+        public Task<Response> GetAllOffers(string urlBase, string id_cript, string pesquisa) =>
+            PostResponseAsync<SearchClass>(urlBase, r => new Response { IsSuccess = true, Message = r.Mensagem, Mensagem = r.Mensagem, Result = r.Produtos, Count = r.Count.ToString(), Banner = r.Banner },
+                ("id_cript", id_cript), ("pesquisa", pesquisa));
         public Task<SearchClass> GetAllOffersSearch(string urlBase, string id_cript, string pesquisa) => throw new NotImplementedException();
     }
 }

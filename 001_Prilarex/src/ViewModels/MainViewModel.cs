@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Prilarex.Contracts.Services.General;
 using Prilarex.ViewModels.Base;
 
@@ -8,9 +9,18 @@ namespace Prilarex.ViewModels
     /// </summary>
     public class MainViewModel : ViewModelBase
     {
-        public MainViewModel(IConnectionService connectionService, INavigationService navigationService, IDialogService dialogService)
+        public MainViewModel(IConnectionService connectionService, INavigationService navigationService, IDialogService dialogService,
+            MenuViewModel menuViewModel, AllOffersViewModel allOffersViewModel)
             : base(connectionService, navigationService, dialogService)
         {
+            MenuViewModel = menuViewModel;
+            AllOffersViewModel = allOffersViewModel;
         }
+
+        public MenuViewModel MenuViewModel { get; }
+
+        public AllOffersViewModel AllOffersViewModel { get; }
+
+        public override Task InitializeAsync(object data) => AllOffersViewModel.InitializeAsync(data);
     }
 }

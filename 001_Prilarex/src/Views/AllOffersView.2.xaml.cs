@@ -7,9 +7,10 @@ using Xamarin.Forms.Xaml;
 using FFImageLoading.Forms;
 using FFImageLoading.Svg.Forms;
 
-using Sabor.Utils;
+using Prilarex.Bootstrap;
+using Prilarex.Contracts.Services.General;
 using Prilarex.CustomControls;
-using Prilarex.ViewsModel;
+using Prilarex.ViewModels;
 using System.Threading.Tasks;
 
 namespace Prilarex.Views
@@ -197,6 +198,18 @@ namespace Prilarex.Views
 
             AddToRow(content, quantityLayout, 6);
 
+            var addButton = new Button
+            {
+                Text = "Adicionar na lista",
+                TextColor = Color.White,
+                FontAttributes = FontAttributes.Bold,
+                BackgroundColor = GetResourceColor("GreenColor")
+            };
+            addButton.SetBinding(VisualElement.IsVisibleProperty, "VisivelBtnCarrinho" + index);
+            addButton.SetBinding(Button.CommandParameterProperty, ".");
+            addButton.SetBinding(Button.CommandProperty, new Binding("BindingContext.AddShopListCommand" + index, BindingMode.OneWay, source: lstView));
+            AddToRow(content, addButton, 6);
+
             var like = new SvgCachedImage
             {
                 BackgroundColor = Color.Transparent,
@@ -307,6 +320,48 @@ namespace Prilarex.Views
             if (Resources != null && Resources.TryGetValue(key, out var value))
                 return (Color)value;
             return (Color)Application.Current.Resources[key];
+        }
+
+        private void Handle_SearchButtonPressed(object sender, EventArgs e)
+        {
+            AppContainer.Resolve<INavigationService>().NavigateToAsync<SearchAllOffersViewModel>(((SearchBar)sender).Text ?? string.Empty);
+        }
+
+        private void Handle_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            ((AllOffersViewModel)BindingContext).Filter = e.NewTextValue;
+        }
+
+        private void OnStartMic(object sender, EventArgs e)
+        {
+        }
+
+        private void BtnDiminuir1_Clicked(object sender, EventArgs e)
+        {
+        }
+
+        private void BtnAumentar1_Clicked(object sender, EventArgs e)
+        {
+        }
+
+        private void BtnDiminuir2_Clicked(object sender, EventArgs e)
+        {
+        }
+
+        private void BtnAumentar2_Clicked(object sender, EventArgs e)
+        {
+        }
+
+        private void Like1(object sender, EventArgs e) => ToggleLike((SvgCachedImage)sender);
+
+        private void Like2(object sender, EventArgs e) => ToggleLike((SvgCachedImage)sender);
+
+        /// <summary>
+        /// The back end toggles the like, and so does the heart.
+        /// </summary>
+        private static void ToggleLike(SvgCachedImage like)
+        {
+            like.Source = like.Source is FileImageSource file && file.File == "heartliked.svg" ? "heartunliked.svg" : "heartliked.svg";
         }
     }
 }
