@@ -322,9 +322,9 @@ namespace Prilarex.Views
             return (Color)Application.Current.Resources[key];
         }
 
-        private void Handle_SearchButtonPressed(object sender, EventArgs e)
+        private async void Handle_SearchButtonPressed(object sender, EventArgs e)
         {
-            AppContainer.Resolve<INavigationService>().NavigateToAsync<SearchAllOffersViewModel>(((SearchBar)sender).Text ?? string.Empty);
+            await AppContainer.Resolve<INavigationService>().NavigateToAsync<SearchAllOffersViewModel>(((SearchBar)sender).Text ?? string.Empty);
         }
 
         private void Handle_TextChanged(object sender, TextChangedEventArgs e)

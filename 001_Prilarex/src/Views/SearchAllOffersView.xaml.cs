@@ -80,9 +80,6 @@ namespace Prilarex.Views
             // GetPreferences contains no await, so it runs to completion here. IdFilial is
             // therefore set before LoadOffers starts.
             GetPreferences();
-            // The page makes itself the app's main page while still being constructed, before any
-            // offers are loaded.
-            App.Current.MainPage =this;
             LoadOffers();
 
         }
@@ -476,6 +473,19 @@ namespace Prilarex.Views
 
             grid.Children.Add(layoutMenosMais, 0, 6);
             Grid.SetColumnSpan(layoutMenosMais, 2);
+
+            var adicionar = new Button
+            {
+                Text = "Adicionar na lista",
+                TextColor = Color.White,
+                FontAttributes = FontAttributes.Bold
+            };
+            adicionar.SetDynamicResource(VisualElement.BackgroundColorProperty, "GreenColor");
+            adicionar.SetBinding(VisualElement.IsVisibleProperty, "VisivelBtnCarrinho" + n);
+            adicionar.SetBinding(Button.CommandParameterProperty, ".");
+            adicionar.SetBinding(Button.CommandProperty, new Binding("BindingContext.AddShopListCommand" + n, BindingMode.OneWay, source: lstView));
+            grid.Children.Add(adicionar, 0, 6);
+            Grid.SetColumnSpan(adicionar, 2);
 
             var likes = new SvgCachedImage
             {

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using Prilarex.GlobalClasses;
+using Prilarex.Views;
+
+namespace Prilarex.Controller
+{
+    /// <summary>
+    /// The customer's saved preferences: the store is the market chosen in the menu.
+    /// </summary>
+    public class SQLiteController
+    {
+        public List<SearchAllOffersView.Preferences> getPreferences() =>
+            new List<SearchAllOffersView.Preferences> { new SearchAllOffersView.Preferences { store = "LJ" + GlobalVariablesClass.IdMercadoSelected } };
+    }
+}

@@ -1,0 +1,7 @@
+namespace Prilarex.Interfaces
+{
+    public interface ISendAswerMessage
+    {
+        void MessageAswer(string message);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Prilarex.Interfaces
+{
+    public interface ISendShare
+    {
+        void SendShare(int filial, bool digital);
+    }
+}

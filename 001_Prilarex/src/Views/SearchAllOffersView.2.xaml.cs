@@ -1,0 +1,77 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Threading.Tasks;
+using FFImageLoading.Svg.Forms;
+using Prilarex.ViewModels;
+using Xamarin.Forms;
+using static Prilarex.Models.SearchClass;
+
+namespace Prilarex.Views
+{
+    /// <summary>
+    /// The members the search page's code calls: its store, its offers and the rows' handlers.
+    /// </summary>
+    public partial class SearchAllOffersView : ContentPage
+    {
+        private int IdFilial;
+
+        private ObservableCollection<ProdutoSearch> Ofertas => ((SearchAllOffersViewModel)BindingContext).ProdutosSearchEnc;
+
+        /// <summary>
+        /// The page's saved store, e.g. "LJ1".
+        /// </summary>
+        public class Preferences
+        {
+            public string store;
+        }
+
+        private Task LoadOffers()
+        {
+            (BindingContext as SearchAllOffersViewModel)?.RefreshCommand.Execute(null);
+            return Task.CompletedTask;
+        }
+
+        private void opacity()
+        {
+            lstView.Opacity = lstView.Opacity < 1 ? 1 : 0.5;
+        }
+
+        private void MenosMais(int indice)
+        {
+            ((SearchAllOffersViewModel)BindingContext).DiminuiCommand1.Execute(Ofertas[indice]);
+        }
+
+        private void MaisMenos(int indice)
+        {
+            ((SearchAllOffersViewModel)BindingContext).AumentarCommand1.Execute(Ofertas[indice]);
+        }
+
+        private void BtnDiminuir1_Clicked(object sender, EventArgs e)
+        {
+        }
+
+        private void BtnAumentar1_Clicked(object sender, EventArgs e)
+        {
+        }
+
+        private void BtnDiminuir2_Clicked(object sender, EventArgs e)
+        {
+        }
+
+        private void BtnAumentar2_Clicked(object sender, EventArgs e)
+        {
+        }
+
+        private void Like1(object sender, EventArgs e) => ToggleLike((SvgCachedImage)sender);
+
+        private void Like2(object sender, EventArgs e) => ToggleLike((SvgCachedImage)sender);
+
+        /// <summary>
+        /// The back end toggles the like, and so does the heart.
+        /// </summary>
+        private static void ToggleLike(SvgCachedImage like)
+        {
+            like.Source = like.Source is FileImageSource file && file.File == "heartliked.svg" ? "heartunliked.svg" : "heartliked.svg";
+        }
+    }
+}
