@@ -1,0 +1,223 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Threading;
+using AndroidHost;
+using Newtonsoft.Json.Linq;
+using Prilarex.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+
+namespace Prilarex.Tests
+{
+    public class MainPageTests : IDisposable
+    {
+        readonly StringWriter console = new StringWriter();
+        readonly TextWriter standardOut = Console.Out;
+
+        public MainPageTests() => Console.SetOut(console);
+
+        public void Dispose() => Console.SetOut(standardOut);
+
+        /// <summary>
+        /// Signs a new customer up on the back end and starts the app as that customer with a market
+        /// chosen, as the registration and market choice leave it; an unknown id_cript is used as is.
+        /// </summary>
+        static Phone StartRegistered(out string screen, out string name, string dataFolder = null, string idCript = null)
+        {
+            name = "Cliente " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            if (idCript == null)
+            {
+                var cpf = new Random().NextInt64(10000000000, 99999999999).ToString();
+                using var client = new HttpClient();
+                var answer = client.PostAsync(Environment.GetEnvironmentVariable("PRILAREX_URL") + "cadastro", new FormUrlEncodedContent(new Dictionary<string, string>
+                {
+                    ["name"] = name, ["cpf"] = cpf, ["email"] = cpf + "@exemplo.com.br",
+                })).Result.Content.ReadAsStringAsync().Result;
+                idCript = (string)JObject.Parse(answer)["id_cript"];
+            }
+            dataFolder ??= Device.NewDataFolder();
+            File.WriteAllText(Path.Combine(dataFolder, "PropertyStore.json"), new JObject
+            {
+                ["idcript"] = new JObject { ["type"] = "System.String", ["value"] = idCript },
+                ["Selecionadomarket"] = new JObject { ["type"] = "System.String", ["value"] = "Selecionado" },
+            }.ToString());
+            File.WriteAllText(Path.Combine(dataFolder, "settings.json"), new JObject { ["IdCripCad"] = idCript }.ToString());
+            return Device.Start(out screen, dataFolder);
+        }
+
+        static Phone StartRegistered(out string screen) => StartRegistered(out screen, out _);
+
+        [Fact]
+        public void RegisteredCustomerSeesHomeOffersAndMenu()
+        {
+            var phone = StartRegistered(out var home, out var name);
+            var menu = phone.Send("tap menu");
+            phone.Stop();
+            Assert.Contains("== Todas Ofertas ==", home);
+            Assert.Contains("toolbar: [menu] [Lista de Compras]", home);
+            Assert.Contains("encartes.jpg", home);
+            Assert.Contains("- Arroz Branco Tipo 1 5kg | De: R$ 27,90 | Por: R$ 22,90", home);
+            Assert.Contains("Olá, " + name, menu);
+            Assert.Contains("- Página Inicial\n- Encartes\n- Lista de Compras\n- Ofertas do Dia\n- Clubes\n- Faça seu cartão NORTEMAX\n- Mercados\n- Meu Perfil\n- Notificações\n- Política de privacidade\najuda.svg Ajuda", menu.Replace("\r", ""));
+        }
+
+        [Fact]
+        public void MenuOpensPolicyCardAndHome()
+        {
+            var phone = StartRegistered(out _);
+            phone.Send("tap menu");
+            var policy = phone.Send("tap Política de privacidade");
+            phone.Send("tap menu");
+            var card = phone.Send("tap Faça seu cartão NORTEMAX");
+            var closed = phone.Send("tap X");
+            phone.Send("tap menu");
+            phone.Send("tap Política de privacidade");
+            phone.Send("tap menu");
+            var home = phone.Send("tap Página Inicial");
+            phone.Stop();
+            Assert.Contains("== Política de privacidade ==\ntoolbar: [menu]\n(web) https://policy.example/termos/privacidade", policy.Replace("\r", ""));
+            Assert.Contains("(web) https://cards.example/", card);
+            Assert.DoesNotContain("== menu ==", card);
+            Assert.Contains("== Todas Ofertas ==", closed);
+            Assert.Contains("== Todas Ofertas ==", home);
+            Assert.Contains("Arroz Branco", home);
+        }
+
+        [Fact]
+        public void OfflineMenuGreetsFromTheCachedProfile()
+        {
+            var dataFolder = Device.NewDataFolder();
+            StartRegistered(out _, out var name, dataFolder).Stop();
+            Environment.SetEnvironmentVariable("PRILAREX_OFFLINE", "1");
+            try
+            {
+                var phone = Device.Start(out _, dataFolder);
+                var menu = phone.Send("tap menu");
+                phone.Stop();
+                Assert.Contains("Olá, " + name, menu);
+                Assert.Contains("[toast] Sem Conexão com a Internet !", console.ToString());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PRILAREX_OFFLINE", null);
+            }
+        }
+
+        [Fact]
+        public void MenuPicksAMarket()
+        {
+            var phone = StartRegistered(out _);
+            phone.Send("tap menu");
+            var picked = phone.Send("pick picker Prilarex Moema");
+            phone.Stop();
+            Assert.Contains(": Prilarex Moema]", picked);
+            Assert.DoesNotContain("Erro", picked);
+        }
+
+        [Fact]
+        public void LikeTogglesTheHeart()
+        {
+            var phone = StartRegistered(out _);
+            var liked = phone.Send("tap heartunliked.svg");
+            var unliked = phone.Send("tap heartliked.svg");
+            phone.Stop();
+            Assert.Contains("- Arroz Branco Tipo 1 5kg | De: R$ 27,90 | Por: R$ 22,90 | Limite de 3 unidades por cliente | [Adicionar na lista] | heartliked.svg", liked);
+            Assert.DoesNotContain("heartliked.svg", unliked);
+        }
+
+        [Fact]
+        public void ShareShowsTheOffer()
+        {
+            var phone = StartRegistered(out _);
+            phone.Send("tap shareGray.svg");
+            phone.Stop();
+            Assert.Contains("[share] Arroz Branco Tipo 1 5kg por R$ 22,90 no Prilarex", console.ToString());
+        }
+
+        [Fact]
+        public void AddThenChangeTheQuantity()
+        {
+            var phone = StartRegistered(out _);
+            phone.Send("tap Adicionar na lista");
+            phone.Send("tap menu");
+            var reopened = phone.Send("tap Página Inicial");
+            phone.Send("tap ＋");
+            phone.Send("tap menu");
+            var increased = phone.Send("tap Página Inicial");
+            phone.Send("tap －");
+            phone.Stop();
+            var toasts = console.ToString().Replace("\r", "");
+            Assert.Contains("[toast] Adicionado no carrinho", toasts);
+            Assert.Contains("Limite de 3 unidades por cliente | [－] 1 [＋]", reopened);
+            Assert.Contains("Limite de 3 unidades por cliente | [－] 2 [＋]", increased);
+            Assert.Contains("[toast] Quantidade atualizada\n", toasts);
+            Assert.Equal(2, toasts.Split("[toast] Quantidade atualizada").Length - 1);
+        }
+
+        [Fact]
+        public void AddForAnUnknownCustomerFails()
+        {
+            var phone = StartRegistered(out _, out _, idCript: "desconhecido");
+            var screen = phone.Send("tap Adicionar na lista");
+            phone.Stop();
+            Assert.DoesNotContain("[toast]", console.ToString());
+            Assert.Contains("Limite de 3 unidades por cliente | [Adicionar na lista]", screen);
+        }
+
+        [Fact]
+        public void SearchShowsTheMatchingOffersWithTheirRowJobs()
+        {
+            var phone = StartRegistered(out _);
+            var found = phone.Send("type Buscar produtos cerveja");
+            phone.Send("tap Adicionar na lista");
+            phone.Send("tap shareGray.svg");
+            var liked = phone.Send("tap heartunliked.svg");
+            var back = phone.Send("back");
+            phone.Stop();
+            Assert.Contains("== Pesquisa ==", found);
+            Assert.Contains("- Cerveja Pilsen Lata 350ml | De: R$ 4,29 | Por: R$ 3,49", found);
+            Assert.DoesNotContain("Arroz", found);
+            Assert.Contains("heartliked.svg", liked);
+            Assert.Contains("[toast] Adicionado no carrinho", console.ToString());
+            Assert.Contains("[share] Cerveja Pilsen Lata 350ml por R$ 3,49 no Prilarex", console.ToString());
+            Assert.Contains("== Todas Ofertas ==", back);
+        }
+
+        [Fact]
+        public void SearchWithoutResultsSaysSo()
+        {
+            var phone = StartRegistered(out _);
+            var screen = phone.Send("type Buscar produtos xyzzy");
+            phone.Stop();
+            Assert.Contains("== Pesquisa ==", screen);
+            Assert.Contains("Produto(s) não localizados tente novamente!", screen);
+            Assert.DoesNotContain("| De:", screen);
+        }
+
+        [Theory]
+        [InlineData("link", "https://prilarex.example/promocao", "[open] https://prilarex.example/promocao")]
+        [InlineData("radar", "", null)]
+        public void BannerRoutes(string tipo, string valor, string opened)
+        {
+            var phone = StartRegistered(out _);
+            using (var done = new ManualResetEventSlim())
+            {
+                UiThread.Main.Post(() =>
+                {
+                    var home = ((MainViewModel)Application.Current.MainPage.BindingContext).AllOffersViewModel;
+                    home.BannerValue = valor;
+                    home.BannerCommand.Execute(tipo);
+                    done.Set();
+                });
+                done.Wait();
+            }
+            var screen = phone.Send("");
+            phone.Stop();
+            Assert.Contains("== Todas Ofertas ==", screen);
+            if (opened != null) Assert.Contains(opened, console.ToString());
+        }
+    }
+}
