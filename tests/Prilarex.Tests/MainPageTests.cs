@@ -14,12 +14,20 @@ namespace Prilarex.Tests
 {
     public class MainPageTests : IDisposable
     {
-        readonly StringWriter console = new StringWriter();
-        readonly TextWriter standardOut = Console.Out;
+        readonly StringWriter console = new StringWriter(), log = new StringWriter();
+        readonly TextWriter standardOut = Console.Out, standardError = Console.Error;
 
-        public MainPageTests() => Console.SetOut(console);
+        public MainPageTests()
+        {
+            Console.SetOut(console);
+            Console.SetError(log);
+        }
 
-        public void Dispose() => Console.SetOut(standardOut);
+        public void Dispose()
+        {
+            Console.SetOut(standardOut);
+            Console.SetError(standardError);
+        }
 
         /// <summary>
         /// Signs a new customer up on the back end and starts the app as that customer with a market
@@ -191,6 +199,7 @@ namespace Prilarex.Tests
             phone.Send("tap Adicionar na lista");
             phone.Send("tap shareGray.svg");
             var liked = phone.Send("tap heartunliked.svg");
+            phone.Send("type Buscar produtos vinho");
             var back = phone.Send("back");
             phone.Stop();
             Assert.Contains("== Pesquisa ==", found);
@@ -199,6 +208,7 @@ namespace Prilarex.Tests
             Assert.Contains("heartliked.svg", liked);
             Assert.Contains("[toast] Adicionado no carrinho", console.ToString());
             Assert.Contains("[share] Cerveja Pilsen Lata 350ml por R$ 3,49 no Prilarex", console.ToString());
+            Assert.Contains("I/Analytics: Pesquisado {Nome Pesquisa=vinho}", log.ToString());
             Assert.Contains("== Todas Ofertas ==", back);
         }
 
