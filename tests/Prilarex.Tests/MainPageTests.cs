@@ -35,6 +35,7 @@ namespace Prilarex.Tests
         /// </summary>
         static Phone StartRegistered(out string screen, out string name, string dataFolder = null, string idCript = null)
         {
+            dataFolder ??= Device.NewDataFolder();
             name = "Cliente " + Guid.NewGuid().ToString("N").Substring(0, 6);
             if (idCript == null)
             {
@@ -46,7 +47,6 @@ namespace Prilarex.Tests
                 })).Result.Content.ReadAsStringAsync().Result;
                 idCript = (string)JObject.Parse(answer)["id_cript"];
             }
-            dataFolder ??= Device.NewDataFolder();
             File.WriteAllText(Path.Combine(dataFolder, "PropertyStore.json"), new JObject
             {
                 ["idcript"] = new JObject { ["type"] = "System.String", ["value"] = idCript },

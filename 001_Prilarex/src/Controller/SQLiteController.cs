@@ -5,7 +5,7 @@ using Prilarex.Views;
 namespace Prilarex.Controller
 {
     /// <summary>
-    /// The customer's saved preferences: the store is the market chosen in the menu.
+    /// The customer's saved preferences: the store is the menu's market (IdMercadoSelected).
     /// </summary>
     public class SQLiteController
     {
