@@ -6,20 +6,24 @@ using Xamarin.Forms;
 namespace Prilarex.Behaviors
 {
     /// <summary>
-    /// Runs Command when the view raises the event named EventName, with the event's arguments,
-    /// or what EventArgsConverter makes of them; a converter that gives nothing (a cleared
-    /// selection) runs nothing. The behaviour takes the view's binding context.
+    /// Runs a command when the named event of the view is raised, with the event's arguments as
+    /// the command's parameter, or what EventArgsConverter makes of them; a converter that gives
+    /// nothing (a cleared selection) runs nothing.
     /// </summary>
     public class EventToCommandBehavior : Behavior<View>
     {
-        public static readonly BindableProperty CommandProperty =
-            BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(EventToCommandBehavior));
+        public static readonly BindableProperty EventNameProperty = BindableProperty.Create(nameof(EventName), typeof(string), typeof(EventToCommandBehavior));
+        public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(EventToCommandBehavior));
 
         private View _view;
-        private EventInfo _event;
+        private EventInfo _eventInfo;
         private Delegate _handler;
 
-        public string EventName { get; set; }
+        public string EventName
+        {
+            get => (string)GetValue(EventNameProperty);
+            set => SetValue(EventNameProperty, value);
+        }
 
         public IValueConverter EventArgsConverter { get; set; }
 
@@ -29,23 +33,23 @@ namespace Prilarex.Behaviors
             set => SetValue(CommandProperty, value);
         }
 
-        protected override void OnAttachedTo(View view)
+        protected override void OnAttachedTo(View bindable)
         {
-            base.OnAttachedTo(view);
-            _view = view;
-            BindingContext = view.BindingContext;
-            view.BindingContextChanged += OnViewBindingContextChanged;
-            _event = view.GetType().GetRuntimeEvent(EventName);
-            _handler = Delegate.CreateDelegate(_event.EventHandlerType, this, GetType().GetTypeInfo().GetDeclaredMethod(nameof(OnEvent)));
-            _event.AddEventHandler(view, _handler);
+            base.OnAttachedTo(bindable);
+            _view = bindable;
+            BindingContext = bindable.BindingContext;
+            bindable.BindingContextChanged += OnViewBindingContextChanged;
+            _eventInfo = bindable.GetType().GetRuntimeEvent(EventName);
+            _handler = GetType().GetTypeInfo().GetDeclaredMethod(nameof(OnEvent)).CreateDelegate(_eventInfo.EventHandlerType, this);
+            _eventInfo.AddEventHandler(bindable, _handler);
         }
 
-        protected override void OnDetachingFrom(View view)
+        protected override void OnDetachingFrom(View bindable)
         {
-            _event.RemoveEventHandler(view, _handler);
-            view.BindingContextChanged -= OnViewBindingContextChanged;
+            _eventInfo.RemoveEventHandler(bindable, _handler);
+            bindable.BindingContextChanged -= OnViewBindingContextChanged;
             _view = null;
-            base.OnDetachingFrom(view);
+            base.OnDetachingFrom(bindable);
         }
 
         private void OnViewBindingContextChanged(object sender, EventArgs e) => BindingContext = _view.BindingContext;
