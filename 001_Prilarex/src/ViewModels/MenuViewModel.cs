@@ -113,7 +113,7 @@ namespace Prilarex.ViewModels
 
         /// <summary>
         /// Menu contents depend on statusTypeNavigation: 0 gives seven entries ending in
-        /// registration and the privacy policy, 1 gives ten including clubs, card, profile and
+        /// registration and the privacy policy, 1 gives twelve including clubs, loyalty, card, coupons, profile and
         /// notifications. Any other value leaves the list empty, but the profile still loads.
         /// </summary>
         private void LoadMenuItems()
@@ -137,7 +137,9 @@ namespace Prilarex.ViewModels
                     MenuItems.Add(new MainMenuItem { MenuText = "Lista de Compras", ViewModelToLoad = typeof(ShopListViewModel), MenuItemType = MenuItemType.ShopList });
                     MenuItems.Add(new MainMenuItem { MenuText = "Ofertas do Dia", ViewModelToLoad = typeof(OfferDayViewModel), MenuItemType = MenuItemType.OfferDay });
                     MenuItems.Add(new MainMenuItem { MenuText = "Clubes", ViewModelToLoad = typeof(ClubsAllViewModel), MenuItemType = MenuItemType.Clubs });
+                    MenuItems.Add(new MainMenuItem { MenuText = "Fidelidade", ViewModelToLoad = typeof(FidelityViewModel), MenuItemType = MenuItemType.Fidelity });
                     MenuItems.Add(new MainMenuItem { MenuText = "Faça seu cartão NORTEMAX", ViewModelToLoad = typeof(CardViewModel), MenuItemType = MenuItemType.Card });
+                    MenuItems.Add(new MainMenuItem { MenuText = "Cupons de Desconto", ViewModelToLoad = typeof(DiscountCouponsPageViewModel), MenuItemType = MenuItemType.DiscountCoupons });
                     MenuItems.Add(new MainMenuItem { MenuText = "Mercados", ViewModelToLoad = typeof(MarketsViewModel), MenuItemType = MenuItemType.Markets });
                     MenuItems.Add(new MainMenuItem { MenuText = "Meu Perfil", ViewModelToLoad = typeof(ProfileViewModel), MenuItemType = MenuItemType.Profile });
                     MenuItems.Add(new MainMenuItem { MenuText = "Notificações", ViewModelToLoad = typeof(NotificationViewModel), MenuItemType = MenuItemType.Notifications });
