@@ -1,7 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
 using AndroidHost;
-using Prilarex.Bootstrap;
-using Prilarex.Contracts.Services.General;
 using Prilarex.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
@@ -22,17 +22,18 @@ namespace Prilarex.Tests
             return phone;
         }
 
-        /// <summary>Opens the view model's page.</summary>
-        static string Open<TViewModel>(Phone phone)
+        /// <summary>Opens a menu entry.</summary>
+        static string Menu(Phone phone, string entry)
         {
-            UiThread.Main.Post(() => AppContainer.Resolve<INavigationService>().NavigateToAsync<TViewModel>());
-            return phone.Send("");
+            phone.Send("tap menu");
+            return phone.Send("tap " + entry);
         }
 
+        /// <summary>The view model of the page shown in the main page's detail.</summary>
         static T ViewModel<T>(Phone phone)
         {
             T viewModel = default;
-            UiThread.Main.Post(() => viewModel = (T)((NavigationPage)Application.Current.MainPage).CurrentPage.BindingContext);
+            UiThread.Main.Post(() => viewModel = (T)((NavigationPage)((MasterDetailPage)Application.Current.MainPage).Detail).CurrentPage.BindingContext);
             phone.Send("");
             return viewModel;
         }
@@ -41,7 +42,7 @@ namespace Prilarex.Tests
         public void CouponsListEachCouponWithItsStatusColour()
         {
             var phone = StartDemo();
-            var screen = Open<DiscountCouponsPageViewModel>(phone);
+            var screen = Menu(phone, "Cupons de Desconto");
             var coupons = ViewModel<DiscountCouponsPageViewModel>(phone).DiscountCoupons;
             phone.Stop();
             Assert.Contains("3 cupons", screen);
@@ -57,7 +58,7 @@ namespace Prilarex.Tests
         public void OpeningACouponShowsItsCode()
         {
             var phone = StartDemo();
-            Open<DiscountCouponsPageViewModel>(phone);
+            Menu(phone, "Cupons de Desconto");
             var screen = phone.Send("tap R$ 10 em Hortifruti");
             var code = ViewModel<DiscountCouponsBarCodePageViewModel>(phone);
             var back = phone.Send("back");
@@ -73,8 +74,8 @@ namespace Prilarex.Tests
         public void NewCustomerHasNoCouponsNorPurchases()
         {
             var phone = Device.StartRegistered(out _);
-            var coupons = Open<DiscountCouponsPageViewModel>(phone);
-            var loyalty = Open<FidelityViewModel>(phone);
+            var coupons = Menu(phone, "Cupons de Desconto");
+            var loyalty = Menu(phone, "Fidelidade");
             phone.Stop();
             Assert.Contains("0 cupons", coupons);
             Assert.Contains("você ainda não possui cupons", coupons);
@@ -86,19 +87,24 @@ namespace Prilarex.Tests
         {
             var dataFolder = Device.NewDataFolder();
             var phone = StartDemo(dataFolder);
-            var online = Open<FidelityViewModel>(phone);
+            var online = Menu(phone, "Fidelidade");
             phone.Stop();
-            System.Environment.SetEnvironmentVariable("PRILAREX_OFFLINE", "1");
+            var console = Console.Out;
+            var toasts = new StringWriter();
+            Environment.SetEnvironmentVariable("PRILAREX_OFFLINE", "1");
             try
             {
                 phone = Device.Start(out _, dataFolder);
-                var offline = Open<FidelityViewModel>(phone);
+                Console.SetOut(toasts);
+                var offline = Menu(phone, "Fidelidade");
                 phone.Stop();
                 Assert.Equal(online, offline);
+                Assert.Contains("[toast] Sem Conexão com a Internet !", toasts.ToString());
             }
             finally
             {
-                System.Environment.SetEnvironmentVariable("PRILAREX_OFFLINE", null);
+                Console.SetOut(console);
+                Environment.SetEnvironmentVariable("PRILAREX_OFFLINE", null);
             }
             Assert.Contains("Olá, Maria\n260 pontos\nVocê já economizou R$ 32,70", online.Replace("\r", ""));
             Assert.Contains("- Prilarex Paulista | Compra em 20/05/2025 | Valor: R$ 186,40 186 pontos | Economia: R$ 23,10", online);
