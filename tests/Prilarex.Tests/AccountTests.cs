@@ -14,9 +14,8 @@ namespace Prilarex.Tests
         /// <summary>What the app stored in its data folder's properties.</summary>
         static string Stored(string dataFolder) => File.ReadAllText(Path.Combine(dataFolder, "PropertyStore.json"));
 
-        /// <summary>The main page's route: its page once it exists, till then the failure to find it.</summary>
-        static void OnMainRoute(string screen, string previousPage) =>
-            Assert.True(screen.Contains("No page for MainViewModel") || !screen.Contains(previousPage), screen);
+        /// <summary>The main page's route: the home offers.</summary>
+        static void OnMainRoute(string screen) => Assert.Contains("== Todas Ofertas ==", screen);
 
         [Fact]
         public void NewCustomerRegistersPassesHelpGuideSavesMarketAndRestartsOnMain()
@@ -37,14 +36,13 @@ namespace Prilarex.Tests
             Assert.Contains("Selecione apenas um mercado de preferência", phone.Send("tap Salvar"));
             phone.Send("OK");
             phone.Send("tap ☑");
-            OnMainRoute(phone.Send("tap Salvar"), "[Salvar]");
+            OnMainRoute(phone.Send("tap Salvar"));
             phone.Stop();
             Assert.Contains("\"Selecionado\"", Stored(data));
 
             phone = Device.Start(out screen, data);
             phone.Stop();
-            Assert.DoesNotContain("Crie sua conta", screen);
-            Assert.DoesNotContain("Guia de ajuda", screen);
+            OnMainRoute(screen);
         }
 
         [Fact]
@@ -125,7 +123,7 @@ namespace Prilarex.Tests
             screen = phone.Send("");
             phone.Stop();
             Assert.Equal(CheckRegisterPageActive.NotRegistered, GlobalVariablesClass.statusTypeNavigation);
-            OnMainRoute(screen, "Crie sua conta");
+            OnMainRoute(screen);
             Assert.False(File.Exists(Path.Combine(data, "PropertyStore.json")) && Stored(data).Contains("idcript"));
         }
     }
