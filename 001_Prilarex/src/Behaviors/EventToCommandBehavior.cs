@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Reflection;
 using System.Windows.Input;
 using Xamarin.Forms;
@@ -7,19 +6,14 @@ using Xamarin.Forms;
 namespace Prilarex.Behaviors
 {
     /// <summary>
-    /// Runs Command when the view raises the event named EventName, with the event's arguments
-    /// turned into the parameter by EventArgsConverter (or the arguments themselves).
+    /// Runs a command when the named event of the view is raised, with the event's arguments as
+    /// the command's parameter, or what EventArgsConverter makes of them; a converter that gives
+    /// nothing (a cleared selection) runs nothing.
     /// </summary>
     public class EventToCommandBehavior : Behavior<View>
     {
-        public static readonly BindableProperty EventNameProperty =
-            BindableProperty.Create(nameof(EventName), typeof(string), typeof(EventToCommandBehavior));
-
-        public static readonly BindableProperty CommandProperty =
-            BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(EventToCommandBehavior));
-
-        public static readonly BindableProperty EventArgsConverterProperty =
-            BindableProperty.Create(nameof(EventArgsConverter), typeof(IValueConverter), typeof(EventToCommandBehavior));
+        public static readonly BindableProperty EventNameProperty = BindableProperty.Create(nameof(EventName), typeof(string), typeof(EventToCommandBehavior));
+        public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(EventToCommandBehavior));
 
         private View _view;
         private EventInfo _eventInfo;
@@ -31,45 +25,39 @@ namespace Prilarex.Behaviors
             set => SetValue(EventNameProperty, value);
         }
 
+        public IValueConverter EventArgsConverter { get; set; }
+
         public ICommand Command
         {
             get => (ICommand)GetValue(CommandProperty);
             set => SetValue(CommandProperty, value);
         }
 
-        public IValueConverter EventArgsConverter
+        protected override void OnAttachedTo(View bindable)
         {
-            get => (IValueConverter)GetValue(EventArgsConverterProperty);
-            set => SetValue(EventArgsConverterProperty, value);
+            base.OnAttachedTo(bindable);
+            _view = bindable;
+            BindingContext = bindable.BindingContext;
+            bindable.BindingContextChanged += OnViewBindingContextChanged;
+            _eventInfo = bindable.GetType().GetRuntimeEvent(EventName);
+            _handler = GetType().GetTypeInfo().GetDeclaredMethod(nameof(OnEvent)).CreateDelegate(_eventInfo.EventHandlerType, this);
+            _eventInfo.AddEventHandler(bindable, _handler);
         }
 
-        protected override void OnAttachedTo(View view)
+        protected override void OnDetachingFrom(View bindable)
         {
-            base.OnAttachedTo(view);
-            _view = view;
-            view.BindingContextChanged += OnViewBindingContextChanged;
-            BindingContext = view.BindingContext;
-            _eventInfo = view.GetType().GetRuntimeEvent(EventName);
-            _handler = typeof(EventToCommandBehavior).GetTypeInfo().GetDeclaredMethod(nameof(OnEvent)).CreateDelegate(_eventInfo.EventHandlerType, this);
-            _eventInfo.AddEventHandler(view, _handler);
-        }
-
-        protected override void OnDetachingFrom(View view)
-        {
-            _eventInfo.RemoveEventHandler(view, _handler);
-            view.BindingContextChanged -= OnViewBindingContextChanged;
+            _eventInfo.RemoveEventHandler(bindable, _handler);
+            bindable.BindingContextChanged -= OnViewBindingContextChanged;
             _view = null;
-            base.OnDetachingFrom(view);
+            base.OnDetachingFrom(bindable);
         }
 
         private void OnViewBindingContextChanged(object sender, EventArgs e) => BindingContext = _view.BindingContext;
 
-        private void OnEvent(object sender, EventArgs eventArgs)
+        private void OnEvent(object sender, object eventArgs)
         {
-            var parameter = EventArgsConverter != null
-                ? EventArgsConverter.Convert(eventArgs, typeof(object), null, CultureInfo.CurrentUICulture)
-                : eventArgs;
-            if (Command != null && Command.CanExecute(parameter))
+            var parameter = EventArgsConverter == null ? eventArgs : EventArgsConverter.Convert(eventArgs, typeof(object), null, null);
+            if (parameter != null && Command != null && Command.CanExecute(parameter))
                 Command.Execute(parameter);
         }
     }
