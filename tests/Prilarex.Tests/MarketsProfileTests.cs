@@ -4,10 +4,6 @@ using System.IO;
 using System.Net.Http;
 using AndroidHost;
 using Newtonsoft.Json.Linq;
-using Prilarex.Bootstrap;
-using Prilarex.Contracts.Services.General;
-using Prilarex.ViewModels;
-using Xamarin.Forms.Platform.Android;
 using Xunit;
 
 namespace Prilarex.Tests
@@ -15,19 +11,12 @@ namespace Prilarex.Tests
     /// <summary>Markets and a market's detail, notifications and the profile, opened from the menu by a registered customer.</summary>
     public class MarketsProfileTests
     {
-        static readonly Dictionary<string, Type> menu = new Dictionary<string, Type>
-        {
-            ["Mercados"] = typeof(MarketsViewModel),
-            ["Notificações"] = typeof(NotificationViewModel),
-            ["Meu Perfil"] = typeof(ProfileViewModel),
-        };
-
         /// <summary>Opens a menu entry and returns what the device printed (toasts) and the screen.</summary>
-        static string Open(Phone phone, string entry) => Printed(() =>
+        static string Open(Phone phone, string entry)
         {
-            UiThread.Main.Post(() => AppContainer.Resolve<INavigationService>().NavigateToAsync(menu[entry]));
-            return phone.Send("");
-        });
+            phone.Send("tap menu");
+            return Printed(() => phone.Send("tap " + entry));
+        }
 
         /// <summary>What the device printed on its console (toasts, opened addresses) while the action ran, then the screen it returned.</summary>
         static string Printed(Func<string> action)
@@ -178,15 +167,18 @@ namespace Prilarex.Tests
         }
 
         [Fact]
-        public void ProfileNameCheckWhenOfflineWithNothingCached()
+        public void ProfileNameCheckOfflineOnAPhoneWithNothingCached()
         {
+            var registered = Device.NewDataFolder();
+            Device.StartRegistered(out _, registered).Stop();
             var data = Device.NewDataFolder();
-            Device.StartRegistered(out _, data).Stop();
+            File.Copy(Path.Combine(registered, "PropertyStore.json"), Path.Combine(data, "PropertyStore.json"));
             With("PRILAREX_OFFLINE", "1", () =>
             {
                 var phone = Device.Start(out _, data);
                 Open(phone, "Meu Perfil");
                 var screen = phone.Send("tap Atualizar");
+                phone.Send("OK");
                 phone.Stop();
                 Assert.Contains("Você deve inserir seu Nome.", screen);
             });
