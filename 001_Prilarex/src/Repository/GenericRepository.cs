@@ -82,10 +82,16 @@ namespace Prilarex.Repository
         public Task<Response> GetMarketsLocation(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
         public Task<Response> GetMarkets(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
         public Task<Response> GetAllEnc(string urlBase, string id_cript) => throw new NotImplementedException();
-        public Task<Response> ClubesAsync(string urlBase, string idcript) => throw new NotImplementedException();
-        public Task<Response> LikeOffer(string urlBase, string id_cript, string id_tipo, string tipo) => throw new NotImplementedException();
-        public Task<Response> GetListSearchClube(string urlBase, string id_cript, string idClube, string pesquisa) => throw new NotImplementedException();
-        public Task<Response> RemoverClube(string urlBase, string idcript, string idClube) => throw new NotImplementedException();
+        public Task<Response> ClubesAsync(string urlBase, string idcript) =>
+            PostResponseAsync<Newtonsoft.Json.Linq.JObject>(urlBase, r => new Response { IsSuccess = true, Message = (string)r["mensagem"], Mensagem = (string)r["mensagem"], Result = r["clubes"]?.ToObject<List<Models.ClubesLista.ClubeClasses>>() },
+                ("id_cript", idcript));
+        public Task<Response> LikeOffer(string urlBase, string id_cript, string id_tipo, string tipo) =>
+            PostResponseAsync<Response>(urlBase, r => r, ("id_cript", id_cript), ("id_tipo", id_tipo), ("tipo", tipo));
+        public Task<Response> GetListSearchClube(string urlBase, string id_cript, string idClube, string pesquisa) =>
+            PostResponseAsync<SearchClass>(urlBase, r => new Response { IsSuccess = true, Mensagem = r.Mensagem, Count = r.Count.ToString(), Banner = r.Banner, Result = r.Produtos },
+                ("id_cript", id_cript), ("idClube", idClube), ("pesquisa", pesquisa));
+        public Task<Response> RemoverClube(string urlBase, string idcript, string idClube) =>
+            PostResponseAsync<Response>(urlBase, r => r, ("id_cript", idcript), ("idClube", idClube));
         public Task<Response> AddDataDevice(string urlBase, string idcript, string idDevice, string model, Platform platform, string version, string device_name, Version versionNumber, Idiom idiom, bool isdevice, string manufacturer, string appversion, string appbuild, string device_id_noti) => throw new NotImplementedException();
         public Task<Response> GetAllAsync(string UrlBase, string id_cript) => throw new NotImplementedException();
         public Task<Response> GetDataHome(string urlBase, string idCript) => throw new NotImplementedException();
@@ -93,9 +99,12 @@ namespace Prilarex.Repository
         public Task<Response> GetListSearch(string urlBase, string id_cript, string idEnc, string pesquisa) => throw new NotImplementedException();
         public Task<Response> GetListSearchEnc(string urlBase, string id_cript, string idEnc, string pesquisa) => throw new NotImplementedException();
         public Task<SearchClass> GetListSearchEncHome(string urlBase, string id_cript, string pesquisa) => throw new NotImplementedException();
-        public Task<DataClube> GetInfoClubes(string urlBase, string id_cript, string idClube) => throw new NotImplementedException();
-        public Task<DataClube> Remover(string urlBase, string id_cript, string id_clube) => throw new NotImplementedException();
-        public Task<DataClube> ParticiparClube(string urlBase, string id_cript, string id_clube) => throw new NotImplementedException();
+        public Task<DataClube> GetInfoClubes(string urlBase, string id_cript, string idClube) =>
+            PostFormAsync<DataClube>(urlBase, ("id_cript", id_cript), ("idClube", idClube));
+        public Task<DataClube> Remover(string urlBase, string id_cript, string id_clube) =>
+            PostFormAsync<DataClube>(urlBase, ("id_cript", id_cript), ("idClube", id_clube));
+        public Task<DataClube> ParticiparClube(string urlBase, string id_cript, string id_clube) =>
+            PostFormAsync<DataClube>(urlBase, ("id_cript", id_cript), ("idClube", id_clube));
         public Task<OfertasDiaClass> GetAllListaDia(string url, string idcript) => throw new NotImplementedException();
         public Task<Response> GelAllNotifications(string urlBase, string idCript) => throw new NotImplementedException();
         public Task<Response> GetAllDiscountBarCode(string UrlBase, string id_cript, string id_cupom) => throw new NotImplementedException();

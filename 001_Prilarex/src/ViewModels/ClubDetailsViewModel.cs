@@ -3,7 +3,7 @@ using Prilarex.Contracts.Services.General;
 using Prilarex.Data;
 using Prilarex.GlobalClasses;
 using Prilarex.Models;
-using Prilarex.Models.DataClube;
+using static Prilarex.Models.DataClube;
 using Prilarex.Services.BaseChacheService;
 using Prilarex.Services.Clubes;
 using Prilarex.Services.General;

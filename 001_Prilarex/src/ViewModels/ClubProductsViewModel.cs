@@ -3,8 +3,8 @@ using Prilarex.Contracts.Services.General;
 using Prilarex.GlobalClasses;
 using Prilarex.Helpers;
 using Prilarex.Models;
-using Prilarex.Models.Encarte;
-using Prilarex.Models.SearchClass;
+using static Prilarex.Models.Encarte;
+using static Prilarex.Models.SearchClass;
 using Prilarex.Services;
 using Prilarex.Services.BaseChacheService;
 using Prilarex.Services.Clubes;
@@ -537,7 +537,7 @@ namespace Prilarex.ViewModels
 
         /// <summary>
         /// The club id is read before the dialog so the request uses the club that was open when
-        /// the command ran. A non-null response counts as success, whatever its content.
+        /// the command ran. Only a response whose Mensagem is "true" counts as success.
         /// </summary>
         private async void ExitClub()
         {
@@ -546,7 +546,7 @@ namespace Prilarex.ViewModels
             if (nomecerto == true)
             {
                 var responseClubRepo = await _clubeService.RemoverClube(GlobalVariablesClass.urlPrilarex + "remover_do_clube", GlobalVariablesClass.id_criptGlobal, idClubes);
-                if (responseClubRepo != null)
+                if (responseClubRepo != null && responseClubRepo.Mensagem == "true")
                 {
                     UserDialogs.Instance.Toast("Removido do Clube !", TimeSpan.FromSeconds(1));
                     await _navigationService.NavigateToAsync<MainViewModel>();

@@ -3,7 +3,7 @@ using Prilarex.Contracts.Services.General;
 using Prilarex.GlobalClasses;
 using Prilarex.Helpers;
 using Prilarex.Models;
-using Prilarex.Models.SearchClass;
+using static Prilarex.Models.SearchClass;
 using Prilarex.Services.BaseChacheService;
 using Prilarex.Services.Clubes;
 using Prilarex.Services.Delivery;
@@ -291,7 +291,7 @@ namespace Prilarex.ViewModels
                 return;
 
             }
-            const string apiServiceUrlPath = GlobalVariablesClass.urlPrilarex + "retorna_produtos_clube";
+            string apiServiceUrlPath = GlobalVariablesClass.urlPrilarex + "retorna_produtos_clube";
             var Assid = Settings.IdCripCad;
             var responseMessage = await _clubeService.GetListSearchClube(apiServiceUrlPath, Assid, GlobalVariablesClass.idClube, itemPesquisado);
 
@@ -550,7 +550,7 @@ namespace Prilarex.ViewModels
             var result = await Xamarin.Forms.Application.Current.MainPage.DisplayAlert("Confirmar", "Remover o Clube do seu Perfil? ", "Sim", "Não");
             if (result)
             {
-                const string apiServiceUrlPath = GlobalVariablesClass.urlPrilarex + "remover_do_clube";
+                string apiServiceUrlPath = GlobalVariablesClass.urlPrilarex + "remover_do_clube";
 
                 var responseMessage = await _clubeService.RemoverClube(apiServiceUrlPath, GlobalVariablesClass.id_criptGlobal, idClubes);
 

@@ -1,9 +1,7 @@
 using Xamarin.Forms;
 using Prilarex.ViewModels;
-using Prilarex.Model;
 using Xamarin.Essentials;
 using System.Net.Http;
-using Prilarex.Utils;
 
 namespace Prilarex.Views
 {

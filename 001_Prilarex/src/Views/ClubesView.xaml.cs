@@ -20,7 +20,7 @@ using Prilarex.CustomControls;
 using Prilarex.Data;
 using Prilarex.GlobalClasses;
 using Prilarex.Models.CachesClass.Caches;
-using Prilarex.Models.DataClube;
+using static Prilarex.Models.DataClube;
 using Prilarex.Services.BaseChacheService;
 using Prilarex.Services.General;
 using Prilarex.ViewModels;
@@ -39,7 +39,7 @@ namespace Prilarex.Views
 
         public string nomeClubeTitles;
         public string nomeClubeTitle;
-        public NavigationService _navigationService;
+        public NavigationService _navigationService = new NavigationService();
 
         /// <summary>
         /// The load starts without being awaited, so the constructor returns and the page shows
@@ -192,8 +192,6 @@ namespace Prilarex.Views
             // does nothing.
             if (idSaidaParticipa == "0")
             {
-                // _navigationService is never assigned in this class, so it must be set from
-                // outside before a tap or this call throws.
                 await _navigationService.NavigateToAsync<ClubesViewModel>();
             }
 

@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 
 using Prilarex.Contracts.Repository;
 using Prilarex.Models;
 using System.Threading.Tasks;
 using Prilarex.Models.ClubesLista;
 using Prilarex.Repository;
+using Prilarex.Services.BaseChacheService;
 
 namespace Prilarex.Services.Clubes
 {
@@ -21,6 +23,11 @@ namespace Prilarex.Services.Clubes
             // Each instance creates its own repository; another cannot be supplied without editing
             // this line.
             _genericRepository = new GenericRepository();
+		}
+
+		public IEnumerable<ClubeClasses> GetAllClubs()
+		{
+            return new BaseService().GetFromCache<List<ClubeClasses>>("ClubesAll").Result;
 		}
 
 		public async Task<Response> ClubesAsync(string urlBase, string idcript)
