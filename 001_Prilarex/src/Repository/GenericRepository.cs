@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Microsoft.AppCenter.Crashes;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Plugin.DeviceInfo.Abstractions;
 using Polly;
 using Prilarex.Contracts.Repository;
@@ -80,10 +82,11 @@ namespace Prilarex.Repository
         public Task<Response> MarketsAll(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
         public Task<Response> GetAllEnc(string urlBase, string id_cript) => throw new NotImplementedException();
         public Task<Response> ClubesAsync(string urlBase, string idcript) =>
-            PostResponseAsync<Newtonsoft.Json.Linq.JObject>(urlBase, r => new Response { IsSuccess = true, Message = (string)r["mensagem"], Mensagem = (string)r["mensagem"], Result = r["clubes"]?.ToObject<List<Models.ClubesLista.ClubeClasses>>() },
+            PostResponseAsync<JObject>(urlBase, r => new Response { IsSuccess = true, Message = (string)r["mensagem"], Mensagem = (string)r["mensagem"], Result = r["clubes"]?.ToObject<List<Models.ClubesLista.ClubeClasses>>() },
                 ("id_cript", idcript));
         public Task<Response> LikeOffer(string urlBase, string id_cript, string id_tipo, string tipo) =>
-            PostResponseAsync<Response>(urlBase, r => r, ("id_cript", id_cript), ("id_tipo", id_tipo), ("tipo", tipo));
+            PostResponseAsync<JObject>(urlBase, r => new Response { IsSuccess = (string)r["mensagem"] == "true", Mensagem = (string)r["mensagem"], Retorno = (string)r["retorno"] },
+                ("id_cript", id_cript), ("id_tipo", id_tipo), ("tipo", tipo));
         public Task<Response> GetListSearchClube(string urlBase, string id_cript, string idClube, string pesquisa) =>
             PostResponseAsync<SearchClass>(urlBase, r => new Response { IsSuccess = true, Mensagem = r.Mensagem, Count = r.Count.ToString(), Banner = r.Banner, Result = r.Produtos },
                 ("id_cript", id_cript), ("idClube", idClube), ("pesquisa", pesquisa));
@@ -107,7 +110,9 @@ namespace Prilarex.Repository
         public Task<Response> GetAllDiscountBarCode(string UrlBase, string id_cript, string id_cupom) => throw new NotImplementedException();
         public Task<Response> GetPersonOffer(string urlBase, string id_cript) => throw new NotImplementedException();
         public Task<Response> PostActiveOffer(string urlBase, string id_cript, string id_offer) => throw new NotImplementedException();
-        public Task<Response> GetAllOffers(string urlBase, string id_cript, string pesquisa) => throw new NotImplementedException();
+        public Task<Response> GetAllOffers(string urlBase, string id_cript, string pesquisa) =>
+            PostResponseAsync<SearchClass>(urlBase, r => new Response { IsSuccess = true, Message = r.Mensagem, Mensagem = r.Mensagem, Result = r.Produtos, Count = r.Count.ToString(), Banner = r.Banner },
+                ("id_cript", id_cript), ("pesquisa", pesquisa));
         public Task<SearchClass> GetAllOffersSearch(string urlBase, string id_cript, string pesquisa) => throw new NotImplementedException();
     }
 }
