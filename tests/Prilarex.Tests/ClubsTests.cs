@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Threading;
+using AndroidHost;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Prilarex.Tests
+{
+    public class ClubsTests : IDisposable
+    {
+        static readonly HttpClient http = new HttpClient();
+        readonly TextWriter console = Console.Out;
+
+        public void Dispose() => Console.SetOut(console);
+
+        /// <summary>Posts to the back end's stand-in, as another device of the customer would.</summary>
+        static JObject Post(string endpoint, params (string Key, string Value)[] fields) =>
+            JObject.Parse(http.PostAsync(Environment.GetEnvironmentVariable("PRILAREX_URL") + endpoint,
+                new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Key, f.Value)))).Result.Content.ReadAsStringAsync().Result);
+
+        static string Participando(string customer, string club) =>
+            (string)Post("clubes", ("id_cript", customer))["clubes"].First(c => (string)c["id"] == club)["participando"];
+
+        /// <summary>A new customer (in no club, or in the clubs given) on the list of all clubs; toasts go to the
+        /// writer given back.</summary>
+        static Phone OpenClubs(out string screen, out string customer, out StringWriter toasts, params string[] clubs)
+        {
+            var data = Device.NewDataFolder();
+            toasts = new StringWriter();
+            Console.SetOut(toasts);
+            var phone = Device.StartRegistered(out screen, data);
+            customer = (string)JObject.Parse(File.ReadAllText(Path.Combine(data, "PropertyStore.json")))["idcript"]["value"];
+            foreach (var club in clubs)
+                Post("participar_do_clube", ("id_cript", customer), ("idClube", club));
+            phone.Send("tap menu");
+            screen = phone.Send("tap Clubes");
+            // The menu's page loads with no touch the device waits for.
+            for (var tries = 0; tries < 50 && !screen.Contains("hortifruti.jpg"); tries++)
+            {
+                Thread.Sleep(100);
+                screen = phone.Send("");
+            }
+            return phone;
+        }
+
+        [Fact]
+        public void ListsClubsOpensOneJoinsAndSeesItsProducts()
+        {
+            var phone = OpenClubs(out var screen, out var customer, out var toasts);
+            Assert.Contains("- vinho.jpg\n- cafe.jpg\n- hortifruti.jpg", screen.Replace("\r", ""));
+            screen = phone.Send("tap vinho.jpg");
+            Assert.Contains("[Participar]", screen);
+            Assert.Contains("Clube de Compras VER TUDO", screen);
+            Assert.Contains("cafe.jpg hortifruti.jpg", screen);
+            screen = phone.Send("tap Participar");
+            phone.Stop();
+            Assert.Contains("[toast] Redirecionando para o clube!", toasts.ToString());
+            Assert.Contains("== Clube ==", screen);
+            Assert.Contains("Vinho Tinto Seco 750ml | De: R$ 49,90 | Por: R$ 34,90", screen);
+            Assert.Contains("Cerveja Pilsen Lata 350ml", screen);
+            Assert.Equal("1", Participando(customer, "1"));
+        }
+
+        [Fact]
+        public void ClubOfTheCustomerOpensStraightOnItsProducts()
+        {
+            var phone = OpenClubs(out var screen, out _, out _, "2");
+            screen = phone.Send("tap cafe.jpg");
+            Assert.Contains("== Clube ==", screen);
+            Assert.Contains("Café Torrado e Moído 500g", screen);
+            Assert.DoesNotContain("[Participar]", screen);
+            phone.Stop();
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void RelatedClubOpensItsPageOrItsProducts(bool inRelatedClub)
+        {
+            var phone = OpenClubs(out var screen, out var customer, out _, inRelatedClub ? new[] { "2" } : new string[0]);
+            phone.Send("tap vinho.jpg");
+            screen = phone.Send("tap cafe.jpg");
+            if (inRelatedClub)
+                Assert.Contains("Café Torrado e Moído 500g", screen);
+            else
+            {
+                Assert.Contains("[Participar]", screen);
+                Assert.Contains("vinho.jpg hortifruti.jpg", screen);
+                Assert.Contains("== Clubes ==", phone.Send("tap VER TUDO"));
+                phone.Send("back");
+                Assert.Contains("Café Torrado e Moído 500g", phone.Send("tap Participar"));
+                Assert.Equal("1", Participando(customer, "2"));
+            }
+            phone.Stop();
+        }
+
+        [Fact]
+        public void LikesAndAddsAClubProductThenOpensTheShoppingList()
+        {
+            var phone = OpenClubs(out var screen, out var customer, out var toasts, "1");
+            phone.Send("tap vinho.jpg");
+            phone.Send("tap heartunliked.svg");
+            phone.Send("tap Adicionar à lista");
+            var list = App.ShopRepository.GetAllProductAsync().Result;
+            screen = phone.Send("tap Lista de Compras");
+            phone.Stop();
+            // The shopping list's screen comes with its own issue; till then its route ends in the failure to find it.
+            Assert.True(screen.Contains("No page for ShopListViewModel") || screen.Contains("== Lista de Compras =="), screen);
+            var products = Post("retorna_produtos_clube", ("id_cript", customer), ("idClube", "1"), ("pesquisa", ""))["produtos"];
+            Assert.Equal("1", (string)products[0]["like1"]);
+            Assert.Contains("[toast] Adicionado a Lista de Compras!", toasts.ToString());
+            Assert.Contains(list, item => item.Name == "Vinho Tinto Seco 750ml" && item.Quantity == "1");
+        }
+
+        [Fact]
+        public void SearchesInTheClub()
+        {
+            var phone = OpenClubs(out var screen, out _, out _, "1");
+            phone.Send("tap vinho.jpg");
+            screen = phone.Send("type Buscar no clube cerveja");
+            Assert.Contains("== Busca no Clube ==", screen);
+            Assert.Contains("Cerveja Pilsen Lata 350ml", screen);
+            Assert.DoesNotContain("Vinho Tinto", screen);
+            phone.Send("back");
+            screen = phone.Send("type Buscar no clube arroz");
+            phone.Stop();
+            Assert.Contains("Produto(s) não localizados tente novamente!", screen);
+        }
+
+        [Fact]
+        public void LeavesTheClubAfterItsConfirm()
+        {
+            var phone = OpenClubs(out var screen, out var customer, out var toasts, "1");
+            phone.Send("tap vinho.jpg");
+            Assert.Contains("Remover o Clube do seu Perfil?", phone.Send("tap Sair do Clube"));
+            phone.Send("Não");
+            Assert.Equal("1", Participando(customer, "1"));
+            phone.Send("tap Sair do Clube");
+            screen = phone.Send("Sim");
+            phone.Stop();
+            Assert.Equal("0", Participando(customer, "1"));
+            Assert.Contains("[toast] Removido do Clube !", toasts.ToString());
+            Assert.Contains("== Todas Ofertas ==", screen);
+        }
+
+        [Fact]
+        public void LeaveRefusedByTheBackEnd()
+        {
+            var phone = OpenClubs(out var screen, out var customer, out var toasts, "1");
+            phone.Send("tap vinho.jpg");
+            Post("remover_do_clube", ("id_cript", customer), ("idClube", "1"));
+            phone.Send("tap Sair do Clube");
+            screen = phone.Send("Sim");
+            phone.Send("OK");
+            phone.Stop();
+            Assert.Contains("Nao foi possivel Sair do Clube, por favor tente novamente", screen);
+            Assert.DoesNotContain("Removido do Clube", toasts.ToString());
+        }
+    }
+}
