@@ -1,16 +1,20 @@
+using System.Windows.Input;
 using Prilarex.Contracts.Services.General;
-using Prilarex.ViewModels.Base;
+using Prilarex.Services.Clubes;
 
 namespace Prilarex.ViewModels
 {
     /// <summary>
-    /// A club of the clubs screen.
+    /// A club the customer is not in, opened from a related club's tap: the club's details with
+    /// its related clubs, whose taps are ClubDetailsCommand.
     /// </summary>
-    public class ClubIndividualViewModel : ViewModelBase
+    public class ClubIndividualViewModel : ClubDetailsViewModel
     {
-        public ClubIndividualViewModel(IConnectionService connectionService, INavigationService navigationService, IDialogService dialogService)
-            : base(connectionService, navigationService, dialogService)
+        public ClubIndividualViewModel(IConnectionService connectionService, INavigationService navigationService, IDialogService dialogService, IClubeService clubeService)
+            : base(connectionService, navigationService, dialogService, clubeService)
         {
         }
+
+        public ICommand ClubDetailsCommand => ClubsCommand;
     }
 }
