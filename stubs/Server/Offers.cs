@@ -13,7 +13,7 @@ static class Offers
         {
             if (form["pesquisa"] == "")
             {
-                return Store.Fail("Digite o que você procura.");
+                return new { mensagem = "false", retorno = "Digite o que você procura.", produtos = new List<object>(), count = 0 };
             }
             var products = Store.Search(Store.Data.Produtos, form["pesquisa"]).ToList();
             return Store.ProductPage(products, form.Customer, Store.Data.Ofertas.Banner, "SEM RESULTADOS");
@@ -24,8 +24,15 @@ static class Offers
             var customer = form.Customer;
             var row = new Dictionary<string, object>();
             Store.AddProductFields(row, Store.Product(Store.Data.Ofertas.Destaque), customer, "");
+            OfferButton(row, "");
             var products = Store.Data.Ofertas.ParaVoce.Select(Store.Product).ToList();
-            return new { mensagem = "true", destaque = row, produtos = Store.Rows(products, customer), count = products.Count };
+            var rows = Store.Rows(products, customer);
+            foreach (var pair in rows)
+            {
+                OfferButton(pair, "1");
+                if (pair.ContainsKey("id2")) OfferButton(pair, "2");
+            }
+            return new { mensagem = "true", destaque = row, produtos = rows, count = products.Count };
         });
 
         app.Post("retorna_ofertas_especiais", form =>
@@ -113,8 +120,20 @@ static class Offers
                 .SelectMany(c => c.Produtos)
                 .Distinct()
                 .Select(Store.Product);
-            return Store.ProductPage(Store.Search(products, form["pesquisa"]).ToList(), form.Customer, flyer.Banner, "Nenhum produto encontrado neste encarte.");
+            var found = Store.Search(products, form["pesquisa"]).ToList();
+            return found.Count == 0
+                ? new { mensagem = "true", retorno = "Nenhum produto encontrado neste encarte.", produtos = new List<object>(), banner = flyer.Banner, count = 0 }
+                : Store.ProductPage(found, form.Customer, flyer.Banner, "");
         });
+    }
+
+    // An offer for the customer is activated by adding it to the list: until then its button is "1"
+    // (activate), afterwards "2" (add again).
+    static void OfferButton(Dictionary<string, object> row, string suffix)
+    {
+        var inList = (string)row["carrinho" + suffix] == "true";
+        row["status" + suffix] = inList ? "1" : "0";
+        row["tipo_botao" + suffix] = inList ? "2" : "1";
     }
 
     static DateTime Date(string text) => DateTime.ParseExact(text, "dd/MM/yyyy", Store.Brazil);
