@@ -81,7 +81,6 @@ namespace Prilarex.Repository
         public Task<Response> MarketsAll(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
         public Task<Response> GetMarketsLocation(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
         public Task<Response> GetMarkets(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
-        public Task<Response> GetAllEnc(string urlBase, string id_cript) => throw new NotImplementedException();
         public Task<Response> ClubesAsync(string urlBase, string idcript) => throw new NotImplementedException();
         public Task<Response> LikeOffer(string urlBase, string id_cript, string id_tipo, string tipo) => throw new NotImplementedException();
         public Task<Response> GetListSearchClube(string urlBase, string id_cript, string idClube, string pesquisa) => throw new NotImplementedException();
@@ -91,15 +90,11 @@ namespace Prilarex.Repository
         public Task<Response> GetDataHome(string urlBase, string idCript) => throw new NotImplementedException();
         public Task<Response> GetListSearch(string urlBase, string id_cript, string pesquisa) => throw new NotImplementedException();
         public Task<Response> GetListSearch(string urlBase, string id_cript, string idEnc, string pesquisa) => throw new NotImplementedException();
-        public Task<Response> GetListSearchEnc(string urlBase, string id_cript, string idEnc, string pesquisa) => throw new NotImplementedException();
-        public Task<SearchClass> GetListSearchEncHome(string urlBase, string id_cript, string pesquisa) => throw new NotImplementedException();
         public Task<DataClube> GetInfoClubes(string urlBase, string id_cript, string idClube) => throw new NotImplementedException();
         public Task<DataClube> Remover(string urlBase, string id_cript, string id_clube) => throw new NotImplementedException();
         public Task<DataClube> ParticiparClube(string urlBase, string id_cript, string id_clube) => throw new NotImplementedException();
-        public Task<OfertasDiaClass> GetAllListaDia(string url, string idcript) => throw new NotImplementedException();
         public Task<Response> GelAllNotifications(string urlBase, string idCript) => throw new NotImplementedException();
         public Task<Response> GetAllDiscountBarCode(string UrlBase, string id_cript, string id_cupom) => throw new NotImplementedException();
-        public Task<Response> GetPersonOffer(string urlBase, string id_cript) => throw new NotImplementedException();
         public Task<Response> PostActiveOffer(string urlBase, string id_cript, string id_offer) => throw new NotImplementedException();
         public Task<Response> GetAllOffers(string urlBase, string id_cript, string pesquisa) => throw new NotImplementedException();
         public Task<SearchClass> GetAllOffersSearch(string urlBase, string id_cript, string pesquisa) => throw new NotImplementedException();
