@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using Prilarex.Helpers;
-using Prilarex.Models.OfertasDiaClass;
+using static Prilarex.Models.OfertasDiaClass;
 using Prilarex.Services.OfferDay;
 using Xamarin.Forms;
 
@@ -19,7 +19,7 @@ namespace Prilarex.ViewModels
 
         public List<OfertasDiaClasses> produtosList;
 
-        public List<OfertasDiaClasses> Items { get; set; }
+        public List<OfertasDiaClasses> Items { get; set; } = new List<OfertasDiaClasses>();
 
         public event PropertyChangedEventHandler PropertyChanged;
 

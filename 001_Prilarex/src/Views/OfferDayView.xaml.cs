@@ -1,19 +1,18 @@
 using System;
 using System.Collections.Generic;
-using Prilarex.Models.Response.Offers;
 using Prilarex.ViewModels;
 using Prilarex.Services.OfferDay;
-using Prilarex.Services.Settings;
 using Xamarin.Forms;
-using Prilarex.Common.Share;
 using System.Linq;
 using Autofac;
-using Prilarex.Models.OfertasDiaClass;
+using static Prilarex.Models.OfertasDiaClass;
 using Acr.UserDialogs;
 using Prilarex.Contracts.Services.General;
 using CarouselView.FormsPlugin.Abstractions;
 using Prilarex.Services.Delivery;
 using ScrolledEventArgs = CarouselView.FormsPlugin.Abstractions.ScrolledEventArgs;
+using Prilarex.Sqlite.Models;
+using Xamarin.Essentials;
 
 namespace Prilarex.Views
 {
@@ -47,6 +46,8 @@ namespace Prilarex.Views
 
         public bool VisibilityPrecoNormalBool;
 
+        private List<Color> _backgroundColors;
+
         public OfferDayView()
         {
             // The color list is created before InitializeComponent so that it already exists when
@@ -60,10 +61,22 @@ namespace Prilarex.Views
 
         public async void AddShopList(object sender, EventArgs args)
         {
+            var oferta = (OfertasDiaClasses)((BindableObject)sender).BindingContext;
+            await App.ShopRepository.AddNewProductAsync(new ListShop
+            {
+                Name = oferta.Nome,
+                Quantity = "1",
+                CodeNumber = oferta.Codigo,
+                Imagem_check = "checkboxvazioverde.svg",
+                ProductImage = oferta.Foto
+            });
+            UserDialogs.Instance.Toast("Adicionado a Lista de Compras!");
         }
 
         private async void ShareOffer(object sender, EventArgs e)
         {
+            var oferta = (OfertasDiaClasses)((BindableObject)sender).BindingContext;
+            await Share.RequestAsync(new ShareTextRequest { Text = oferta.Compartilhar });
         }
 
         public void Handle_PositionSelected(object sender, PositionSelectedEventArgs e)
