@@ -10,17 +10,15 @@ using Acr.UserDialogs;
 using Xamarin.Essentials;
 using System.Collections.Generic;
 using System.Linq;
-using Prilarex.Models.SearchClass;
+using static Prilarex.Models.SearchClass;
 using Xamarin.Forms;
 using Prilarex.ViewModels.Base;
 using Prilarex.Helpers;
 using Prilarex.GlobalClasses;
 using Prilarex.Sqlite.Models;
 using Prilarex.Services.LikeService;
-using Prilarex.Services.Shopping;
 using Prilarex.Services.BaseChacheService;
 using Rg.Plugins.Popup.Services;
-using Prilarex.Views.PopupFrame;
 #pragma warning disable 1998
 
 namespace Prilarex.ViewModels

@@ -7,7 +7,7 @@ using Prilarex.Contracts.Services.General;
 using Prilarex.GlobalClasses;
 using Prilarex.Helpers;
 using Prilarex.Models;
-using Prilarex.Models.OfertasVoceClass;
+using static Prilarex.Models.OfertasVoceClass;
 using Prilarex.Services.BaseChacheService;
 using Prilarex.Services.Delivery;
 using Prilarex.Services.LikeService;

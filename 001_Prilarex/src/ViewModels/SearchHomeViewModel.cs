@@ -1,6 +1,5 @@
 using Prilarex.Models;
-using Prilarex.Models.ProdutoSearchItemHome;
-using Prilarex.Services.Category;
+using static Prilarex.Models.ProdutoSearchItemHome;
 using Prilarex.Services.Encartes;
 using Prilarex.Services.General;
 using Prilarex.Services.ShopList;
@@ -10,7 +9,6 @@ using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
-using static Prilarex.Models.ProdutoSearchItem;
 using Prilarex.Sqlite.Models;
 using Prilarex.ViewModels.Base;
 using Prilarex.Views;
