@@ -1,0 +1,31 @@
+using System;
+using Prilarex.Contracts.Services.General;
+using Prilarex.Services.General;
+using Prilarex.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Prilarex.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class EncartesDetailView : ContentPage
+    {
+        private readonly INavigationService _navigationService;
+
+        public EncartesDetailView()
+        {
+            InitializeComponent();
+            _navigationService = new NavigationService();
+        }
+
+        /// <summary>
+        /// The search bar's term opens the product search.
+        /// </summary>
+        private async void Handle_SearchButtonPressed(object sender, EventArgs e)
+        {
+            var pesquisa = ((SearchBar)sender).Text;
+            if (!string.IsNullOrWhiteSpace(pesquisa))
+                await _navigationService.NavigateToAsync<SearchHomeViewModel>(pesquisa);
+        }
+    }
+}
