@@ -7,7 +7,8 @@ namespace Prilarex.Behaviors
 {
     /// <summary>
     /// Runs a command when the named event of the view is raised, with the event's arguments as
-    /// the command's parameter.
+    /// the command's parameter, or what EventArgsConverter makes of them; a converter that gives
+    /// nothing (a cleared selection) runs nothing.
     /// </summary>
     public class EventToCommandBehavior : Behavior<View>
     {
@@ -23,6 +24,8 @@ namespace Prilarex.Behaviors
             get => (string)GetValue(EventNameProperty);
             set => SetValue(EventNameProperty, value);
         }
+
+        public IValueConverter EventArgsConverter { get; set; }
 
         public ICommand Command
         {
@@ -53,8 +56,9 @@ namespace Prilarex.Behaviors
 
         private void OnEvent(object sender, object eventArgs)
         {
-            if (Command != null && Command.CanExecute(eventArgs))
-                Command.Execute(eventArgs);
+            var parameter = EventArgsConverter == null ? eventArgs : EventArgsConverter.Convert(eventArgs, typeof(object), null, null);
+            if (parameter != null && Command != null && Command.CanExecute(parameter))
+                Command.Execute(parameter);
         }
     }
 }
