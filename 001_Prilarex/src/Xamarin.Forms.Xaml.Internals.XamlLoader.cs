@@ -70,8 +70,6 @@ namespace Prilarex {
                 CreateOn ("11", "iOS"),
                 CreateOn ("9", "Android", "UWP", "WinRT", "WinPhone"));
             resources.Add ("XSmallFontSize", xSmallFontSize);
-            resources.Add ("font_regular", "sans-serif");
-            resources.Add ("font_bold", "sans-serif-medium");
 
             // These locals are kept so the styles below reuse the same Color values that are
             // registered under the keys that follow.
