@@ -1,3 +1,5 @@
+using Xamarin.Forms;
+
 namespace Prilarex.Models
 {
     /// <summary>
@@ -15,5 +17,7 @@ namespace Prilarex.Models
         /// Id da subcategoria
         /// </summary>
         public string Id { get; set; }
+
+        public Color BackgroundColor { get; set; }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Input;
 using Prilarex.Contracts.Services.General;
 using Prilarex.ViewModels.Base;
-using Prilarex.Views.Addressdelivery;
 using GalaSoft.MvvmLight.Command;
 using Xamarin.Essentials;
 

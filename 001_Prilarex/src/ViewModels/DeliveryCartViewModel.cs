@@ -1,11 +1,10 @@
 using Acr.UserDialogs;
 using Prilarex.Contracts.Services.General;
 using Prilarex.Models;
-using Prilarex.Models.ProductsListCart;
+using static Prilarex.Models.ProductsListCart;
 using Prilarex.Services.BaseChacheService;
 using Prilarex.Services.ShopList;
 using Prilarex.Sqlite.Models;
-using Prilarex.Sqlite.Repositories;
 using Prilarex.ViewModels.Base;
 using Prilarex.Views;
 using FFImageLoading.Forms;

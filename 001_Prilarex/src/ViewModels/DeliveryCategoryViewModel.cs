@@ -75,12 +75,12 @@ namespace Prilarex.ViewModels
         #endregion constructor
 
         /// <summary>
-        /// Appends the four categories without clearing, so each refresh adds another copy of every
-        /// category with the same Ids.
+        /// Clears and adds the four categories again.
         /// </summary>
         void LoadCategoriesDelivery()
         {
             IsRefreshing = true;
+            Categories.Clear();
 
             Categories.Add(new CategoriesDelivery { Nome = "Bebidas", BackgroundColor = Color.LightGray, Id = "1" });
             Categories.Add(new CategoriesDelivery { Nome = "Carnes", BackgroundColor = Color.LightGray, Id = "2" });
@@ -92,6 +92,7 @@ namespace Prilarex.ViewModels
 
         private async void GoToSubCategoryPage(CategoriesDelivery data)
         {
+            if (data == null) return;
 
             // The tapped category goes to the subcategory page as its navigation parameter.
             await _navigationService.NavigateToAsync<SubCategoriesDeliveryViewModel>(data);

@@ -3,16 +3,9 @@ using Prilarex.Contracts.Services.General;
 using Prilarex.GlobalClasses;
 using Prilarex.Helpers;
 using Prilarex.Models;
-using Prilarex.Models.Api_Classes.Loja;
-using Prilarex.Models.Api_Classes.Produto;
-using Prilarex.Models.Api_Classes.Promocao;
-using Prilarex.Models.SearchClass;
-using Prilarex.Services.ApiService;
+using static Prilarex.Models.SearchClass;
 using Prilarex.Services.BaseChacheService;
 using Prilarex.Services.Clubes;
-using Prilarex.Services.Loja;
-using Prilarex.Services.Produtos;
-using Prilarex.Services.Promocoes;
 using Prilarex.ViewModels.Base;
 using GalaSoft.MvvmLight.Command;
 using Rg.Plugins.Popup.Events;
@@ -21,7 +14,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Tempo.CustomReturns;
 using Xamarin.Forms;
 using static System.Net.Mime.MediaTypeNames;
 
@@ -227,7 +219,7 @@ namespace Prilarex.ViewModels
             // cleared at the end on both the offline and online paths.
             IsRefreshing = true;
             GlobalVariablesClass.idClube = idClube;
-            NetworkResult<bool> connectionResult = await csl.CheckConnection();
+            Response connectionResult = await csl.CheckConnection();
             // When offline, the current list is kept as it was and only a toast is shown.
             if (!connectionResult.IsSuccess)
             {

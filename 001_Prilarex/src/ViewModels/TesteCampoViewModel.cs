@@ -1,7 +1,5 @@
 using Prilarex.Contracts.Services.General;
 using Prilarex.Helpers;
-using Prilarex.Services.Login;
-using Prilarex.Validators;
 using Prilarex.ViewModels.Base;
 using Prilarex.Views;
 using GalaSoft.MvvmLight.Command;

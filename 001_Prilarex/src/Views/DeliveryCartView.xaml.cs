@@ -1,6 +1,6 @@
 using System;
 using Prilarex.Models;
-using Prilarex.Models.ProductsListCart;
+using static Prilarex.Models.ProductsListCart;
 using Xamarin.Forms;
 
 namespace Prilarex.Views

@@ -1,5 +1,4 @@
 using System;
-using Prilarex.Effects;
 using Prilarex.Extensions;
 using Prilarex.Interfaces;
 using Prilarex.Models;

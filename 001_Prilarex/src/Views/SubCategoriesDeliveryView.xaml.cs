@@ -9,6 +9,7 @@ namespace Prilarex.Views
         {
             // Builds the list from XAML; its bindings resolve only once a BindingContext is set.
             InitializeComponent();
+            lstView.ItemSelected += (sender, e) => ((ListView)sender).SelectedItem = null;
         }
     }
 }

@@ -1,0 +1,9 @@
+// The search bars' microphone button.
+using Xamarin.Forms;
+
+namespace Prilarex.Interfaces
+{
+    public class VoiceButton : Button
+    {
+    }
+}
