@@ -6,19 +6,14 @@ using Xamarin.Forms;
 namespace Prilarex.Behaviors
 {
     /// <summary>
-    /// Runs Command when the view raises the event named EventName, with the event's arguments
-    /// passed through EventArgsConverter, if set, as the parameter.
+    /// Runs a command when the named event of the view is raised, with the event's arguments (through
+    /// EventArgsConverter, when set) as the command's parameter.
     /// </summary>
     public class EventToCommandBehavior : Behavior<View>
     {
-        public static readonly BindableProperty EventNameProperty =
-            BindableProperty.Create(nameof(EventName), typeof(string), typeof(EventToCommandBehavior));
-
-        public static readonly BindableProperty CommandProperty =
-            BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(EventToCommandBehavior));
-
-        public static readonly BindableProperty EventArgsConverterProperty =
-            BindableProperty.Create(nameof(EventArgsConverter), typeof(IValueConverter), typeof(EventToCommandBehavior));
+        public static readonly BindableProperty EventNameProperty = BindableProperty.Create(nameof(EventName), typeof(string), typeof(EventToCommandBehavior));
+        public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(EventToCommandBehavior));
+        public static readonly BindableProperty EventArgsConverterProperty = BindableProperty.Create(nameof(EventArgsConverter), typeof(IValueConverter), typeof(EventToCommandBehavior));
 
         private View _view;
         private EventInfo _eventInfo;
@@ -42,35 +37,33 @@ namespace Prilarex.Behaviors
             set => SetValue(EventArgsConverterProperty, value);
         }
 
-        protected override void OnAttachedTo(View view)
+        protected override void OnAttachedTo(View bindable)
         {
-            base.OnAttachedTo(view);
-            _view = view;
-            BindingContext = view.BindingContext;
-            view.BindingContextChanged += OnViewBindingContextChanged;
-            _eventInfo = view.GetType().GetRuntimeEvent(EventName);
-            _handler = new EventHandler<EventArgs>(OnEvent).GetMethodInfo().CreateDelegate(_eventInfo.EventHandlerType, this);
-            _eventInfo.AddEventHandler(view, _handler);
+            base.OnAttachedTo(bindable);
+            _view = bindable;
+            BindingContext = bindable.BindingContext;
+            bindable.BindingContextChanged += OnViewBindingContextChanged;
+            _eventInfo = bindable.GetType().GetRuntimeEvent(EventName);
+            _handler = GetType().GetTypeInfo().GetDeclaredMethod(nameof(OnEvent)).CreateDelegate(_eventInfo.EventHandlerType, this);
+            _eventInfo.AddEventHandler(bindable, _handler);
         }
 
-        protected override void OnDetachingFrom(View view)
+        protected override void OnDetachingFrom(View bindable)
         {
-            _eventInfo.RemoveEventHandler(view, _handler);
-            view.BindingContextChanged -= OnViewBindingContextChanged;
+            _eventInfo.RemoveEventHandler(bindable, _handler);
+            bindable.BindingContextChanged -= OnViewBindingContextChanged;
             _view = null;
-            base.OnDetachingFrom(view);
+            base.OnDetachingFrom(bindable);
         }
 
-        private void OnViewBindingContextChanged(object sender, EventArgs e)
-        {
-            BindingContext = _view.BindingContext;
-        }
+        private void OnViewBindingContextChanged(object sender, EventArgs e) => BindingContext = _view.BindingContext;
 
-        private void OnEvent(object sender, EventArgs e)
+        private void OnEvent(object sender, object eventArgs)
         {
-            var parameter = EventArgsConverter != null ? EventArgsConverter.Convert(e, typeof(object), null, null) : e;
-            if (Command != null && Command.CanExecute(parameter))
-                Command.Execute(parameter);
+            if (EventArgsConverter != null)
+                eventArgs = EventArgsConverter.Convert(eventArgs, typeof(object), null, null);
+            if (Command != null && Command.CanExecute(eventArgs))
+                Command.Execute(eventArgs);
         }
     }
 }

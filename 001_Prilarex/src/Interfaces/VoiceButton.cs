@@ -1,8 +1,10 @@
-// The search bars' microphone button.
 using Xamarin.Forms;
 
 namespace Prilarex.Interfaces
 {
+    /// <summary>
+    /// The search bar's microphone button.
+    /// </summary>
     public class VoiceButton : Button
     {
     }
