@@ -6,14 +6,14 @@ using Xamarin.Forms;
 namespace Prilarex.Behaviors
 {
     /// <summary>
-    /// Runs a command when the named event of the view is raised, with the event's arguments (through
-    /// EventArgsConverter, when set) as the command's parameter.
+    /// Runs a command when the named event of the view is raised, with the event's arguments as
+    /// the command's parameter, or what EventArgsConverter makes of them; a converter that gives
+    /// nothing (a cleared selection) runs nothing.
     /// </summary>
     public class EventToCommandBehavior : Behavior<View>
     {
         public static readonly BindableProperty EventNameProperty = BindableProperty.Create(nameof(EventName), typeof(string), typeof(EventToCommandBehavior));
         public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(EventToCommandBehavior));
-        public static readonly BindableProperty EventArgsConverterProperty = BindableProperty.Create(nameof(EventArgsConverter), typeof(IValueConverter), typeof(EventToCommandBehavior));
 
         private View _view;
         private EventInfo _eventInfo;
@@ -25,16 +25,12 @@ namespace Prilarex.Behaviors
             set => SetValue(EventNameProperty, value);
         }
 
+        public IValueConverter EventArgsConverter { get; set; }
+
         public ICommand Command
         {
             get => (ICommand)GetValue(CommandProperty);
             set => SetValue(CommandProperty, value);
-        }
-
-        public IValueConverter EventArgsConverter
-        {
-            get => (IValueConverter)GetValue(EventArgsConverterProperty);
-            set => SetValue(EventArgsConverterProperty, value);
         }
 
         protected override void OnAttachedTo(View bindable)
@@ -60,10 +56,9 @@ namespace Prilarex.Behaviors
 
         private void OnEvent(object sender, object eventArgs)
         {
-            if (EventArgsConverter != null)
-                eventArgs = EventArgsConverter.Convert(eventArgs, typeof(object), null, null);
-            if (Command != null && Command.CanExecute(eventArgs))
-                Command.Execute(eventArgs);
+            var parameter = EventArgsConverter == null ? eventArgs : EventArgsConverter.Convert(eventArgs, typeof(object), null, null);
+            if (parameter != null && Command != null && Command.CanExecute(parameter))
+                Command.Execute(parameter);
         }
     }
 }
