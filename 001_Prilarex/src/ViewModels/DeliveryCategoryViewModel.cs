@@ -92,7 +92,6 @@ namespace Prilarex.ViewModels
 
         private async void GoToSubCategoryPage(CategoriesDelivery data)
         {
-            if (data == null) return;
 
             // The tapped category goes to the subcategory page as its navigation parameter.
             await _navigationService.NavigateToAsync<SubCategoriesDeliveryViewModel>(data);

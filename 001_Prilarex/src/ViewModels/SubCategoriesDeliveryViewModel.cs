@@ -129,7 +129,6 @@ namespace Prilarex.ViewModels
 
         private async void GoToSubCategoryPage(SubCategoriesDelivery data)
         {
-            if (data == null) return;
             await _navigationService.NavigateToAsync<ProductsDeliveryViewModel>(data);
         }
     }

@@ -10,8 +10,8 @@ namespace Prilarex.Views
         {
             InitializeComponent();
 
-            // Clearing the selection raises ItemSelected again with a null item, so the bound
-            // command also receives null.
+            // Clearing the selection raises ItemSelected again with a null item, which the
+            // behavior does not pass on to the bound command.
             lstView.ItemSelected += (sender, e) => {
                 if (sender is ListView listView) {
                     // Deselecting lets the same category be tapped again.
