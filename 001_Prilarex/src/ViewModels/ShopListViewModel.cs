@@ -1,7 +1,7 @@
 using System.Collections.ObjectModel;
 using Prilarex.ViewModels.Base;
 using System.Windows.Input;
-using Prilarex.Models.ProductsList;
+using static Prilarex.Models.ProductsList;
 using GalaSoft.MvvmLight.Command;
 using Prilarex.Services.ShopList;
 using Prilarex.Sqlite.Models;

@@ -1,10 +1,9 @@
 using System;
-using Prilarex.Models.ProductsList;
+using static Prilarex.Models.ProductsList;
 using Prilarex.Models;
 using Prilarex.ViewModels;
 using Xamarin.Forms;
 using Prilarex.Services;
-using Prilarex.Resx;
 using Xamarin.Forms.Xaml;
 using FFImageLoading.Svg.Forms;
 

@@ -5,8 +5,7 @@ using FFImageLoading.Svg.Forms;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Prilarex.Models.ProductsList;
-using Prilarex.Models.General;
+using static Prilarex.Models.ProductsList;
 using Prilarex.Helpers;
 
 namespace Prilarex.Views.Delivery
