@@ -14,7 +14,7 @@ using AndroidApplication = Android.App.Application;
 
 namespace AndroidHost
 {
-    /// <summary>An element on the screen: the text it is found by, its x:Name, and what a tap on it does.</summary>
+    /// <summary>An element on the screen: the text it is found by, its x:Name (a page field, else its StyleId, which x:Name also sets, as in a list row), and what a tap on it does.</summary>
     sealed class Target
     {
         public Element Element;
@@ -374,7 +374,7 @@ namespace AndroidHost
         {
             Element = element,
             Text = shown,
-            Name = names.TryGetValue(element, out var name) ? name : null,
+            Name = names.TryGetValue(element, out var name) ? name : element.StyleId,
             Tap = tap,
             Enabled = !(element is VisualElement visual) || visual.IsEnabled,
         });

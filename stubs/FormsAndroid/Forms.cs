@@ -1,5 +1,5 @@
 // Stand-in for Xamarin.Forms' Android Forms.Init: gives Xamarin.Forms the platform services of an Android phone
-// (the UI thread, timers, the ticker, named sizes, opening uris), the system styles, the store of
+// (the UI thread, timers, the ticker, named sizes, opening uris, private files), the system styles, the store of
 // Application.Properties in the app's data folder, and hands page alerts to the device.
 using System;
 using System.Collections.Generic;
@@ -100,10 +100,23 @@ namespace Xamarin.Forms.Platform.Android
                 return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(input))).Replace("-", "").ToLowerInvariant();
         }
 
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
+        public IIsolatedStorageFile GetUserStoreForApplication() => new AndroidIsolatedStorage();
 
         // No native views are drawn, so there is nothing native to measure.
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest();
+    }
+
+    /// <summary>The app's private files (the image cache of UriImageSource), in the app's data folder.</summary>
+    class AndroidIsolatedStorage : IIsolatedStorageFile
+    {
+        static string Full(string path) => Path.Combine(global::Android.App.Application.Context.FilesDir.AbsolutePath, path);
+
+        public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => Task.FromResult<Stream>(new FileStream(Full(path), mode, access));
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
     }
 
     /// <summary>Drives animations from the UI thread at about 60 frames a second while any runs.</summary>

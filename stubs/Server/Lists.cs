@@ -104,7 +104,7 @@ static class Lists
                     id_cliente = customer.IdCript,
                     id_usuario = customer.IdCript,
                     quantidade = x.item.Quantidade,
-                    unidade = x.product.Unidade,
+                    unidade = x.product.Unidade.ToLowerInvariant(),
                     preco = Store.Money(x.product.PorPreco),
                     foto = x.product.Foto,
                     selecionado = x.item.ImagemCheck == Unchecked ? "0" : "1",

@@ -282,8 +282,7 @@ namespace Prilarex.ViewModels
 
                         var result = await _shopListService.AtualizarItemListaComprasNew(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idCripCad, currentList);
 
-                        // A "false" message from the server is taken here as the success case.
-                        if (result.Mensagem == "false")
+                        if (result.Mensagem == "true")
                         {
                             Console.WriteLine("Lista Add Com sucesso");
                         }
