@@ -3,7 +3,7 @@ using Xamarin.Forms;
 namespace Prilarex.CustomControls
 {
     /// <summary>
-    /// A label whose text is drawn struck through (an old price, a checked list item).
+    /// A label for an old price, drawn struck through.
     /// </summary>
     public class LineTrought : Label
     {

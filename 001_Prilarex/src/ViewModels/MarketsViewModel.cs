@@ -11,8 +11,6 @@ using Prilarex.Helpers;
 using Prilarex.Models;
 using static Prilarex.Models.MercadosClass;
 using Prilarex.Services.BaseChacheService;
-using Prilarex.Services.BaseNetService;
-using Prilarex.Services.BaseNetService.Dto;
 using Prilarex.Services.Market;
 using Prilarex.ViewModels.Base;
 using Prilarex.Views;

@@ -4,8 +4,7 @@ using System.Runtime.CompilerServices;
 namespace Prilarex.ViewModels.Base
 {
     /// <summary>
-    /// Base of the view models a view builds itself (the popups): property change notification
-    /// only, without the container's services.
+    /// Base of the view models made without the general services: property change notification.
     /// </summary>
     public abstract class BaseViewModel : INotifyPropertyChanged
     {
