@@ -131,6 +131,7 @@ namespace Prilarex.Droid
 
 
             StartBeaconService();
+            MessagingCenter.Subscribe<Prilarex.Helpers.StartLongRunningTaskMessage>(this, "StartLongRunningTaskMessage", message => StartBeaconService());
             global::Xamarin.Forms.Forms.Init(this, savedInstanceState);
             LoadApplication(new Prilarex.App(path, Tag));
 
@@ -254,8 +255,8 @@ namespace Prilarex.Droid
         private void StartBeaconService()
         {
 
-            // This runs only from OnCreate. If the service is already running, Android sends it
-            // another start command instead of creating a second instance.
+            // This runs from OnCreate and on "StartLongRunningTaskMessage". If the service is already
+            // running, Android sends it another start command instead of creating a second instance.
             Intent serviceToStart = new Intent(this, typeof(Services.BeaconService.BeaconService));
             StartService(serviceToStart);
         }
@@ -275,7 +276,7 @@ namespace Prilarex.Droid
         {
             base.OnStop();
             // The beacon service is stopped every time the activity is no longer visible. It is
-            // not started again here, because StartBeaconService runs only in OnCreate.
+            // started again on "StartLongRunningTaskMessage", which OnRestart sends.
             Intent serviceToStart = new Intent(this, typeof(Services.BeaconService.BeaconService));
             StopService(serviceToStart);
         }

@@ -31,6 +31,9 @@ namespace Android.Speech
     {
         public const string ActionRecognizeSpeech = "android.speech.action.RECOGNIZE_SPEECH";
         public const string ExtraResults = "android.speech.extra.RESULTS";
+        public const string ExtraLanguageModel = "android.speech.extra.LANGUAGE_MODEL";
+        public const string LanguageModelFree = "free_form";
+        public const string ExtraPrompt = "android.speech.extra.PROMPT";
     }
 }
 

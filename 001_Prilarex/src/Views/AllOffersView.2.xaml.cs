@@ -10,6 +10,8 @@ using FFImageLoading.Svg.Forms;
 using Prilarex.Bootstrap;
 using Prilarex.Contracts.Services.General;
 using Prilarex.CustomControls;
+using Prilarex.Helpers;
+using Prilarex.Interfaces;
 using Prilarex.ViewModels;
 using System.Threading.Tasks;
 
@@ -25,6 +27,13 @@ namespace Prilarex.Views
             // carries both, with properties suffixed "1" and "2", e.g. "Foto1" and "Foto2".
             lstView.ItemTemplate = new DataTemplate(CreateOfferCell);
             lstView.RefreshCommand = new Command(refresh);
+            if (Device.RuntimePlatform == Device.Android)
+            {
+                voiceButton.ImageSource = "microfone.png";
+                voiceButton.IsVisible = true;
+                voiceButton.IsEnabled = true;
+                voiceButton.Clicked += OnStartMic;
+            }
         }
 
         private async void refresh()
@@ -332,8 +341,25 @@ namespace Prilarex.Views
             ((AllOffersViewModel)BindingContext).Filter = e.NewTextValue;
         }
 
+        /// <summary>
+        /// Starts the speech recogniser; what it hears goes in the search bar and is searched as a
+        /// typed search is.
+        /// </summary>
         private void OnStartMic(object sender, EventArgs e)
         {
+            var speech = DependencyService.Get<ISpeechToText>();
+            speech.textChanged -= OnSpeechRecognized;
+            speech.textChanged += OnSpeechRecognized;
+            speech.Start();
+        }
+
+        private void OnSpeechRecognized(object sender, EventArgsVoiceRecognition e)
+        {
+            ((ISpeechToText)sender).textChanged -= OnSpeechRecognized;
+            if (e.Text == "No input")
+                return;
+            searchBarAnd.Text = e.Text;
+            searchBarAnd.OnSearchButtonPressed();
         }
 
         private void BtnDiminuir1_Clicked(object sender, EventArgs e)
