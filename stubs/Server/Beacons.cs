@@ -1,4 +1,4 @@
-// Stand-in for the app's back end: in-store beacons (markets with beacons, their departments, offers near a beacon).
+// Stand-in for the app's back end: in-store beacons (markets with beacons, their departments, offers near a beacon, or of a department chosen by hand).
 static class Beacons
 {
     public static void Map(WebApplication app)
@@ -31,7 +31,7 @@ static class Beacons
             var customer = form.Customer;
             var found = Store.Data.Mercados
                 .SelectMany(m => m.Departamentos.Select(d => (market: m, department: d)))
-                .FirstOrDefault(x => x.department.Beacons.Any(b =>
+                .FirstOrDefault(x => x.department.Id == form["idDepartamento"] || x.department.Beacons.Any(b =>
                     string.Equals(b.Uuid, form["id"], StringComparison.OrdinalIgnoreCase) && b.Major == form["major"] && b.Minor == form["minor"]));
             if (found.department == null)
             {

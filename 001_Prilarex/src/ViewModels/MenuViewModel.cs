@@ -113,8 +113,8 @@ namespace Prilarex.ViewModels
 
         /// <summary>
         /// Menu contents depend on statusTypeNavigation: 0 gives seven entries ending in
-        /// registration and the privacy policy, 1 gives ten including clubs, card, profile and
-        /// notifications. Any other value leaves the list empty, but the profile still loads.
+        /// registration and the privacy policy, 1 gives eleven including clubs, the offers radar,
+        /// card, profile and notifications. Any other value leaves the list empty, but the profile still loads.
         /// </summary>
         private void LoadMenuItems()
         {
@@ -136,6 +136,7 @@ namespace Prilarex.ViewModels
                     MenuItems.Add(new MainMenuItem { MenuText = "Encartes", ViewModelToLoad = typeof(EncartesViewModel), MenuItemType = MenuItemType.Encarts });
                     MenuItems.Add(new MainMenuItem { MenuText = "Lista de Compras", ViewModelToLoad = typeof(ShopListViewModel), MenuItemType = MenuItemType.ShopList });
                     MenuItems.Add(new MainMenuItem { MenuText = "Ofertas do Dia", ViewModelToLoad = typeof(OfferDayViewModel), MenuItemType = MenuItemType.OfferDay });
+                    MenuItems.Add(new MainMenuItem { MenuText = "Radar de Ofertas", ViewModelToLoad = typeof(RadarOfferAndroidViewModel), MenuItemType = MenuItemType.OfferDay });
                     MenuItems.Add(new MainMenuItem { MenuText = "Clubes", ViewModelToLoad = typeof(ClubsAllViewModel), MenuItemType = MenuItemType.Clubs });
                     MenuItems.Add(new MainMenuItem { MenuText = "Faça seu cartão NORTEMAX", ViewModelToLoad = typeof(CardViewModel), MenuItemType = MenuItemType.Card });
                     MenuItems.Add(new MainMenuItem { MenuText = "Mercados", ViewModelToLoad = typeof(MarketsViewModel), MenuItemType = MenuItemType.Markets });

@@ -1,6 +1,9 @@
 using System;
+using Prilarex.Bootstrap;
+using Prilarex.Contracts.Services.General;
 using Prilarex.Models;
 using Prilarex.Services.RadarOffer;
+using Prilarex.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Collections.Generic;
@@ -52,7 +55,7 @@ namespace Prilarex.Views
 
         public async void IrListaCompras(Object sender, EventArgs args)
         {
-
+            await AppContainer.Resolve<INavigationService>().NavigateToAsync<ShopListViewModel>();
         }
 
 		public async void CarregaListas(Object sender, EventArgs e)

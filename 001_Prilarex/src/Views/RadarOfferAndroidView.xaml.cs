@@ -7,14 +7,161 @@ using Acr.UserDialogs;
 using Plugin.Geolocator;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using Prilarex.Services.Main;
+using Prilarex.Models;
 using Prilarex.Services;
 using Prilarex.Services.RadarOffer;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using FFImageLoading.Svg.Forms;
+using Prilarex.Bootstrap;
+using Prilarex.Contracts.Services.General;
+using Prilarex.GlobalClasses;
+using Prilarex.Interfaces;
+using Prilarex.Services.Delivery;
+using Prilarex.Services.LikeService;
+using Prilarex.ViewModels;
 
 namespace Prilarex.Views
 {
     public partial class RadarOfferAndroidView : ContentPage
     {
+        public string nameOf;
+        public string codigo;
+        private RadarOfferClass radar;
+
+        /// <summary>
+        /// Shows the loader while the offers of the beacon in range load.
+        /// </summary>
+        public RadarOfferAndroidView()
+        {
+            InitializeComponent();
+            NavigationPage.SetBackButtonTitle(this, "Voltar");
+            CarregaOfertas();
+        }
+
+        /// <summary>
+        /// The offers of the first beacon in range ("uuid,major,minor"); with none in range the
+        /// page offers to connect by hand or to try again.
+        /// </summary>
+        private async void CarregaOfertas()
+        {
+            SemOferta.IsVisible = false;
+            overlayLoader.IsVisible = true;
+            var beacons = GlobalVariablesClass.listadetagsFinal;
+            if (beacons == null || beacons.Count == 0)
+            {
+                overlayLoader.IsVisible = false;
+                SemOferta.IsVisible = true;
+                return;
+            }
+            var beacon = beacons[0].Split(',');
+            var resposta = await AppContainer.Resolve<IRadarOffer>().GetOfferBeacon(GlobalVariablesClass.urlPrilarex + "retorna_ofertas_beacon", beacon[0], beacon[2], beacon[1], GlobalVariablesClass.id_criptGlobal);
+            overlayLoader.IsVisible = false;
+            if (resposta == null)
+            {
+                SemOferta.IsVisible = true;
+                return;
+            }
+            radar = (RadarOfferClass)resposta.Result;
+            imgBanner.Source = radar.Banner?.Foto;
+            header1.IsVisible = radar.Banner != null;
+            if (resposta.IsSuccess)
+            {
+                lblTitulo.Text = radar.Titulo;
+                lblCountProd.Text = (radar.Produtos?.Count ?? 0).ToString();
+                lblCount.Text = radar.Count_ofertas.ToString();
+                lblCountFrase.Text = radar.Count_ofertas == 1 ? "oferta perto de você" : "ofertas perto de você";
+                header.IsVisible = true;
+                txtSemOferta.IsVisible = false;
+                btnIrEncarte.IsVisible = false;
+                foreach (var oferta in radar.Ofertas)
+                {
+                    oferta.Coluna1Visivel = oferta.Nome1 != null;
+                    oferta.Coluna2Visivel = oferta.Nome2 != null;
+                    oferta.VisibilidadeDePreco1 = oferta.De_preco1 != oferta.Por_preco1;
+                    oferta.VisibilidadeDePreco2 = oferta.De_preco2 != oferta.Por_preco2;
+                }
+                listRank.BindingContext = new ObservableCollection<OfertasClasses>(radar.Ofertas);
+            }
+            else
+            {
+                header.IsVisible = false;
+                listRank.BindingContext = new ObservableCollection<OfertasClasses>();
+                txtSemOferta.Text = radar.Titulo;
+                txtSemOferta.IsVisible = true;
+                btnIrEncarte.IsVisible = true;
+            }
+        }
+
+        void BannerTapped(object sender, EventArgs e) => AbrirBanner(radar?.Banner?.Tipo, radar?.Banner?.Valor);
+
+        /// <summary>
+        /// The title and the count of the list's products here lead to the shopping list.
+        /// </summary>
+        async void IrListaLabel(object sender, EventArgs e) => await AppContainer.Resolve<INavigationService>().NavigateToAsync<ShopListViewModel>();
+
+        async void IrListaLabel2(object sender, EventArgs e) => await AppContainer.Resolve<INavigationService>().NavigateToAsync<ShopListViewModel>();
+
+        async void OnTapGestureRecognizerTapped(object sender, EventArgs e) => await AppContainer.Resolve<INavigationService>().NavigateToAsync<ShopListViewModel>();
+
+        /// <summary>
+        /// The prices here of the products on the customer's shopping list.
+        /// </summary>
+        async void IrPrecos(object sender, EventArgs e)
+        {
+            var produtos = radar?.Produtos ?? new List<OfertasProdutos>();
+            await DisplayAlert(lblTitulo.Text, produtos.Count == 0
+                ? "Nenhum produto da sua lista de compras neste departamento."
+                : string.Join("\n", produtos.Select(p => p.Nome + ": " + p.Preco + " " + p.Unidade)), "OK");
+        }
+
+        async void IrEncartePage(object sender, EventArgs e) => await AppContainer.Resolve<INavigationService>().NavigateToAsync<EncartesViewModel>();
+
+        void OnSelection(object sender, SelectedItemChangedEventArgs e) => listRank.SelectedItem = null;
+
+        /// <summary>
+        /// Ranges the beacons again and loads the offers of the one in range.
+        /// </summary>
+        void RefreshPage(object sender, EventArgs e)
+        {
+            DependencyService.Get<IAltBeaconService>().StartRanging();
+            CarregaOfertas();
+        }
+
+        async void IrOfertasManuais(object sender, EventArgs e) => await Navigation.PushAsync(new OfertasBeaconManuaisView());
+
+        /// <summary>
+        /// Adds the offer of the tapped column ("Coluna1" or "Coluna2") to the shopping list once
+        /// the customer confirms.
+        /// </summary>
+        async void AddListaCompras(object sender, EventArgs e)
+        {
+            var button = (Button)sender;
+            var oferta = (OfertasClasses)button.CommandParameter;
+            nameOf = button.ClassId == "Coluna1" ? oferta.Nome1 : oferta.Nome2;
+            codigo = button.ClassId == "Coluna1" ? oferta.Codigo1 : oferta.Codigo2;
+            if (!await DisplayAlert("Confirmar", "Adicionar  " + nameOf + " à lista de compras?", "Sim", "Não"))
+                return;
+            var retorno = await AppContainer.Resolve<IShoppingCart>().AddListCompras(GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras", GlobalVariablesClass.id_criptGlobal, codigo, nameOf, "1");
+            UserDialogs.Instance.Toast(retorno.IsSuccess ? nameOf + " adicionado à lista de compras" : retorno.Retorno ?? retorno.Message, TimeSpan.FromSeconds(3));
+            if (retorno.IsSuccess)
+                CarregaOfertas();
+        }
+
+        void Like1(object sender, EventArgs e) => Like((SvgCachedImage)sender, ((OfertasClasses)((TappedEventArgs)e).Parameter).Id1);
+
+        void Like2(object sender, EventArgs e) => Like((SvgCachedImage)sender, ((OfertasClasses)((TappedEventArgs)e).Parameter).Id2);
+
+        /// <summary>
+        /// The back end toggles the like, and so does the heart.
+        /// </summary>
+        async void Like(SvgCachedImage like, string id)
+        {
+            var retorno = await AppContainer.Resolve<ILike>().LikeOffer(GlobalVariablesClass.urlPrilarex + "like", GlobalVariablesClass.id_criptGlobal, id, "produto_encarte");
+            if (retorno != null && retorno.IsSuccess)
+                like.Source = like.Source is FileImageSource file && file.File == "heartliked.svg" ? "heartunliked.svg" : "heartliked.svg";
+        }
         /// <summary>
         /// Runs the page's XAML load, then binds each named element to its field. Every field stays
         /// null until this has run, so no handler may touch them before it.

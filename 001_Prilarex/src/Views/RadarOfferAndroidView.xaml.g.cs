@@ -7,6 +7,39 @@ namespace Prilarex.Views
 {
     public partial class RadarOfferAndroidView : ContentPage
     {
+        private ListView listRank;
+        private Grid header1;
+        private ImageCustomRender imgBanner;
+        private StackLayout header;
+        private Label lblTitulo;
+        private Image imgCirculo;
+        private Label lblCountProd;
+        private Button btnSeta;
+        private Label lblCount;
+        private Label lblCountFrase;
+        private Label txtSemOferta;
+        private Button btnIrEncarte;
+        private ContentView overlayLoader;
+        private CircularBarProgress2 progressControl2;
+        private CreateImageG gImage;
+        private CircularBarProgress progressControl;
+        private Carregando labelLocalizando;
+        private ContentView SemOferta;
+        private Label labelTeste;
+        private Label labelTestes;
+        private ButtonTransparent btnTentarNovamente;
+
+        /// <summary>
+        /// The list's row template: each row's cell comes from the page's LoadDataTemplate.
+        /// </summary>
+        private sealed class em
+        {
+            public RadarOfferAndroidView root;
+            public object[] parentValues;
+
+            public object LoadDataTemplate() => ((DataTemplate)root.LoadDataTemplate()).CreateContent();
+        }
+
         private void InitializeComponent()
         {
             Title = "Radar de Ofertas";

@@ -1,0 +1,26 @@
+using Xamarin.Forms;
+
+namespace Prilarex.CustomControls
+{
+    /// <summary>
+    /// Shows the image "radarcentro.png" in the middle of the radar's loader.
+    /// </summary>
+    public class CreateImageG : Grid
+    {
+        View backgroundG;
+        public CreateImageG()
+        {
+            backgroundG = CreateImage("radarcentro");
+        }
+
+        private View CreateImage(string v1)
+        {
+            var image = new Image();
+            image.Source = ImageSource.FromFile(v1 + ".png");
+
+            Children.Add(image);
+
+            return image;
+        }
+    }
+}
