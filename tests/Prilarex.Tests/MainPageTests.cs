@@ -85,7 +85,7 @@ namespace Prilarex.Tests
             Assert.Contains("encartes.jpg", home);
             Assert.Contains("- Arroz Branco Tipo 1 5kg | De: R$ 27,90 | Por: R$ 22,90", home);
             Assert.Contains("Olá, " + name, menu);
-            Assert.Contains("- Página Inicial\n- Encartes\n- Lista de Compras\n- Ofertas do Dia\n- Clubes\n- Faça seu cartão NORTEMAX\n- Mercados\n- Meu Perfil\n- Notificações\n- Política de privacidade\najuda.svg Ajuda", menu.Replace("\r", ""));
+            Assert.Contains("- Página Inicial\n- Encartes\n- Lista de Compras\n- Ofertas do Dia\n- Radar de Ofertas\n- Clubes\n- Faça seu cartão NORTEMAX\n- Mercados\n- Meu Perfil\n- Notificações\n- Política de privacidade\najuda.svg Ajuda", menu.Replace("\r", ""));
         }
 
         [Fact]

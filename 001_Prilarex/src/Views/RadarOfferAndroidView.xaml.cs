@@ -154,13 +154,15 @@ namespace Prilarex.Views
         void Like2(object sender, EventArgs e) => Like((SvgCachedImage)sender, ((OfertasClasses)((TappedEventArgs)e).Parameter).Id2);
 
         /// <summary>
-        /// The back end toggles the like, and so does the heart.
+        /// The back end toggles the like, and so does the heart; the back end's answer shows.
         /// </summary>
         async void Like(SvgCachedImage like, string id)
         {
             var retorno = await AppContainer.Resolve<ILike>().LikeOffer(GlobalVariablesClass.urlPrilarex + "like", GlobalVariablesClass.id_criptGlobal, id, "produto_encarte");
-            if (retorno != null && retorno.IsSuccess)
-                like.Source = like.Source is FileImageSource file && file.File == "heartliked.svg" ? "heartunliked.svg" : "heartliked.svg";
+            if (retorno == null || !retorno.IsSuccess)
+                return;
+            like.Source = like.Source is FileImageSource file && file.File == "heartliked.svg" ? "heartunliked.svg" : "heartliked.svg";
+            UserDialogs.Instance.Toast(retorno.Retorno, TimeSpan.FromSeconds(3));
         }
         /// <summary>
         /// Runs the page's XAML load, then binds each named element to its field. Every field stays
