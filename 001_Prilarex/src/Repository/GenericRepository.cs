@@ -81,7 +81,6 @@ namespace Prilarex.Repository
         public Task<Response> DeleteAccount(string urlBase, string id_cript) =>
             PostResponseAsync<Response>(urlBase, r => new Response { IsSuccess = r.Mensagem == "true", Mensagem = r.Mensagem, Retorno = r.Retorno }, ("id_cript", id_cript));
         public Task<Response> MarketsAll(string urlBase, string idCript, string latitude, string longitude) => throw new NotImplementedException();
-        public Task<Response> GetAllEnc(string urlBase, string id_cript) => throw new NotImplementedException();
         public Task<Response> ClubesAsync(string urlBase, string idcript) =>
             PostResponseAsync<JObject>(urlBase, r => new Response { IsSuccess = true, Message = (string)r["mensagem"], Mensagem = (string)r["mensagem"], Result = r["clubes"]?.ToObject<List<Models.ClubesLista.ClubeClasses>>() },
                 ("id_cript", idcript));
@@ -97,18 +96,14 @@ namespace Prilarex.Repository
         public Task<Response> GetDataHome(string urlBase, string idCript) => throw new NotImplementedException();
         public Task<Response> GetListSearch(string urlBase, string id_cript, string pesquisa) => throw new NotImplementedException();
         public Task<Response> GetListSearch(string urlBase, string id_cript, string idEnc, string pesquisa) => throw new NotImplementedException();
-        public Task<Response> GetListSearchEnc(string urlBase, string id_cript, string idEnc, string pesquisa) => throw new NotImplementedException();
-        public Task<SearchClass> GetListSearchEncHome(string urlBase, string id_cript, string pesquisa) => throw new NotImplementedException();
         public Task<DataClube> GetInfoClubes(string urlBase, string id_cript, string idClube) =>
             PostFormAsync<DataClube>(urlBase, ("id_cript", id_cript), ("idClube", idClube));
         public Task<DataClube> Remover(string urlBase, string id_cript, string id_clube) =>
             PostFormAsync<DataClube>(urlBase, ("id_cript", id_cript), ("idClube", id_clube));
         public Task<DataClube> ParticiparClube(string urlBase, string id_cript, string id_clube) =>
             PostFormAsync<DataClube>(urlBase, ("id_cript", id_cript), ("idClube", id_clube));
-        public Task<OfertasDiaClass> GetAllListaDia(string url, string idcript) => throw new NotImplementedException();
         public Task<Response> GelAllNotifications(string urlBase, string idCript) =>
             PostResponseAsync<NotificationClass>(urlBase, r => new Response { IsSuccess = true, Mensagem = r.Mensagem, NotificationCollection = r.Mensagem == "true" ? r.Notificacoes : null }, ("id_cript", idCript));
-        public Task<Response> GetPersonOffer(string urlBase, string id_cript) => throw new NotImplementedException();
         public Task<Response> PostActiveOffer(string urlBase, string id_cript, string id_offer) => throw new NotImplementedException();
         public Task<Response> GetAllOffers(string urlBase, string id_cript, string pesquisa) =>
             PostResponseAsync<SearchClass>(urlBase, r => new Response { IsSuccess = true, Message = r.Mensagem, Mensagem = r.Mensagem, Result = r.Produtos, Count = r.Count.ToString(), Banner = r.Banner },

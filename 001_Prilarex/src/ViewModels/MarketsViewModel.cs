@@ -301,7 +301,6 @@ namespace Prilarex.ViewModels
         /// </summary>
         private async void GoDetailMarket(Mercado data)
         {
-            if (data == null) return;
             Mercado local = data;
             await _navigationService.NavigateToAsync<MarketDetailViewModel>(local);
         }

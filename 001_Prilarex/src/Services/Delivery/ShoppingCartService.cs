@@ -10,8 +10,9 @@ using Prilarex.Sqlite.Models;
 namespace Prilarex.Services.Delivery
 {
     /// <summary>
-    /// Posts the cart's items to the back end. On any failure the error is reported and a Response
-    /// with IsSuccess false and the error's text is returned. Members that nothing calls yet throw.
+    /// Posts the cart's items to the back end and reads the cart back. On any failure of a post
+    /// the error is reported and a Response with IsSuccess false and the error's text is
+    /// returned. Members that nothing calls yet throw.
     /// </summary>
     public class ShoppingCartService : IShoppingCart
     {
@@ -21,9 +22,15 @@ namespace Prilarex.Services.Delivery
         public Task<Response> AtualizarItemListaCompras(string urlBase, string idcript, string id, string quantidade) =>
             PostAsync(urlBase, ("id_cript", idcript), ("id", id), ("quantidade", quantidade));
 
-        public Task<Response> DeleteListCompras(string urlBase, string id_cript) => throw new NotImplementedException();
-        public Task<Response> ExcluirItemListCompras(string urlBase, string idcript, string mi) => throw new NotImplementedException();
-        public Task<ProdutosLista> GetListCompras(string urlBase, string id_cript) => throw new NotImplementedException();
+        public Task<Response> DeleteListCompras(string urlBase, string id_cript) =>
+            PostAsync(urlBase, ("id_cript", id_cript));
+
+        public Task<Response> ExcluirItemListCompras(string urlBase, string idcript, string mi) =>
+            PostAsync(urlBase, ("id_cript", idcript), ("mi", mi));
+
+        public Task<ProdutosLista> GetListCompras(string urlBase, string id_cript) =>
+            GenericRepository.PostFormAsync<ProdutosLista>(urlBase, ("id_cript", id_cript));
+
         public Task<Response> AtualizarItemListaComprasNew(string v, string idcript, List<ListShopOnline> listaShop) => throw new NotImplementedException();
         public Task AddListCompras(string v, string idcript, string codigo, object nome, object p) => throw new NotImplementedException();
 
