@@ -13,6 +13,7 @@ namespace Prilarex.Behaviors
     {
         public static readonly BindableProperty EventNameProperty = BindableProperty.Create(nameof(EventName), typeof(string), typeof(EventToCommandBehavior));
         public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(EventToCommandBehavior));
+        public static readonly BindableProperty EventArgsConverterProperty = BindableProperty.Create(nameof(EventArgsConverter), typeof(IValueConverter), typeof(EventToCommandBehavior));
 
         private View _view;
         private EventInfo _eventInfo;
@@ -28,6 +29,12 @@ namespace Prilarex.Behaviors
         {
             get => (ICommand)GetValue(CommandProperty);
             set => SetValue(CommandProperty, value);
+        }
+
+        public IValueConverter EventArgsConverter
+        {
+            get => (IValueConverter)GetValue(EventArgsConverterProperty);
+            set => SetValue(EventArgsConverterProperty, value);
         }
 
         protected override void OnAttachedTo(View bindable)
@@ -53,6 +60,8 @@ namespace Prilarex.Behaviors
 
         private void OnEvent(object sender, object eventArgs)
         {
+            if (EventArgsConverter != null)
+                eventArgs = EventArgsConverter.Convert(eventArgs, typeof(object), null, null);
             if (Command != null && Command.CanExecute(eventArgs))
                 Command.Execute(eventArgs);
         }

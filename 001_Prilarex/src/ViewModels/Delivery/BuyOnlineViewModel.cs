@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using GalaSoft.MvvmLight.Command;
 using System.Threading.Tasks;
-using Prilarex.Models.SearchClass;
+using static Prilarex.Models.SearchClass;
 using System.Collections.ObjectModel;
 using Prilarex.Services.Delivery;
 using System.Linq;

@@ -1,7 +1,4 @@
-using Prilarex.Controls;
 using Prilarex.Models.Delivery;
-using Prilarex.Models.Delivery.Booklet;
-using Prilarex.Views.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

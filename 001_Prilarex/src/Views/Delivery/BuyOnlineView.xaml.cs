@@ -174,6 +174,7 @@ namespace Prilarex.Views.Delivery
             lstView.SetBinding(ListView.IsRefreshingProperty, "IsRefreshing", BindingMode.OneWay);
             lstView.SetBinding(ListView.ItemsSourceProperty, "ProdutosSearchEnc");
             lstView.SetBinding(ListView.RefreshCommandProperty, "RefreshCommand");
+            lstView.ItemTemplate = new DataTemplate(LoadDataTemplate);
 
             var listHeader = new StackLayout();
             semProduto = new Label

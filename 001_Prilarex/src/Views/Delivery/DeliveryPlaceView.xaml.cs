@@ -8,7 +8,6 @@ using Prilarex.CustomControls;
 using FFImageLoading.Svg.Forms;
 namespace Prilarex.Views.Delivery
 {
-    [XamlFilePathAttribute("Views/Delivery/DeliveryPlaceView.xaml")]
     public partial class DeliveryPlaceView : ContentPage
     {
         private readonly IDialogService _dialogService;

@@ -1,4 +1,3 @@
-using Prilarex.DataObject;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

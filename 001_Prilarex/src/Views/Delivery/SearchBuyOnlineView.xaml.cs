@@ -6,7 +6,7 @@ using Xamarin.Forms.Internals;
 
 namespace Prilarex.Views.Delivery
 {
-    public partial class SearchBuyOnlineView : ContentPage
+    public partial class BuyOnlineView : ContentPage
     {
         /// <summary>
         /// Builds the list cell in code. One row of the list shows two products side by side, and
@@ -69,6 +69,10 @@ namespace Prilarex.Views.Delivery
                 HeightRequest = 65
             };
             foto1.SetBinding(CachedImage.SourceProperty, "Foto1");
+            var fotoGestureRecognizer1 = new TapGestureRecognizer();
+            fotoGestureRecognizer1.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
+            fotoGestureRecognizer1.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ImageFullCommand1", BindingMode.OneWay, source: lstView));
+            foto1.GestureRecognizers.Add(fotoGestureRecognizer1);
             // The highlight badge goes into the same row 0 as the photo. It stays at the top-right
             // corner because of its Start and End alignment and draws over the photo.
             AddToCard(frameInnerContent1, foto1, 0);
@@ -244,6 +248,22 @@ namespace Prilarex.Views.Delivery
             // hold it below the button row.
             AddToCard(frameInnerContent1, btnLikes1, 7);
 
+            var shareGestureRecognizer1 = new TapGestureRecognizer();
+            shareGestureRecognizer1.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
+            shareGestureRecognizer1.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ShareCommand1", BindingMode.OneWay, source: lstView));
+
+            var btnShare1 = new SvgCachedImage()
+            {
+                BackgroundColor = Color.Transparent,
+                HorizontalOptions = LayoutOptions.End,
+                VerticalOptions = LayoutOptions.Center,
+                WidthRequest = 25,
+                HeightRequest = 25
+            };
+            btnShare1.SetBinding(CachedImage.SourceProperty, "ShareGray1");
+            btnShare1.GestureRecognizers.Add(shareGestureRecognizer1);
+            AddToCard(frameInnerContent1, btnShare1, 7);
+
             frameColuna1.Content = frameInnerContent1;
             outer1View.Children.Add(frameColuna1);
 
@@ -289,6 +309,10 @@ namespace Prilarex.Views.Delivery
                 HeightRequest = 85
             };
             foto2.SetBinding(CachedImage.SourceProperty, "Foto2");
+            var fotoGestureRecognizer2 = new TapGestureRecognizer();
+            fotoGestureRecognizer2.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
+            fotoGestureRecognizer2.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ImageFullCommand2", BindingMode.OneWay, source: lstView));
+            foto2.GestureRecognizers.Add(fotoGestureRecognizer2);
             AddToCard(frameInnerContent2, foto2, 0);
 
             var destaqueFoto2 = new CachedImage()
@@ -440,6 +464,22 @@ namespace Prilarex.Views.Delivery
             };
             btnLikes2.GestureRecognizers.Add(likeGestureRecognizer2);
             AddToCard(frameInnerContent2, btnLikes2, 7);
+
+            var shareGestureRecognizer2 = new TapGestureRecognizer();
+            shareGestureRecognizer2.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
+            shareGestureRecognizer2.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ShareCommand2", BindingMode.OneWay, source: lstView));
+
+            var btnShare2 = new SvgCachedImage()
+            {
+                BackgroundColor = Color.Transparent,
+                HorizontalOptions = LayoutOptions.End,
+                VerticalOptions = LayoutOptions.Center,
+                WidthRequest = 25,
+                HeightRequest = 25
+            };
+            btnShare2.SetBinding(CachedImage.SourceProperty, "ShareGray2");
+            btnShare2.GestureRecognizers.Add(shareGestureRecognizer2);
+            AddToCard(frameInnerContent2, btnShare2, 7);
 
             frameColuna2.Content = frameInnerContent2;
             outer1View.Children.Add(frameColuna2);

@@ -1,0 +1,49 @@
+using System;
+using FFImageLoading.Svg.Forms;
+using Xamarin.Forms;
+
+namespace Prilarex.Views.Delivery
+{
+    /// <summary>
+    /// The row template's handlers (the template is in SearchBuyOnlineView.xaml.cs): the bound
+    /// commands do the work, the heart follows the like.
+    /// </summary>
+    public partial class BuyOnlineView : ContentPage
+    {
+        private void WideButton1_Clicked(object sender, EventArgs e)
+        {
+        }
+
+        private void WideButton2_Clicked(object sender, EventArgs e)
+        {
+        }
+
+        private void BtnDiminuir1_Clicked(object sender, EventArgs e)
+        {
+        }
+
+        private void BtnAumentar1_Clicked(object sender, EventArgs e)
+        {
+        }
+
+        private void BtnDiminuir2_Clicked(object sender, EventArgs e)
+        {
+        }
+
+        private void BtnAumentar2_Clicked(object sender, EventArgs e)
+        {
+        }
+
+        private void Like1(object sender, EventArgs e) => ToggleLike((SvgCachedImage)sender);
+
+        private void Like2(object sender, EventArgs e) => ToggleLike((SvgCachedImage)sender);
+
+        /// <summary>
+        /// The back end toggles the like, and so does the heart.
+        /// </summary>
+        private static void ToggleLike(SvgCachedImage like)
+        {
+            like.Source = like.Source is FileImageSource file && file.File == "heartliked.svg" ? "heartunliked.svg" : "heartliked.svg";
+        }
+    }
+}
