@@ -134,6 +134,8 @@ namespace Prilarex.ViewModels
                 case 1:
                     MenuItems.Add(new MainMenuItem { MenuText = "Página Inicial", ViewModelToLoad = typeof(MainViewModel), MenuItemType = MenuItemType.MainPage });
                     MenuItems.Add(new MainMenuItem { MenuText = "Encartes", ViewModelToLoad = typeof(EncartesViewModel), MenuItemType = MenuItemType.Encarts });
+                    MenuItems.Add(new MainMenuItem { MenuText = "Delivery", ViewModelToLoad = typeof(Delivery.BookletViewModel), MenuItemType = MenuItemType.Encarts });
+                    MenuItems.Add(new MainMenuItem { MenuText = "Pedidos", ViewModelToLoad = typeof(Delivery.RequestViewModel), MenuItemType = MenuItemType.Request });
                     MenuItems.Add(new MainMenuItem { MenuText = "Lista de Compras", ViewModelToLoad = typeof(ShopListViewModel), MenuItemType = MenuItemType.ShopList });
                     MenuItems.Add(new MainMenuItem { MenuText = "Ofertas do Dia", ViewModelToLoad = typeof(OfferDayViewModel), MenuItemType = MenuItemType.OfferDay });
                     MenuItems.Add(new MainMenuItem { MenuText = "Clubes", ViewModelToLoad = typeof(ClubsAllViewModel), MenuItemType = MenuItemType.Clubs });
