@@ -309,8 +309,8 @@ static class Delivery
                 {
                     id = i.Id,
                     nome = i.Nome,
-                    unidade = i.Unidade,
-                    quantidade = i.Quantidade.ToString(Store.Brazil),
+                    unidade = i.Unidade.ToLowerInvariant(),
+                    quantidade = Math.Round(i.Quantidade * 1000).ToString(CultureInfo.InvariantCulture),
                     preco = Store.Money(i.Preco * (decimal)i.Quantidade)
                 })
             };

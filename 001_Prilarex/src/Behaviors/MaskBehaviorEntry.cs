@@ -4,8 +4,9 @@ using Xamarin.Forms;
 namespace Prilarex.Behaviors
 {
     /// <summary>
-    /// Formats an entry's digits as they are typed: Tipo "Data" as 00/00/0000, "Cpf" as
-    /// 000.000.000-00 and "Telefone" as (00)00000-0000, cut at MaxLength.
+    /// Formats an entry's digits as they are typed: Tipo "Data" as 00/00/0000, "Cpf" and "Cpf2" as
+    /// 000.000.000-00, "Telefone" as (00)00000-0000 and "DataValidadeCartaoCredito" as 00/0000,
+    /// cut at MaxLength.
     /// </summary>
     public class MaskBehaviorEntry : Behavior<Entry>
     {
@@ -41,7 +42,9 @@ namespace Prilarex.Behaviors
             switch (Tipo)
             {
                 case "Data": mask = "##/##/####"; break;
-                case "Cpf": mask = "###.###.###-##"; break;
+                case "Cpf":
+                case "Cpf2": mask = "###.###.###-##"; break;
+                case "DataValidadeCartaoCredito": mask = "##/####"; break;
                 case "Telefone": mask = digits.Length > 10 ? "(##)#####-####" : "(##)####-####"; break;
                 default: return text.Length > MaxLength ? text.Substring(0, MaxLength) : text;
             }
