@@ -218,7 +218,7 @@ namespace Prilarex.ViewModels.Delivery
                 // register it twice.
                 MessagingCenter.Unsubscribe<object, string>(this, "DataEntrega");
                 // idcript and Id_Pedido_Temp are captured here. The handler calls the time-slot
-                // service once per date change.
+                // service once per date change on this page (the message from this view model only).
                 MessagingCenter.Subscribe<object, string>(this, "DataEntrega", async (sender, arg) =>
                 {
                     try
@@ -266,7 +266,7 @@ namespace Prilarex.ViewModels.Delivery
                     catch (Exception)
                     {
                     }
-                });
+                }, this);
             }
         }
 
