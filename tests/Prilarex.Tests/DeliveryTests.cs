@@ -48,22 +48,28 @@ namespace Prilarex.Tests
             return screen;
         }
 
-        /// <summary>A new customer on the Mercearia products of the first flyer, through the menu's Delivery entry.</summary>
-        static Phone OpenProducts(string dataFolder = null)
+        /// <summary>The Mercearia products of the first flyer, through the menu's Delivery entry.</summary>
+        static string ShowProducts(Phone phone)
         {
-            var phone = Device.StartRegistered(out _, dataFolder);
             phone.Send("tap menu");
             WaitFor(phone, phone.Send("tap Delivery"), "Encarte da Semana");
             WaitFor(phone, phone.Send("tap Encarte da Semana"), "Mercearia");
-            WaitFor(phone, phone.Send("tap Mercearia"), "Arroz Branco");
+            return WaitFor(phone, phone.Send("tap Mercearia"), "Arroz Branco");
+        }
+
+        /// <summary>A new customer on the Mercearia products.</summary>
+        static Phone OpenProducts(string dataFolder = null)
+        {
+            var phone = Device.StartRegistered(out _, dataFolder);
+            ShowProducts(phone);
             return phone;
         }
 
-        /// <summary>The delivery place, as the cart's Informations button opens it.</summary>
+        /// <summary>From the products, the delivery place through the cart's Realizar Pedido.</summary>
         static string ShowDeliveryPlace(Phone phone)
         {
-            UiThread.Main.Post(() => AppContainer.Resolve<INavigationService>().NavigateToAsync<DeliveryPlaceViewModel>());
-            return phone.Send("");
+            phone.Send("tap carrinho");
+            return phone.Send("tap Realizar Pedido");
         }
 
         /// <summary>With the rice in the cart, the delivery place with its stores loaded.</summary>
@@ -179,7 +185,7 @@ namespace Prilarex.Tests
             phone.Send("OK");
             var found = phone.Send("type entryCep 04029200");
             phone.Stop();
-            Assert.Contains("[Salvar Informações]", empty);
+            Assert.Contains("== Local para entrega/retirada ==", empty);
             Assert.Equal(new[] { "Você deve escolher sua Loja desejada.", "Você deve inserir seu Cep.", "Você deve inserir seu Numero.", "Você deve inserir seu Ponto de Referência." }
                 .Select(m => "== dialog ==\nErro\n" + m + "\n[OK]"), messages.Select(m => m.TrimEnd()));
             Assert.Contains("== dialog ==\nLocal para entrega/retirada\nCEP não encontrado.", unknown.Replace("\r", ""));
@@ -202,6 +208,8 @@ namespace Prilarex.Tests
             var orders = WaitFor(phone, phone.Send("tap Pedidos"), "Pedido: #");
             var follow = WaitFor(phone, phone.Send("tap Pedido: #"), "Pagamento");
             var history = WaitFor(phone, phone.Send("tap Histórico do Pedido"), "Você comprou");
+            ShowProducts(phone);
+            phone.Send("tap Adicionar no carrinho");
             var stored = WaitFor(phone, ShowDeliveryPlace(phone), "Perto do metrô");
             phone.Stop();
             var total = pickUp ? "R$ 22,90" : "R$ 30,80";
