@@ -113,7 +113,7 @@ namespace Prilarex.ViewModels
 
         /// <summary>
         /// Menu contents depend on statusTypeNavigation: 0 gives seven entries ending in
-        /// registration and the privacy policy, 1 gives fifteen including delivery, the offers radar,
+        /// registration and the privacy policy, 1 gives seventeen including delivery, orders, the offers radar,
         /// clubs, loyalty, card, coupons, profile and notifications. Any other value leaves the list empty, but the profile still loads.
         /// </summary>
         private void LoadMenuItems()
@@ -134,6 +134,8 @@ namespace Prilarex.ViewModels
                 case 1:
                     MenuItems.Add(new MainMenuItem { MenuText = "Página Inicial", ViewModelToLoad = typeof(MainViewModel), MenuItemType = MenuItemType.MainPage });
                     MenuItems.Add(new MainMenuItem { MenuText = "Encartes", ViewModelToLoad = typeof(EncartesViewModel), MenuItemType = MenuItemType.Encarts });
+                    MenuItems.Add(new MainMenuItem { MenuText = "Delivery", ViewModelToLoad = typeof(Delivery.BookletViewModel), MenuItemType = MenuItemType.Encarts });
+                    MenuItems.Add(new MainMenuItem { MenuText = "Pedidos", ViewModelToLoad = typeof(Delivery.RequestViewModel), MenuItemType = MenuItemType.Request });
                     MenuItems.Add(new MainMenuItem { MenuText = "Lista de Compras", ViewModelToLoad = typeof(ShopListViewModel), MenuItemType = MenuItemType.ShopList });
                     MenuItems.Add(new MainMenuItem { MenuText = "Ofertas do Dia", ViewModelToLoad = typeof(OfferDayViewModel), MenuItemType = MenuItemType.OfferDay });
                     MenuItems.Add(new MainMenuItem { MenuText = "Ofertas para você", ViewModelToLoad = typeof(PersonOfferViewModel), MenuItemType = MenuItemType.OfferDay });
