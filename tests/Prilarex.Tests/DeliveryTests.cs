@@ -24,16 +24,6 @@ namespace Prilarex.Tests
 
         public void Dispose() => Console.SetOut(standardOut);
 
-        /// <summary>The screen once it shows the text: loads that no touch started are not waited for by the device.</summary>
-        static string WaitFor(Phone phone, string screen, string expected)
-        {
-            for (var tries = 0; tries < 50 && !screen.Contains(expected); tries++)
-            {
-                Thread.Sleep(100);
-                screen = phone.Send("");
-            }
-            return screen;
-        }
 
         /// <summary>Sends the line again until the screen shows the text: a pick whose items load with no touch the
         /// device waits for.</summary>
@@ -52,9 +42,9 @@ namespace Prilarex.Tests
         static string ShowProducts(Phone phone)
         {
             phone.Send("tap menu");
-            WaitFor(phone, phone.Send("tap Delivery"), "Encarte da Semana");
-            WaitFor(phone, phone.Send("tap Encarte da Semana"), "Mercearia");
-            return WaitFor(phone, phone.Send("tap Mercearia"), "Arroz Branco");
+            Device.WaitFor(phone, phone.Send("tap Delivery"), "Encarte da Semana");
+            Device.WaitFor(phone, phone.Send("tap Encarte da Semana"), "Mercearia");
+            return Device.WaitFor(phone, phone.Send("tap Mercearia"), "Arroz Branco");
         }
 
         /// <summary>A new customer on the Mercearia products.</summary>
@@ -103,7 +93,7 @@ namespace Prilarex.Tests
             Until(phone, "pick pickerDate " + DateTime.Today.AddDays(1).ToString("dd/MM/yyyy"), "[Escolha a data: ");
             Until(phone, "pick pickerHour 08:00 às 12:00", "[Escolha a hora: 08:00 às 12:00]");
             phone.Send("type editorObs Tocar o interfone");
-            return WaitFor(phone, phone.Send("tap Avançar"), "Dinheiro");
+            return Device.WaitFor(phone, phone.Send("tap Avançar"), "Dinheiro");
         }
 
         /// <summary>The view model of the page on top of the main page's detail.</summary>
@@ -130,9 +120,9 @@ namespace Prilarex.Tests
         {
             var phone = Device.StartRegistered(out _);
             phone.Send("tap menu");
-            var flyers = WaitFor(phone, phone.Send("tap Delivery"), "Festival da Padaria");
-            var categories = WaitFor(phone, phone.Send("tap Encarte da Semana"), "Hortifruti");
-            var products = WaitFor(phone, phone.Send("tap Mercearia"), "Açúcar");
+            var flyers = Device.WaitFor(phone, phone.Send("tap Delivery"), "Festival da Padaria");
+            var categories = Device.WaitFor(phone, phone.Send("tap Encarte da Semana"), "Hortifruti");
+            var products = Device.WaitFor(phone, phone.Send("tap Mercearia"), "Açúcar");
             var clubs = phone.Send("tap clubes.jpg");
             phone.Stop();
             Assert.Contains("== Produtos ==", flyers);
@@ -154,10 +144,10 @@ namespace Prilarex.Tests
             phone.Send("tap Adicionar no carrinho");
             phone.Send("tap arroz.jpg");
             var picture = ViewModel<PictureViewModel>(phone);
-            var added = WaitFor(phone, phone.Send("back"), "[－] 1 [＋]");
+            var added = Device.WaitFor(phone, phone.Send("back"), "[－] 1 [＋]");
             phone.Send("tap ＋");
             phone.Send("tap feijao.jpg");
-            var increased = WaitFor(phone, phone.Send("back"), "[－] 2 [＋]");
+            var increased = Device.WaitFor(phone, phone.Send("back"), "[－] 2 [＋]");
             phone.Stop();
             var toasts = console.ToString();
             Assert.Contains("Arroz Branco Tipo 1 5kg | De: R$ 27,90 | Por: R$ 22,90 | Limite de 3 unidades por cliente | [Adicionar no carrinho] | heartliked.svg", liked);
@@ -203,14 +193,14 @@ namespace Prilarex.Tests
             var payment = Inform(phone);
             phone.Send("tap Dinheiro");
             var order = phone.Send("tap Confirmar Pagamento");
-            var root = WaitFor(phone, phone.Send("tap Acessar a página inicial"), "Encarte da Semana");
+            var root = Device.WaitFor(phone, phone.Send("tap Acessar a página inicial"), "Encarte da Semana");
             phone.Send("tap menu");
-            var orders = WaitFor(phone, phone.Send("tap Pedidos"), "Pedido: #");
-            var follow = WaitFor(phone, phone.Send("tap Pedido: #"), "Pagamento");
-            var history = WaitFor(phone, phone.Send("tap Histórico do Pedido"), "Você comprou");
+            var orders = Device.WaitFor(phone, phone.Send("tap Pedidos"), "Pedido: #");
+            var follow = Device.WaitFor(phone, phone.Send("tap Pedido: #"), "Pagamento");
+            var history = Device.WaitFor(phone, phone.Send("tap Histórico do Pedido"), "Você comprou");
             ShowProducts(phone);
             phone.Send("tap Adicionar no carrinho");
-            var stored = WaitFor(phone, ShowDeliveryPlace(phone), "Perto do metrô");
+            var stored = Device.WaitFor(phone, ShowDeliveryPlace(phone), "Perto do metrô");
             phone.Stop();
             var total = pickUp ? "R$ 22,90" : "R$ 30,80";
             Assert.Contains("== dialog ==\nTotal do Frete: \n" + freight, confirm.Replace("\r", ""));
@@ -232,7 +222,7 @@ namespace Prilarex.Tests
         {
             var phone = OpenDeliveryPlace(out _);
             SaveAddress(phone, false);
-            var informations = WaitFor(phone, phone.Send("Sim"), "Produtos pesáveis");
+            var informations = Device.WaitFor(phone, phone.Send("Sim"), "Produtos pesáveis");
             var substitution = phone.Send("tap Avançar");
             phone.Send("OK");
             Until(phone, "pick pickerProduct Não substituir", "[Selecione uma opção: Não substituir]");
@@ -242,7 +232,7 @@ namespace Prilarex.Tests
             var slot = phone.Send("tap Avançar");
             phone.Send("OK");
             Until(phone, "pick pickerHour 16:00 às 20:00", "[Escolha a hora: 16:00 às 20:00]");
-            var payment = WaitFor(phone, phone.Send("tap Avançar"), "Dinheiro");
+            var payment = Device.WaitFor(phone, phone.Send("tap Avançar"), "Dinheiro");
             phone.Stop();
             Assert.Contains("Produtos pesáveis podem variar até 10% no peso.", informations);
             Assert.Contains("Erro\nVocê deve escolher a Substituição de produtos.", substitution.Replace("\r", ""));
@@ -268,7 +258,7 @@ namespace Prilarex.Tests
                 phone.Send("OK");
                 phone.Send(line);
             }
-            var saved = WaitFor(phone, phone.Send("tap Salvar Cartão"), "Cartão final 1111");
+            var saved = Device.WaitFor(phone, phone.Send("tap Salvar Cartão"), "Cartão final 1111");
             var chosen = phone.Send("tap Cartão final 1111");
             var order = phone.Send("tap Confirmar Pagamento");
             phone.Stop();
@@ -302,7 +292,7 @@ namespace Prilarex.Tests
         {
             var phone = Device.StartRegistered(out _);
             phone.Send("tap menu");
-            var screen = WaitFor(phone, phone.Send("tap Pedidos"), "== dialog ==");
+            var screen = Device.WaitFor(phone, phone.Send("tap Pedidos"), "== dialog ==");
             phone.Send("OK");
             phone.Stop();
             Assert.Contains("== Pedidos ==", screen);

@@ -69,6 +69,18 @@ namespace Prilarex.Tests
             return phone;
         }
 
+        /// <summary>The screen once it shows the text: loads that no touch started (the first page, a menu tap) are not
+        /// waited for by the device.</summary>
+        public static string WaitFor(Phone phone, string screen, string expected)
+        {
+            for (var tries = 0; tries < 50 && !screen.Contains(expected); tries++)
+            {
+                System.Threading.Thread.Sleep(100);
+                screen = phone.Send("");
+            }
+            return screen;
+        }
+
         /// <summary>A new CPF with valid check digits.</summary>
         internal static string NewCpf()
         {

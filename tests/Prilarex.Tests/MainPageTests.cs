@@ -54,23 +54,10 @@ namespace Prilarex.Tests
             }.ToString());
             File.WriteAllText(Path.Combine(dataFolder, "settings.json"), new JObject { ["IdCripCad"] = idCript }.ToString());
             var phone = Device.Start(out screen, dataFolder);
-            screen = WaitFor(phone, screen, "Arroz Branco");
+            screen = Device.WaitFor(phone, screen, "Arroz Branco");
             return phone;
         }
 
-        /// <summary>
-        /// The screen once it shows the text: loads that no touch started (the first page, a menu
-        /// tap) are not waited for by the device.
-        /// </summary>
-        static string WaitFor(Phone phone, string screen, string expected)
-        {
-            for (var tries = 0; tries < 50 && !screen.Contains(expected); tries++)
-            {
-                Thread.Sleep(100);
-                screen = phone.Send("");
-            }
-            return screen;
-        }
 
         static Phone StartRegistered(out string screen) => StartRegistered(out screen, out _);
 
@@ -78,7 +65,7 @@ namespace Prilarex.Tests
         public void RegisteredCustomerSeesHomeOffersAndMenu()
         {
             var phone = StartRegistered(out var home, out var name);
-            var menu = WaitFor(phone, phone.Send("tap menu"), "Olá, " + name);
+            var menu = Device.WaitFor(phone, phone.Send("tap menu"), "Olá, " + name);
             phone.Stop();
             Assert.Contains("== Todas Ofertas ==", home);
             Assert.Contains("toolbar: [menu] [Lista de Compras]", home);
@@ -100,7 +87,7 @@ namespace Prilarex.Tests
             phone.Send("tap menu");
             phone.Send("tap Política de privacidade");
             phone.Send("tap menu");
-            var home = WaitFor(phone, phone.Send("tap Página Inicial"), "Arroz Branco");
+            var home = Device.WaitFor(phone, phone.Send("tap Página Inicial"), "Arroz Branco");
             phone.Stop();
             Assert.Contains("== Política de privacidade ==\ntoolbar: [menu]\n(web) https://policy.example/termos/privacidade", policy.Replace("\r", ""));
             Assert.Contains("(web) https://cards.example/", card);
@@ -119,7 +106,7 @@ namespace Prilarex.Tests
             try
             {
                 var phone = Device.Start(out _, dataFolder);
-                var menu = WaitFor(phone, phone.Send("tap menu"), "Olá, " + name);
+                var menu = Device.WaitFor(phone, phone.Send("tap menu"), "Olá, " + name);
                 phone.Stop();
                 Assert.Contains("Olá, " + name, menu);
                 Assert.Contains("[toast] Sem Conexão com a Internet !", console.ToString());
@@ -167,10 +154,10 @@ namespace Prilarex.Tests
             var phone = StartRegistered(out _);
             phone.Send("tap Adicionar na lista");
             phone.Send("tap menu");
-            var reopened = WaitFor(phone, phone.Send("tap Página Inicial"), "[－] 1 [＋]");
+            var reopened = Device.WaitFor(phone, phone.Send("tap Página Inicial"), "[－] 1 [＋]");
             phone.Send("tap ＋");
             phone.Send("tap menu");
-            var increased = WaitFor(phone, phone.Send("tap Página Inicial"), "[－] 2 [＋]");
+            var increased = Device.WaitFor(phone, phone.Send("tap Página Inicial"), "[－] 2 [＋]");
             phone.Send("tap －");
             phone.Stop();
             var toasts = console.ToString().Replace("\r", "");

@@ -32,20 +32,10 @@ namespace Prilarex.Tests
         {
             var phone = registered ? Device.Start(out screen, data) : Device.StartRegistered(out screen, data);
             phone.Send("tap menu");
-            screen = WaitFor(phone, phone.Send("tap " + entry), expected);
+            screen = Device.WaitFor(phone, phone.Send("tap " + entry), expected);
             return phone;
         }
 
-        /// <summary>The screen once it shows the text: a menu tap's load is not waited for by the device.</summary>
-        static string WaitFor(Phone phone, string screen, string expected)
-        {
-            for (var tries = 0; tries < 50 && !screen.Contains(expected); tries++)
-            {
-                Thread.Sleep(100);
-                screen = phone.Send("");
-            }
-            return screen;
-        }
 
         [Fact]
         public void FlyersOpenAFlyersProducts()
@@ -104,7 +94,7 @@ namespace Prilarex.Tests
             try
             {
                 phone = Open("Encartes", "== Encartes ==", out var screen, data, registered: true);
-                screen = cached ? WaitFor(phone, screen, "Encarte da Semana") : screen;
+                screen = cached ? Device.WaitFor(phone, screen, "Encarte da Semana") : screen;
                 phone.Stop();
                 Assert.Equal(cached, screen.Contains("Encarte da Semana"));
             }
@@ -161,7 +151,7 @@ namespace Prilarex.Tests
             phone.Send("tap Ativar oferta");
             var activated = Printed();
             phone.Send("tap menu");
-            var again = WaitFor(phone, phone.Send("tap Ofertas para você"), "Vinho Tinto");
+            var again = Device.WaitFor(phone, phone.Send("tap Ofertas para você"), "Vinho Tinto");
             Printed();
             phone.Send("tap Adicionar na lista");
             var addedAgain = Printed();

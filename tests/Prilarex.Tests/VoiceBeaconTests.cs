@@ -38,22 +38,10 @@ namespace Prilarex.Tests
         {
             Environment.SetEnvironmentVariable("PRILAREX_BEACONS", beacons);
             var phone = Device.StartRegistered(out screen);
-            screen = WaitFor(phone, screen, "Arroz Branco");
+            screen = Device.WaitFor(phone, screen, "Arroz Branco");
             return phone;
         }
 
-        /// <summary>
-        /// The screen once it shows the text: loads that no touch started are not waited for by the device.
-        /// </summary>
-        static string WaitFor(Phone phone, string screen, string expected)
-        {
-            for (var tries = 0; tries < 50 && !screen.Contains(expected); tries++)
-            {
-                Thread.Sleep(100);
-                screen = phone.Send("");
-            }
-            return screen;
-        }
 
         [Fact]
         public void SpokenSearchFillsTheBarAndSearches()
