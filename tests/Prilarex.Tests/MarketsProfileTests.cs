@@ -227,6 +227,7 @@ namespace Prilarex.Tests
             var screen = phone.Send("Excluir Conta");
             phone.Stop();
             Assert.Contains("Crie sua conta", screen);
+            Assert.DoesNotContain("[menu]", screen);
             Assert.Equal("Cliente não encontrado.", (string)Profile(customer)["retorno"]);
             Assert.DoesNotContain("idcript", File.ReadAllText(Path.Combine(data, "PropertyStore.json")));
         }

@@ -11,7 +11,8 @@ namespace Prilarex.Services.General
 {
     /// <summary>
     /// Opens the page of a view model: the page is found by the views' naming, gets the view model
-    /// as its BindingContext and the view model gets the navigation parameter.
+    /// as its BindingContext and the view model gets the navigation parameter. The main page and
+    /// sign-up start a new stack; other pages are pushed.
     /// </summary>
     public class NavigationService : INavigationService
     {
@@ -81,8 +82,10 @@ namespace Prilarex.Services.General
         {
             var page = CreatePage(viewModelType, out var viewModel);
             var current = Application.Current.MainPage;
-            if (page is MasterDetailPage || current == null)
-                Application.Current.MainPage = page is MasterDetailPage ? page : new NavigationPage(page);
+            if (page is MasterDetailPage)
+                Application.Current.MainPage = page;
+            else if (current == null || viewModelType == typeof(RegistrationViewModel))
+                Application.Current.MainPage = new NavigationPage(page);
             else if (current is MasterDetailPage mainPage && mainPage.Detail is NavigationPage detail)
                 await detail.PushAsync(page);
             else if (current is NavigationPage navigationPage)
