@@ -108,8 +108,7 @@ namespace Prilarex.Tests
             var list = App.ShopRepository.GetAllProductAsync().Result;
             screen = phone.Send("tap Lista de Compras");
             phone.Stop();
-            // The shopping list's screen comes with its own issue; till then its route ends in the failure to find it.
-            Assert.True(screen.Contains("No page for ShopListViewModel") || screen.Contains("== Lista de Compras =="), screen);
+            Assert.Contains("== Lista de Compras ==", screen);
             var products = Post("retorna_produtos_clube", ("id_cript", customer), ("idClube", "1"), ("pesquisa", ""))["produtos"];
             Assert.Equal("1", (string)products[0]["like1"]);
             Assert.Contains("[toast] Adicionado a Lista de Compras!", toasts.ToString());
