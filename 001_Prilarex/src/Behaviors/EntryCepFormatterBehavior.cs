@@ -1,4 +1,3 @@
-using System.Linq;
 using Xamarin.Forms;
 
 namespace Prilarex.Behaviors
@@ -6,27 +5,12 @@ namespace Prilarex.Behaviors
     /// <summary>
     /// Formats a CEP as 00000-000 while it is typed.
     /// </summary>
-    public class EntryCepFormatterBehavior : Behavior<Entry>
+    public class EntryCepFormatterBehavior : MaskBehaviorEntry
     {
-        protected override void OnAttachedTo(Entry entry)
+        public EntryCepFormatterBehavior()
         {
-            entry.TextChanged += OnTextChanged;
-            base.OnAttachedTo(entry);
-        }
-
-        protected override void OnDetachingFrom(Entry entry)
-        {
-            entry.TextChanged -= OnTextChanged;
-            base.OnDetachingFrom(entry);
-        }
-
-        private static void OnTextChanged(object sender, TextChangedEventArgs e)
-        {
-            if (string.IsNullOrEmpty(e.NewTextValue))
-                return;
-            var formatted = MaskBehaviorEntry.Apply("#####-###", new string(e.NewTextValue.Where(char.IsDigit).ToArray()), 9);
-            if (formatted != e.NewTextValue)
-                ((Entry)sender).Text = formatted;
+            Tipo = "Cep";
+            MaxLength = 9;
         }
     }
 }

@@ -5,8 +5,8 @@ namespace Prilarex.Behaviors
 {
     /// <summary>
     /// Formats an entry's digits as they are typed: Tipo "Data" as 00/00/0000, "Cpf" and "Cpf2" as
-    /// 000.000.000-00, "Telefone" as (00)00000-0000 and "DataValidadeCartaoCredito" as 00/0000,
-    /// cut at MaxLength.
+    /// 000.000.000-00, "Telefone" as (00)00000-0000, "DataValidadeCartaoCredito" as 00/0000 and
+    /// "Cep" as 00000-000, cut at MaxLength.
     /// </summary>
     public class MaskBehaviorEntry : Behavior<Entry>
     {
@@ -45,6 +45,7 @@ namespace Prilarex.Behaviors
                 case "Cpf":
                 case "Cpf2": mask = "###.###.###-##"; break;
                 case "DataValidadeCartaoCredito": mask = "##/####"; break;
+                case "Cep": mask = "#####-###"; break;
                 case "Telefone": mask = digits.Length > 10 ? "(##)#####-####" : "(##)####-####"; break;
                 default: return text.Length > MaxLength ? text.Substring(0, MaxLength) : text;
             }
@@ -54,7 +55,7 @@ namespace Prilarex.Behaviors
         /// <summary>
         /// Puts the digits into the mask's # places, stopping where the digits end.
         /// </summary>
-        public static string Apply(string mask, string digits, int maxLength)
+        private static string Apply(string mask, string digits, int maxLength)
         {
             var result = "";
             int d = 0;
