@@ -78,7 +78,7 @@ static class Coupons
 
     static string Status(Coupon coupon) =>
         coupon.Utilizado ? "Utilizado"
-        : DateTime.ParseExact(coupon.DataExpiracao, "dd/MM/yyyy", Store.Brazil) < DateTime.Today ? "Expirado"
+        : Store.Date(coupon.DataExpiracao) < DateTime.Today ? "Expirado"
         : "Disponível";
 
     static object Campaign(Coupon coupon)

@@ -225,14 +225,14 @@ static class Delivery
             {
                 return Store.Fail("Seu carrinho está vazio.");
             }
-            order.Itens = customer.Lista.Select(i => Store.Product(i.Codigo)).Zip(customer.Lista, (p, i) => new OrderItem
+            order.Itens = customer.Lista.Select(i => (item: i, product: Store.Product(i.Codigo))).Select(x => new OrderItem
             {
-                Id = p.Id,
-                Nome = p.Nome,
-                Unidade = p.Unidade,
-                Quantidade = i.Quantidade,
-                Preco = p.PorPreco,
-                Foto = p.Foto
+                Id = x.product.Id,
+                Nome = x.product.Nome,
+                Unidade = x.product.Unidade,
+                Quantidade = x.item.Quantidade,
+                Preco = x.product.PorPreco,
+                Foto = x.product.Foto
             }).ToList();
             order.MetodoPagamento = method.Titulo;
             order.Data = DateTime.Now;

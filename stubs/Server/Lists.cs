@@ -24,15 +24,7 @@ static class Lists
             {
                 return Store.Fail("Quantidade inválida.");
             }
-            var item = customer.Lista.FirstOrDefault(i => i.Codigo == product.Codigo);
-            if (item != null)
-            {
-                item.Quantidade += quantity;
-            }
-            else
-            {
-                customer.Lista.Add(new ListItem { Id = Store.NewId(), Codigo = product.Codigo, Nome = product.Nome, Quantidade = quantity, ImagemCheck = Unchecked });
-            }
+            Item(customer, product).Quantidade += quantity;
             return new { mensagem = "true", retorno = "Adicionado no carrinho" };
         });
 
@@ -111,13 +103,22 @@ static class Lists
                     imagem_check = x.item.ImagemCheck
                 }).ToList(),
                 total_quantidade = items.Count,
-                total_valor = Store.Money(Total(customer))
+                total_valor = Store.Money(items.Sum(x => x.product.PorPreco * (decimal)x.item.Quantidade))
             };
         });
     }
 
-    public static decimal Total(Customer customer) =>
-        customer.Lista.Sum(i => Store.Product(i.Codigo).PorPreco * (decimal)i.Quantidade);
+    /// <summary>The product's item in the customer's list, added with no quantity when it is not there.</summary>
+    static ListItem Item(Customer customer, Product product)
+    {
+        var item = customer.Lista.FirstOrDefault(i => i.Codigo == product.Codigo);
+        if (item == null)
+        {
+            item = new ListItem { Id = Store.NewId(), Codigo = product.Codigo, Nome = product.Nome, ImagemCheck = Unchecked };
+            customer.Lista.Add(item);
+        }
+        return item;
+    }
 
     static object Merge(Customer customer, string json)
     {
@@ -133,12 +134,7 @@ static class Lists
             {
                 continue;
             }
-            var item = customer.Lista.FirstOrDefault(i => i.Codigo == product.Codigo);
-            if (item == null)
-            {
-                item = new ListItem { Id = Store.NewId(), Codigo = product.Codigo, Nome = product.Nome };
-                customer.Lista.Add(item);
-            }
+            var item = Item(customer, product);
             item.Quantidade = quantity;
             item.ImagemCheck = string.IsNullOrEmpty(entry.imagem_check) ? Unchecked : entry.imagem_check;
             merged++;

@@ -40,7 +40,7 @@ static class Offers
             var customer = form.Customer;
             var today = DateTime.Today;
             var offers = Store.Data.Ofertas.DoDia
-                .Where(o => Date(o.DataInicio) <= today && today <= Date(o.DataTermino))
+                .Where(o => Store.Date(o.DataInicio) <= today && today <= Store.Date(o.DataTermino))
                 .Select(o => (offer: o, product: Store.Product(o.Codigo)))
                 .Select(x => new
                 {
@@ -54,8 +54,8 @@ static class Offers
                     data_inicio = x.offer.DataInicio,
                     data_termino = x.offer.DataTermino,
                     foto = x.product.Foto,
-                    like = customer != null && customer.Likes.Any(l => l.EndsWith("|" + x.product.Id)) ? "1" : "0",
-                    compartilhar = x.product.Nome + " por " + Store.Money(x.product.PorPreco) + " no Prilarex"
+                    like = Store.Like(customer, x.product),
+                    compartilhar = Store.Share(x.product, x.product.PorPreco)
                 })
                 .ToList();
             return offers.Count == 0
@@ -135,6 +135,4 @@ static class Offers
         row["status" + suffix] = inList ? "1" : "0";
         row["tipo_botao" + suffix] = inList ? "2" : "1";
     }
-
-    static DateTime Date(string text) => DateTime.ParseExact(text, "dd/MM/yyyy", Store.Brazil);
 }

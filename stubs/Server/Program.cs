@@ -88,9 +88,17 @@ static class Store
         row["carrinho" + suffix] = item != null ? "true" : "false";
         row["quantidade_carrinho" + suffix] = item?.Quantidade ?? 0;
         row["link" + suffix] = product.Link;
-        row["compartilhar" + suffix] = product.Nome + " por " + Money(porPreco) + " no Prilarex";
-        row["like" + suffix] = customer != null && customer.Likes.Any(l => l.EndsWith("|" + product.Id)) ? "1" : "0";
+        row["compartilhar" + suffix] = Share(product, porPreco);
+        row["like" + suffix] = Like(customer, product);
     }
+
+    /// <summary>"1" when the customer likes the product (the like endpoint keeps "tipo|id").</summary>
+    public static string Like(Customer customer, Product product) =>
+        customer != null && customer.Likes.Any(l => l.EndsWith("|" + product.Id)) ? "1" : "0";
+
+    public static string Share(Product product, decimal price) => product.Nome + " por " + Money(price) + " no Prilarex";
+
+    public static DateTime Date(string text) => DateTime.ParseExact(text, "dd/MM/yyyy", Brazil);
 
     public static List<Dictionary<string, object>> Rows(List<Product> products, Customer customer, Func<Product, decimal> price = null)
     {
