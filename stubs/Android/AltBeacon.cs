@@ -36,13 +36,11 @@ namespace Org.Altbeacon.Beacon
     {
         public Region(string uniqueId, Identifier id1, Identifier id2, Identifier id3)
         {
-            UniqueId = uniqueId;
             Id1 = id1;
             Id2 = id2;
             Id3 = id3;
         }
 
-        public string UniqueId { get; }
         public Identifier Id1 { get; }
         public Identifier Id2 { get; }
         public Identifier Id3 { get; }
@@ -61,16 +59,13 @@ namespace Org.Altbeacon.Beacon
     {
         static BeaconManager instance;
         readonly HashSet<IRangeNotifier> rangeNotifiers = new HashSet<IRangeNotifier>();
-        readonly List<Region> monitoredRegions = new List<Region>();
 
         public static BeaconManager GetInstanceForApplication(Context context) => instance ?? (instance = new BeaconManager());
 
         public void AddRangeNotifier(IRangeNotifier notifier) => rangeNotifiers.Add(notifier);
 
-        public void StartMonitoringBeaconsInRegion(Region region)
-        {
-            if (!monitoredRegions.Any(r => r.UniqueId == region.UniqueId)) monitoredRegions.Add(region);
-        }
+        // No notifier of entering or leaving a region is set here, so monitoring has nothing to tell.
+        public void StartMonitoringBeaconsInRegion(Region region) { }
 
         public void StartRangingBeaconsInRegion(Region region)
         {

@@ -14,7 +14,6 @@ namespace Android.OS
         readonly Dictionary<string, string> values = new Dictionary<string, string>();
         public ICollection<string> KeySet() => values.Keys;
         public string GetString(string key) => values.TryGetValue(key, out var v) ? v : null;
-        public void PutString(string key, string value) => values[key] = value;
     }
 
     public static class Build
@@ -64,7 +63,6 @@ namespace Android.Content
         public Intent PutExtra(string name, int value) { extras[name] = value; return this; }
         public Intent PutStringArrayListExtra(string name, IList<string> value) { extras[name] = value; return this; }
         public IList<string> GetStringArrayListExtra(string name) => extras.TryGetValue(name, out var v) ? (IList<string>)v : null;
-        public string GetStringExtra(string name) => extras.TryGetValue(name, out var v) ? v as string : null;
     }
 }
 
@@ -144,7 +142,6 @@ namespace Android.App
     public class Activity : Context
     {
         public Intent Intent { get; set; } = new Intent();
-        public bool IsFinishing { get; private set; }
 
         protected virtual void OnCreate(Bundle savedInstanceState) { Application.Current = this; }
         protected virtual void OnStart() { }
@@ -161,13 +158,12 @@ namespace Android.App
             var granted = Array.ConvertAll(permissions, p => CheckSelfPermission(p));
             OnRequestPermissionsResult(requestCode, permissions, granted);
         }
-        public void Finish() => IsFinishing = true;
+        public void Finish() { }
 
         // The launcher's calls: the device stand-in starts, stops and answers the activity through these.
         public void PerformCreate(Bundle state) => OnCreate(state);
         public void PerformStart() { OnStart(); OnResume(); }
         public void PerformStop() { OnPause(); OnStop(); }
-        public void PerformRestart() { OnRestart(); OnStart(); OnResume(); }
         public void PerformActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
     }
 }

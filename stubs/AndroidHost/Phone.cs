@@ -25,7 +25,6 @@ namespace AndroidHost
         List<Page> shown = new List<Page>();
 
         public Phone(Func<Activity> create) { this.create = create; }
-        public Phone(Activity activity) : this(() => activity) { }
 
         /// <summary>Launches the activity (create, start) and returns the screen.</summary>
         public string Start()
@@ -160,39 +159,29 @@ namespace AndroidHost
         /// the keyboard's action key sends (Completed, or the search button).</summary>
         static string Type(Screen screen, string rest)
         {
-            var fields = screen.Targets.Where(t => t.Element is InputView).ToList();
-            foreach (var ways in new[] { new[] { 0, 1 }, new[] { 2, 3 } })
-            foreach (var (wanted, text) in Splits(rest))
+            var (target, wanted, text) = Named(screen.Targets.Where(t => t.Element is InputView).ToList(), rest).FirstOrDefault();
+            if (target == null) return $"! not found: {rest}";
+            var input = (InputView)target.Element;
+            if (!target.Enabled || input.IsReadOnly) return $"! disabled: {wanted}";
+            var value = text.Length > input.MaxLength ? text.Substring(0, input.MaxLength) : text;
+            ((IElementController)input).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+            input.Text = value;
+            switch (input)
             {
-                var target = Find(fields, wanted, ways);
-                if (target == null) continue;
-                if (!target.Enabled || ((InputView)target.Element).IsReadOnly) return $"! disabled: {wanted}";
-                var input = (InputView)target.Element;
-                var value = text.Length > input.MaxLength ? text.Substring(0, input.MaxLength) : text;
-                ((IElementController)input).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
-                input.Text = value;
-                switch (input)
-                {
-                    case Entry entry: entry.SendCompleted(); break;
-                    case Editor editor: editor.SendCompleted(); break;
-                    case SearchBar searchBar: searchBar.OnSearchButtonPressed(); break;
-                }
-                ((IElementController)input).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
-                return null;
+                case Entry entry: entry.SendCompleted(); break;
+                case Editor editor: editor.SendCompleted(); break;
+                case SearchBar searchBar: searchBar.OnSearchButtonPressed(); break;
             }
-            return $"! not found: {rest}";
+            ((IElementController)input).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+            return null;
         }
 
         /// <summary>Picks an item of a picker found by its title or x:Name.</summary>
         static string Pick(Screen screen, string rest)
         {
-            var pickers = screen.Targets.Where(t => t.Element is Picker).ToList();
             Picker found = null;
-            foreach (var ways in new[] { new[] { 0, 1 }, new[] { 2, 3 } })
-            foreach (var (wanted, value) in Splits(rest))
+            foreach (var (target, wanted, value) in Named(screen.Targets.Where(t => t.Element is Picker).ToList(), rest))
             {
-                var target = Find(pickers, wanted, ways);
-                if (target == null) continue;
                 var picker = (Picker)target.Element;
                 found = picker;
                 var item = Find(picker.Items, value, i => i, i => null, 0, 2);
@@ -208,13 +197,8 @@ namespace AndroidHost
         /// the top modal page, else goes to the page and pops the navigation page if the page does not handle it.</summary>
         void Back(Screen screen)
         {
-            var request = AndroidApplication.PendingRequest;
-            if (request != null)
-            {
-                AndroidApplication.PendingRequest = null;
-                AndroidApplication.Current.PerformActivityResult(request.Value.RequestCode, Result.Canceled, null);
+            if (Answer(Result.Canceled, null))
                 return;
-            }
             if (PopupNavigation.Instance.PopupStack.Count > 0)
             {
                 PopupNavigation.Instance.PopAsync();
@@ -241,13 +225,28 @@ namespace AndroidHost
         /// <summary>Answers the activity started for a result (speech recognition) with what was said.</summary>
         static string Say(string line, string text)
         {
-            var request = AndroidApplication.PendingRequest;
-            if (request == null) return $"! not found: {line}";
-            AndroidApplication.PendingRequest = null;
             var data = new Intent();
             data.PutStringArrayListExtra(RecognizerIntent.ExtraResults, text.Length == 0 ? new List<string>() : new List<string> { text });
-            AndroidApplication.Current.PerformActivityResult(request.Value.RequestCode, Result.Ok, data);
-            return null;
+            return Answer(Result.Ok, data) ? null : $"! not found: {line}";
+        }
+
+        /// <summary>Answers the activity started for a result, if one is in front.</summary>
+        static bool Answer(Result result, Intent data)
+        {
+            var request = AndroidApplication.PendingRequest;
+            if (request == null) return false;
+            AndroidApplication.PendingRequest = null;
+            AndroidApplication.Current.PerformActivityResult(request.Value.RequestCode, result, data);
+            return true;
+        }
+
+        /// <summary>The fields that "FIELD VALUE" names, read every way: exact matches before loose ones.</summary>
+        static IEnumerable<(Target Field, string Wanted, string Value)> Named(List<Target> fields, string rest)
+        {
+            foreach (var ways in new[] { new[] { 0, 1 }, new[] { 2, 3 } })
+                foreach (var (wanted, value) in Splits(rest))
+                    if (Find(fields, wanted, ways) is Target target)
+                        yield return (target, wanted, value);
         }
 
         /// <summary>The ways to read "FIELD VALUE" when both may have spaces: the longest field first.</summary>

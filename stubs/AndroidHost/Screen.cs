@@ -103,12 +103,18 @@ namespace AndroidHost
             if (items.Count > 0 || drawer != null)
             {
                 text.AppendLine("toolbar: " + string.Join(" ", (drawer != null ? new[] { "[menu]" } : new string[0]).Concat(items.Select(i => $"[{i.Text}]"))));
-                foreach (var item in items)
-                    Targets.Add(new Target { Element = item, Text = item.Text, Tap = ((IMenuItemController)item).Activate, Enabled = item.IsEnabled });
+                MenuTargets(items);
             }
             var lines = new List<string>();
             if (page is ContentPage content) Walk(content.Content, null, false, lines);
             foreach (var line in lines) text.AppendLine(line);
+        }
+
+        /// <summary>Toolbar items and context actions: a tap activates the item.</summary>
+        void MenuTargets(IEnumerable<MenuItem> items)
+        {
+            foreach (var item in items)
+                Targets.Add(new Target { Element = item, Text = item.Text, Tap = ((IMenuItemController)item).Activate, Enabled = item.IsEnabled });
         }
 
         /// <summary>The page's x:Name fields: the private fields of Element type that its class declares.</summary>
@@ -159,16 +165,12 @@ namespace AndroidHost
                     Show(lines, button, buttonText, button.SendClicked, Bracket(buttonText));
                     break;
                 case ImageButton imageButton:
-                    Show(lines, imageButton, ImageName(imageButton.Source), imageButton.SendClicked, Bracket(ImageName(imageButton.Source)));
+                    var imageButtonName = ImageName(imageButton.Source);
+                    Show(lines, imageButton, imageButtonName, imageButton.SendClicked, Bracket(imageButtonName));
                     break;
-                case Entry entry:
-                    Show(lines, entry, Caption(entry.Placeholder), tap, $"[{entry.Placeholder}: {(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}]");
-                    break;
-                case Editor editor:
-                    Show(lines, editor, Caption(editor.Placeholder), tap, $"[{editor.Placeholder}: {editor.Text}]");
-                    break;
-                case SearchBar searchBar:
-                    Show(lines, searchBar, Caption(searchBar.Placeholder), tap, $"[{searchBar.Placeholder}: {searchBar.Text}]");
+                case InputView input:
+                    var typed = input is Entry entry && entry.IsPassword ? new string('*', input.Text?.Length ?? 0) : input.Text;
+                    Show(lines, input, Caption(input.Placeholder), tap, $"[{input.Placeholder}: {typed}]");
                     break;
                 case Picker picker:
                     var selected = picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : "";
@@ -296,15 +298,13 @@ namespace AndroidHost
                     Show(parts, textCell, textCell.Detail, tap, textCell.Detail);
                     break;
                 default:
-                    var shown = cell.GetType().GetProperty("Text")?.GetValue(cell) as string;
-                    Show(parts, cell, shown, tap, shown);
+                    Walk(cell, tap, false, parts);
                     break;
             }
             if (cell.ContextActions.Count > 0)
             {
                 parts.Add("menu: " + string.Join(" ", cell.ContextActions.Select(m => $"[{m.Text}]")));
-                foreach (var menuItem in cell.ContextActions)
-                    Targets.Add(new Target { Element = menuItem, Text = menuItem.Text, Tap = ((IMenuItemController)menuItem).Activate, Enabled = menuItem.IsEnabled });
+                MenuTargets(cell.ContextActions);
             }
             var line = string.Join(" | ", parts);
             lines.Add(prefix + line);

@@ -1,5 +1,5 @@
 // Stand-in for Xamarin.Forms' FormsAppCompatActivity: the activity that hosts a Xamarin.Forms application and
-// drives its lifecycle (start, sleep, resume) from the activity's.
+// drives its lifecycle (start, sleep) from the activity's.
 using Android.App;
 
 namespace Xamarin.Forms.Platform.Android
@@ -23,12 +23,6 @@ namespace Xamarin.Forms.Platform.Android
             if (application == null || started) return;
             started = true;
             application.SendStart();
-        }
-
-        protected override void OnRestart()
-        {
-            base.OnRestart();
-            application?.SendResume();
         }
 
         protected override void OnStop()

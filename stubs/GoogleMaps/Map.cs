@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms.GoogleMaps' Map: a view holding pins, the camera it opens on and the region it shows.
+// Stand-in for Xamarin.Forms.GoogleMaps' Map: a view holding pins and the camera it opens on.
 using System.Collections.ObjectModel;
 
 namespace Xamarin.Forms.GoogleMaps
@@ -9,11 +9,7 @@ namespace Xamarin.Forms.GoogleMaps
 
         public CameraUpdate InitialCameraUpdate { get; set; }
 
-        public MapSpan VisibleRegion { get; private set; }
-
-        public void MoveToRegion(MapSpan mapSpan, bool animate = true)
-        {
-            VisibleRegion = mapSpan;
-        }
+        // The device prints the pins, not the region the camera shows.
+        public void MoveToRegion(MapSpan mapSpan, bool animate = true) { }
     }
 }
