@@ -1,29 +1,19 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
-using System.Threading;
 using AndroidHost;
-using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Prilarex.Tests
 {
     public class ClubsTests : IDisposable
     {
-        static readonly HttpClient http = new HttpClient();
         readonly TextWriter console = Console.Out;
 
         public void Dispose() => Console.SetOut(console);
 
-        /// <summary>Posts to the back end's stand-in, as another device of the customer would.</summary>
-        static JObject Post(string endpoint, params (string Key, string Value)[] fields) =>
-            JObject.Parse(http.PostAsync(Environment.GetEnvironmentVariable("PRILAREX_URL") + endpoint,
-                new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Key, f.Value)))).Result.Content.ReadAsStringAsync().Result);
-
         static string Participando(string customer, string club) =>
-            (string)Post("clubes", ("id_cript", customer))["clubes"].First(c => (string)c["id"] == club)["participando"];
+            (string)Device.Post("clubes", ("id_cript", customer))["clubes"].First(c => (string)c["id"] == club)["participando"];
 
         /// <summary>A new customer (in no club, or in the clubs given) on the list of all clubs; toasts go to the
         /// writer given back.</summary>
@@ -33,17 +23,11 @@ namespace Prilarex.Tests
             toasts = new StringWriter();
             Console.SetOut(toasts);
             var phone = Device.StartRegistered(out screen, data);
-            customer = (string)JObject.Parse(File.ReadAllText(Path.Combine(data, "PropertyStore.json")))["idcript"]["value"];
+            customer = Device.Customer(data);
             foreach (var club in clubs)
-                Post("participar_do_clube", ("id_cript", customer), ("idClube", club));
+                Device.Post("participar_do_clube", ("id_cript", customer), ("idClube", club));
             phone.Send("tap menu");
-            screen = phone.Send("tap Clubes");
-            // The menu's page loads with no touch the device waits for.
-            for (var tries = 0; tries < 50 && !screen.Contains("hortifruti.jpg"); tries++)
-            {
-                Thread.Sleep(100);
-                screen = phone.Send("");
-            }
+            screen = Device.WaitFor(phone, phone.Send("tap Clubes"), "hortifruti.jpg");
             return phone;
         }
 
@@ -109,7 +93,7 @@ namespace Prilarex.Tests
             screen = phone.Send("tap Lista de Compras");
             phone.Stop();
             Assert.Contains("== Lista de Compras ==", screen);
-            var products = Post("retorna_produtos_clube", ("id_cript", customer), ("idClube", "1"), ("pesquisa", ""))["produtos"];
+            var products = Device.Post("retorna_produtos_clube", ("id_cript", customer), ("idClube", "1"), ("pesquisa", ""))["produtos"];
             Assert.Equal("1", (string)products[0]["like1"]);
             Assert.Contains("[toast] Adicionado a Lista de Compras!", toasts.ToString());
             Assert.Contains(list, item => item.Name == "Vinho Tinto Seco 750ml" && item.Quantity == "1");
@@ -151,7 +135,7 @@ namespace Prilarex.Tests
         {
             var phone = OpenClubs(out var screen, out var customer, out var toasts, "1");
             phone.Send("tap vinho.jpg");
-            Post("remover_do_clube", ("id_cript", customer), ("idClube", "1"));
+            Device.Post("remover_do_clube", ("id_cript", customer), ("idClube", "1"));
             phone.Send("tap Sair do Clube");
             screen = phone.Send("Sim");
             phone.Send("OK");

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 using System.Threading;
 using AndroidHost;
-using Newtonsoft.Json.Linq;
 using Prilarex.Bootstrap;
 using Prilarex.Contracts.Services.General;
 using Prilarex.ViewModels.Delivery;
@@ -105,15 +103,6 @@ namespace Prilarex.Tests
             return viewModel;
         }
 
-        static string Customer(string dataFolder) =>
-            (string)JObject.Parse(File.ReadAllText(Path.Combine(dataFolder, "PropertyStore.json")))["idcript"]["value"];
-
-        static JObject Post(string endpoint, params (string Key, string Value)[] fields)
-        {
-            using var http = new HttpClient();
-            return JObject.Parse(http.PostAsync(Environment.GetEnvironmentVariable("PRILAREX_URL") + endpoint,
-                new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Key, f.Value)))).Result.Content.ReadAsStringAsync().Result);
-        }
 
         [Fact]
         public void FlyersOpenTheirCategoriesAndProducts()
@@ -214,7 +203,7 @@ namespace Prilarex.Tests
             Assert.Contains("Forma de Pagamento\nDinheiro\nTroca de produtos\nNão substituir\nObservação do pedido\nTocar o interfone\nVocê comprou\n- Arroz Branco Tipo 1 5kg R$ 22,90 1 un\nFrete\n" + freight + "\nTotal\n" + total, history.Replace("\r", ""));
             Assert.Contains("Loja desejada\n[Prilarex Paulista: ]", stored.Replace("\r", ""));
             Assert.Contains("Número*\n[: 1500]", stored.Replace("\r", ""));
-            Assert.Single(Post("retorna_pedidos", ("id_cript", Customer(dataFolder)))["pedidos"]);
+            Assert.Single(Device.Post("retorna_pedidos", ("id_cript", Device.Customer(dataFolder)))["pedidos"]);
         }
 
         [Fact]
@@ -284,7 +273,7 @@ namespace Prilarex.Tests
             var back = phone.Send("tap Salvar Cartão");
             phone.Stop();
             Assert.Contains("== Todas Ofertas ==", back);
-            Assert.Contains("Cartão final 1111", Post("retorna_metodo_pagamento", ("id_cript", Customer(dataFolder))).ToString());
+            Assert.Contains("Cartão final 1111", Device.Post("retorna_metodo_pagamento", ("id_cript", Device.Customer(dataFolder))).ToString());
         }
 
         [Fact]

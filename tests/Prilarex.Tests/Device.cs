@@ -4,8 +4,10 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using AndroidHost;
+using Newtonsoft.Json.Linq;
 using Prilarex.Droid;
 using Xunit;
 
@@ -80,6 +82,28 @@ namespace Prilarex.Tests
             }
             return screen;
         }
+
+        /// <summary>Runs with the device's setting given (position, network, photo, beacons), put back afterwards.</summary>
+        public static void With(string name, string value, Action action)
+        {
+            var before = Environment.GetEnvironmentVariable(name);
+            Environment.SetEnvironmentVariable(name, value);
+            try { action(); }
+            finally { Environment.SetEnvironmentVariable(name, before); }
+        }
+
+        /// <summary>The customer that the phone with this data folder has stored.</summary>
+        public static string Customer(string dataFolder) =>
+            (string)JObject.Parse(File.ReadAllText(Path.Combine(dataFolder, "PropertyStore.json")))["idcript"]["value"];
+
+        static readonly HttpClient http = new HttpClient();
+
+        /// <summary>Posts to the back end's stand-in, as another device of the customer would; the answer as JSON text.</summary>
+        public static string PostText(string endpoint, params (string Key, string Value)[] fields) =>
+            http.PostAsync(Environment.GetEnvironmentVariable("PRILAREX_URL") + endpoint,
+                new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Key, f.Value)))).Result.Content.ReadAsStringAsync().Result;
+
+        public static JObject Post(string endpoint, params (string Key, string Value)[] fields) => JObject.Parse(PostText(endpoint, fields));
 
         /// <summary>A new CPF with valid check digits.</summary>
         internal static string NewCpf()

@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Net.Http;
 using System.Threading;
 using AndroidHost;
 using Newtonsoft.Json.Linq;
@@ -39,13 +37,8 @@ namespace Prilarex.Tests
             name = "Cliente " + Guid.NewGuid().ToString("N").Substring(0, 6);
             if (idCript == null)
             {
-                var cpf = new Random().NextInt64(10000000000, 99999999999).ToString();
-                using var client = new HttpClient();
-                var answer = client.PostAsync(Environment.GetEnvironmentVariable("PRILAREX_URL") + "cadastro", new FormUrlEncodedContent(new Dictionary<string, string>
-                {
-                    ["name"] = name, ["cpf"] = cpf, ["email"] = cpf + "@exemplo.com.br",
-                })).Result.Content.ReadAsStringAsync().Result;
-                idCript = (string)JObject.Parse(answer)["id_cript"];
+                var cpf = Device.NewCpf();
+                idCript = (string)Device.Post("cadastro", ("name", name), ("cpf", cpf), ("email", cpf + "@exemplo.com.br"))["id_cript"];
             }
             File.WriteAllText(Path.Combine(dataFolder, "PropertyStore.json"), new JObject
             {
@@ -102,19 +95,14 @@ namespace Prilarex.Tests
         {
             var dataFolder = Device.NewDataFolder();
             StartRegistered(out _, out var name, dataFolder).Stop();
-            Environment.SetEnvironmentVariable("PRILAREX_OFFLINE", "1");
-            try
+            Device.With("PRILAREX_OFFLINE", "1", () =>
             {
                 var phone = Device.Start(out _, dataFolder);
                 var menu = Device.WaitFor(phone, phone.Send("tap menu"), "Olá, " + name);
                 phone.Stop();
                 Assert.Contains("Olá, " + name, menu);
                 Assert.Contains("[toast] Sem Conexão com a Internet !", console.ToString());
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("PRILAREX_OFFLINE", null);
-            }
+            });
         }
 
         [Fact]

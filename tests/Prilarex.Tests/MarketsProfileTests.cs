@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using AndroidHost;
@@ -32,37 +31,20 @@ namespace Prilarex.Tests
             finally { Console.SetOut(console); }
         }
 
-        /// <summary>Runs with the device's settings given (position, network, photo), put back afterwards.</summary>
-        static void With(string name, string value, Action action)
-        {
-            var before = Environment.GetEnvironmentVariable(name);
-            Environment.SetEnvironmentVariable(name, value);
-            try { action(); }
-            finally { Environment.SetEnvironmentVariable(name, before); }
-        }
-
-        static string Customer(string dataFolder) =>
-            (string)JObject.Parse(File.ReadAllText(Path.Combine(dataFolder, "PropertyStore.json")))["idcript"]["value"];
-
         /// <summary>The customer's profile as the back end keeps it.</summary>
-        static JObject Profile(string customer)
-        {
-            using var client = new HttpClient();
-            var reply = client.PostAsync(Environment.GetEnvironmentVariable("PRILAREX_URL") + "meu_perfil",
-                new FormUrlEncodedContent(new Dictionary<string, string> { ["id_cript"] = customer })).Result;
-            return JObject.Parse(reply.Content.ReadAsStringAsync().Result);
-        }
+        static JObject Profile(string customer) => Device.Post("meu_perfil", ("id_cript", customer));
 
         [Fact]
         public void MarketsByDistanceWithPinsThenDetailWithPinAndSite()
         {
-            With("PRILAREX_POSITION", "-23.60,-46.66", () =>
+            Device.With("PRILAREX_POSITION", "-23.60,-46.66", () =>
             {
                 var phone = Device.StartRegistered(out _);
                 var screen = Open(phone, "Mercados");
                 Assert.Contains("3 próximos a você", screen);
                 Assert.Contains("(pin) Você está aqui", screen);
-                Assert.True(screen.IndexOf("- 0,5 km | Prilarex Moema") < screen.IndexOf("- 4,3 km | Prilarex Paulista"), screen);
+                var moema = screen.IndexOf("- 0,5 km | Prilarex Moema");
+                Assert.True(moema >= 0 && moema < screen.IndexOf("- 4,3 km | Prilarex Paulista"), screen);
                 screen = phone.Send("tap Prilarex Moema");
                 foreach (var shown in new[] { "Prilarex Moema", "Segundas à Sextas 07:00 às 23:00", "moema@prilarex.example", "(11) 3000-2900", "Av. Ibirapuera, 2900 - Moema São Paulo", "(pin) Prilarex Moema" })
                     Assert.Contains(shown, screen);
@@ -103,7 +85,7 @@ namespace Prilarex.Tests
         {
             var data = Device.NewDataFolder();
             Phone phone = null;
-            With("PRILAREX_POSITION", "-23.56,-46.65", () =>
+            Device.With("PRILAREX_POSITION", "-23.56,-46.65", () =>
             {
                 phone = Device.StartRegistered(out _, data);
                 Open(phone, "Mercados");
@@ -112,7 +94,7 @@ namespace Prilarex.Tests
             Assert.Contains("Cliente Teste", Open(phone, "Meu Perfil"));
             phone.Stop();
 
-            With("PRILAREX_OFFLINE", "1", () =>
+            Device.With("PRILAREX_OFFLINE", "1", () =>
             {
                 phone = Device.Start(out _, data);
                 var markets = Open(phone, "Mercados");
@@ -158,7 +140,7 @@ namespace Prilarex.Tests
                 phone.Send("OK");
             }
             phone.Stop();
-            var profile = Profile(Customer(data));
+            var profile = Profile(Device.Customer(data));
             Assert.Equal("Cliente Novo", (string)profile["nome"]);
             Assert.Equal("01/02/1990", (string)profile["data_nasc"]);
             Assert.Equal("3", (string)profile["genero"]);
@@ -173,7 +155,7 @@ namespace Prilarex.Tests
             Device.StartRegistered(out _, registered).Stop();
             var data = Device.NewDataFolder();
             File.Copy(Path.Combine(registered, "PropertyStore.json"), Path.Combine(data, "PropertyStore.json"));
-            With("PRILAREX_OFFLINE", "1", () =>
+            Device.With("PRILAREX_OFFLINE", "1", () =>
             {
                 var phone = Device.Start(out _, data);
                 Open(phone, "Meu Perfil");
@@ -189,7 +171,7 @@ namespace Prilarex.Tests
         {
             var data = Device.NewDataFolder();
             var phone = Device.StartRegistered(out _, data);
-            var customer = Customer(data);
+            var customer = Device.Customer(data);
             Open(phone, "Meu Perfil");
             Assert.Contains("[Galeria]", phone.Send("tap Alterar Foto"));
             phone.Send("tap Galeria");
@@ -197,7 +179,7 @@ namespace Prilarex.Tests
 
             var photo = Path.Combine(data, "photo.png");
             File.WriteAllBytes(photo, new byte[] { 0x89, 0x50, 0x4E, 0x47, 1, 2, 3 });
-            With("PRILAREX_PHOTO", photo, () =>
+            Device.With("PRILAREX_PHOTO", photo, () =>
             {
                 phone.Send("tap Alterar Foto");
                 phone.Send("tap Galeria");
@@ -218,7 +200,7 @@ namespace Prilarex.Tests
         {
             var data = Device.NewDataFolder();
             var phone = Device.StartRegistered(out _, data);
-            var customer = Customer(data);
+            var customer = Device.Customer(data);
             Open(phone, "Meu Perfil");
             Assert.Contains("[Excluir Conta]", phone.Send("tap Excluir Cadastro"));
             Assert.Contains("[Excluir Cadastro]", phone.Send("Cancelar"));

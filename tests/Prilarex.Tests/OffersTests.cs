@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using AndroidHost;
 using Xunit;
 
@@ -90,18 +89,13 @@ namespace Prilarex.Tests
             var phone = cached ? Open("Encartes", "Encarte da Semana", out _, data) : Device.StartRegistered(out _, data);
             phone.Stop();
             Printed();
-            Environment.SetEnvironmentVariable("PRILAREX_OFFLINE", "1");
-            try
+            Device.With("PRILAREX_OFFLINE", "1", () =>
             {
                 phone = Open("Encartes", "== Encartes ==", out var screen, data, registered: true);
                 screen = cached ? Device.WaitFor(phone, screen, "Encarte da Semana") : screen;
                 phone.Stop();
                 Assert.Equal(cached, screen.Contains("Encarte da Semana"));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("PRILAREX_OFFLINE", null);
-            }
+            });
             Assert.Contains("[toast] Sem Conexão com a Internet !", Printed());
         }
 

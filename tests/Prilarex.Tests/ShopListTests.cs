@@ -1,10 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Net.Http;
-using System.Threading;
 using AndroidHost;
-using Newtonsoft.Json.Linq;
 using Prilarex.Sqlite.Models;
 using Prilarex.Sqlite.ShopListRepository;
 using Xunit;
@@ -27,12 +23,8 @@ namespace Prilarex.Tests
             foreach (var item in list)
                 repository.AddNewProductAsync(item).Wait();
             var phone = Device.StartRegistered(out var screen, folder);
-            for (var tries = 0; tries < 50 && !screen.Contains("Arroz Branco"); tries++)
-            {
-                Thread.Sleep(100);
-                screen = phone.Send("");
-            }
-            customer = (string)JObject.Parse(File.ReadAllText(Path.Combine(folder, "settings.json")))["IdCripCad"];
+            Device.WaitFor(phone, screen, "Arroz Branco");
+            customer = Device.Customer(folder);
             return phone;
         }
 
@@ -139,19 +131,12 @@ namespace Prilarex.Tests
         public void ListSendsItselfToTheCartOnlyOnline(bool offline)
         {
             var phone = Registered(out _, out var customer, Item("Feijão", "3", Feijao));
-            Environment.SetEnvironmentVariable("PRILAREX_OFFLINE", offline ? "1" : null);
-            try
+            Device.With("PRILAREX_OFFLINE", offline ? "1" : null, () =>
             {
                 Assert.Contains("Feijão | [up_arrow.png] | 3 |", OpenList(phone));
                 phone.Stop();
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("PRILAREX_OFFLINE", null);
-            }
-            using var client = new HttpClient();
-            var cart = client.PostAsync(Environment.GetEnvironmentVariable("PRILAREX_URL") + "retorna_lista_de_compras",
-                new FormUrlEncodedContent(new Dictionary<string, string> { ["id_cript"] = customer })).Result.Content.ReadAsStringAsync().Result;
+            });
+            var cart = Device.PostText("retorna_lista_de_compras", ("id_cript", customer));
             if (offline) Assert.Contains("\"mensagem\":\"false\"", cart);
             else Assert.Contains("\"codigo\":\"" + Feijao + "\",\"nome\":\"Feijão Carioca 1kg\",", cart);
         }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using Android.Content;
 using AndroidHost;
 using Prilarex.Helpers;
@@ -86,16 +85,14 @@ namespace Prilarex.Tests
             Assert.Contains("[toast] Você curtiu Refrigerante de Cola 2L.", console.ToString());
         }
 
-        [Theory]
-        [InlineData(null, "Conectar Manualmente   >")]
-        [InlineData(Uuid + ",900,9", "Nenhuma oferta por perto")]
-        public void RadarWithoutOffersNearby(string beacons, string expected)
+        [Fact]
+        public void RadarWithAnUnknownBeacon()
         {
-            var phone = StartRegistered(out _, beacons);
+            var phone = StartRegistered(out _, Uuid + ",900,9");
             phone.Send("tap menu");
             var radar = phone.Send("tap Radar de Ofertas");
             phone.Stop();
-            Assert.Contains(expected, radar);
+            Assert.Contains("Nenhuma oferta por perto", radar);
             Assert.DoesNotContain("ofertas perto de você", radar);
         }
 
@@ -104,7 +101,7 @@ namespace Prilarex.Tests
         {
             var phone = StartRegistered(out _, null);
             phone.Send("tap menu");
-            phone.Send("tap Radar de Ofertas");
+            var radar = phone.Send("tap Radar de Ofertas");
             var markets = phone.Send("tap Conectar Manualmente   >");
             var departments = phone.Send("tap Prilarex Paulista");
             var offers = phone.Send("tap Hortifruti");
@@ -115,6 +112,8 @@ namespace Prilarex.Tests
                 phone.Send(line);
             var retried = phone.Send("tap Tentar Novamente");
             phone.Stop();
+            Assert.Contains("Conectar Manualmente   >", radar);
+            Assert.DoesNotContain("ofertas perto de você", radar);
             Assert.Contains("== Selecione o Mercado ==", markets);
             Assert.Contains("- Prilarex Paulista [setadireita2.png] | Av. Paulista, 1500 - Bela Vista, São Paulo", markets);
             Assert.Contains("- Prilarex Moema", markets);
