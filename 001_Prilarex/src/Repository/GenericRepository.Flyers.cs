@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Microsoft.AppCenter.Crashes;
 using Newtonsoft.Json.Linq;
 using Prilarex.Models;
 
@@ -20,31 +18,11 @@ namespace Prilarex.Repository
             PostResponseAsync<SearchClass>(urlBase, r => new Response { IsSuccess = true, Message = r.Mensagem, Result = r.Produtos, Count = r.Produtos.Count.ToString(), Banner = r.Banner },
                 ("id_cript", id_cript), ("id_encarte", idEnc), ("pesquisa", pesquisa));
 
-        public async Task<SearchClass> GetListSearchEncHome(string urlBase, string id_cript, string pesquisa)
-        {
-            try
-            {
-                return await PostFormAsync<SearchClass>(urlBase, ("id_cript", id_cript), ("pesquisa", pesquisa));
-            }
-            catch (Exception ex)
-            {
-                Crashes.TrackError(ex, new Dictionary<string, string> { { "GenericRepository", urlBase } });
-                return null;
-            }
-        }
+        public Task<SearchClass> GetListSearchEncHome(string urlBase, string id_cript, string pesquisa) =>
+            PostOrNullAsync("GenericRepository", urlBase, (SearchClass r) => r, ("id_cript", id_cript), ("pesquisa", pesquisa));
 
-        public async Task<OfertasDiaClass> GetAllListaDia(string url, string idcript)
-        {
-            try
-            {
-                return await PostFormAsync<OfertasDiaClass>(url, ("id_cript", idcript));
-            }
-            catch (Exception ex)
-            {
-                Crashes.TrackError(ex, new Dictionary<string, string> { { "GenericRepository", url } });
-                return null;
-            }
-        }
+        public Task<OfertasDiaClass> GetAllListaDia(string url, string idcript) =>
+            PostOrNullAsync("GenericRepository", url, (OfertasDiaClass r) => r, ("id_cript", idcript));
 
         public Task<Response> GetPersonOffer(string urlBase, string id_cript) =>
             PostResponseAsync<OfertasVoceClass>(urlBase, r => new Response { IsSuccess = true, Mensagem = r.Mensagem, Destaque = r.Destaque, ProdutosParaVoce = r.Produtos, Count = r.Count.ToString() },

@@ -48,10 +48,11 @@ namespace Prilarex.Repository
         }
 
         /// <summary>
-        /// Wraps a reply in a Response with its mensagem; on any failure the error is reported and
-        /// null returned, as the callers expect.
+        /// Reads the reply as T and maps it; on any failure the error is reported under the
+        /// reporter's name and null returned, as the callers expect.
         /// </summary>
-        private static async Task<Response> PostResponseAsync<T>(string url, Func<T, Response> map, params (string Key, string Value)[] fields)
+        internal static async Task<TResult> PostOrNullAsync<T, TResult>(string reporter, string url, Func<T, TResult> map, params (string Key, string Value)[] fields)
+            where TResult : class
         {
             try
             {
@@ -59,10 +60,16 @@ namespace Prilarex.Repository
             }
             catch (Exception ex)
             {
-                Crashes.TrackError(ex, new Dictionary<string, string> { { "GenericRepository", url } });
+                Crashes.TrackError(ex, new Dictionary<string, string> { { reporter, url } });
                 return null;
             }
         }
+
+        /// <summary>
+        /// Wraps a reply in a Response with its mensagem; null on any failure.
+        /// </summary>
+        private static Task<Response> PostResponseAsync<T>(string url, Func<T, Response> map, params (string Key, string Value)[] fields) =>
+            PostOrNullAsync("GenericRepository", url, map, fields);
 
         public Task<Response> Register(string urlBase, string name, string cpf, string email, string dataBirth, string telephone, string gender, string cep) =>
             PostResponseAsync<RegisterClass>(urlBase, r => new Response { IsSuccess = true, Mensagem = r.Mensagem, Result = r },

@@ -1,31 +1,23 @@
-using System;
-using System.Collections.Generic;
 using System.Threading.Tasks;
-using Microsoft.AppCenter.Crashes;
-using Newtonsoft.Json.Linq;
+using Prilarex.Contracts.Repository;
 using Prilarex.Models;
 using Prilarex.Repository;
 
 namespace Prilarex.Services.Delivery
 {
     /// <summary>
-    /// The delivery flyers (retorna_encartes); on any failure the error is reported and null
-    /// returned, as the caller expects.
+    /// The delivery flyers: the store flyers (retorna_encartes), forwarded to the repository.
     /// </summary>
     public class BookletService : IBooklet
     {
-        public async Task<Response> GetBooklet(string urlBase, string id_cript)
+        private readonly IGenericRepository _genericRepository;
+
+        public BookletService()
         {
-            try
-            {
-                var result = await GenericRepository.PostFormAsync<JObject>(urlBase, ("id_cript", id_cript));
-                return new Response { IsSuccess = true, Mensagem = (string)result["mensagem"], Retorno = (string)result["retorno"], EncartesCollection = result["encartes"]?.ToObject<List<Encarte>>() };
-            }
-            catch (Exception ex)
-            {
-                Crashes.TrackError(ex, new Dictionary<string, string> { { "BookletService", urlBase } });
-                return null;
-            }
+            _genericRepository = new GenericRepository();
         }
+
+        public Task<Response> GetBooklet(string urlBase, string id_cript) =>
+            _genericRepository.GetAllEnc(urlBase, id_cript);
     }
 }

@@ -15,19 +15,10 @@ namespace Prilarex.Services.Delivery
     /// </summary>
     public class PaymentService : IPayment
     {
-        public async Task<Response> GetReturnMethodPayment(string urlBase, string idCript)
-        {
-            try
-            {
-                var result = await GenericRepository.PostFormAsync<JObject>(urlBase, ("id_cript", idCript));
-                return new Response { IsSuccess = true, Mensagem = (string)result["mensagem"], Retorno = (string)result["retorno"], MetodoCollection = result["metodos"]?.ToObject<List<Metodo>>() ?? new List<Metodo>() };
-            }
-            catch (Exception ex)
-            {
-                Crashes.TrackError(ex, new Dictionary<string, string> { { "PaymentService", urlBase } });
-                return null;
-            }
-        }
+        public Task<Response> GetReturnMethodPayment(string urlBase, string idCript) =>
+            GenericRepository.PostOrNullAsync("PaymentService", urlBase,
+                (JObject result) => new Response { IsSuccess = true, Mensagem = (string)result["mensagem"], Retorno = (string)result["retorno"], MetodoCollection = result["metodos"]?.ToObject<List<Metodo>>() ?? new List<Metodo>() },
+                ("id_cript", idCript));
 
         public Task<Response> GetSelectMethodPayment(string urlBase, string idCript, string id_pedido_temporario, string metodo_pagamento) =>
             PostAsync(urlBase, ("id_cript", idCript), ("id_pedido_temporario", id_pedido_temporario), ("metodo_pagamento", metodo_pagamento));

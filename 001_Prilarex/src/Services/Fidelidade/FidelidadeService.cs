@@ -1,7 +1,4 @@
-using System;
-using System.Collections.Generic;
 using System.Threading.Tasks;
-using Microsoft.AppCenter.Crashes;
 using Prilarex.Models;
 using Prilarex.Repository;
 
@@ -12,24 +9,13 @@ namespace Prilarex.Services.Fidelidade
     /// </summary>
     public class FidelidadeService : IFidelidade
     {
-        public async Task<Response> GetAllAsync(string UrlBase, string id_cript)
-        {
-            try
+        public Task<Response> GetAllAsync(string UrlBase, string id_cript) =>
+            GenericRepository.PostOrNullAsync("FidelidadeService", UrlBase, (ScoreClass result) => new Response
             {
-                var result = await GenericRepository.PostFormAsync<ScoreClass>(UrlBase, ("id_cript", id_cript));
-                return new Response
-                {
-                    IsSuccess = true,
-                    Mensagem = result.Mensagem,
-                    Usuario = result.Usuario,
-                    Compras = result.Compras
-                };
-            }
-            catch (Exception ex)
-            {
-                Crashes.TrackError(ex, new Dictionary<string, string> { { "FidelidadeService", UrlBase } });
-                return null;
-            }
-        }
+                IsSuccess = true,
+                Mensagem = result.Mensagem,
+                Usuario = result.Usuario,
+                Compras = result.Compras
+            }, ("id_cript", id_cript));
     }
 }
