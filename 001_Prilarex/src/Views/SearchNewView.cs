@@ -1,31 +1,9 @@
-using System;
-using Prilarex.Contracts.Services.General;
-using Prilarex.Services.General;
-using Prilarex.ViewModels;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-
 namespace Prilarex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class SearchNewView : ContentPage
+    /// <summary>
+    /// A new search from the results: SearchHomeView's page over SearchNewViewModel.
+    /// </summary>
+    public class SearchNewView : SearchHomeView
     {
-        private readonly INavigationService _navigationService;
-
-        public SearchNewView()
-        {
-            InitializeComponent();
-            _navigationService = new NavigationService();
-        }
-
-        /// <summary>
-        /// A new term from the results opens a new search.
-        /// </summary>
-        private async void Handle_SearchButtonPressed(object sender, EventArgs e)
-        {
-            var pesquisa = ((SearchBar)sender).Text;
-            if (!string.IsNullOrWhiteSpace(pesquisa))
-                await _navigationService.NavigateToAsync<SearchNewViewModel>(pesquisa);
-        }
     }
 }
