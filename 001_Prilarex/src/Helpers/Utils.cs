@@ -1,6 +1,8 @@
 using System.Threading.Tasks;
+using FFImageLoading.Svg.Forms;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
+using Xamarin.Forms;
 
 namespace Prilarex.Helpers
 {
@@ -18,6 +20,14 @@ namespace Prilarex.Helpers
                 status = results[permission];
             }
             return status == PermissionStatus.Granted;
+        }
+
+        /// <summary>
+        /// The back end toggles the like, and so does the heart.
+        /// </summary>
+        public static void ToggleLike(SvgCachedImage like)
+        {
+            like.Source = like.Source is FileImageSource file && file.File == "heartliked.svg" ? "heartunliked.svg" : "heartliked.svg";
         }
     }
 }

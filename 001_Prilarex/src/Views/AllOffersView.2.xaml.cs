@@ -378,16 +378,8 @@ namespace Prilarex.Views
         {
         }
 
-        private void Like1(object sender, EventArgs e) => ToggleLike((SvgCachedImage)sender);
+        private void Like1(object sender, EventArgs e) => Utils.ToggleLike((SvgCachedImage)sender);
 
-        private void Like2(object sender, EventArgs e) => ToggleLike((SvgCachedImage)sender);
-
-        /// <summary>
-        /// The back end toggles the like, and so does the heart.
-        /// </summary>
-        private static void ToggleLike(SvgCachedImage like)
-        {
-            like.Source = like.Source is FileImageSource file && file.File == "heartliked.svg" ? "heartunliked.svg" : "heartliked.svg";
-        }
+        private void Like2(object sender, EventArgs e) => Utils.ToggleLike((SvgCachedImage)sender);
     }
 }

@@ -17,6 +17,7 @@ using FFImageLoading.Svg.Forms;
 using Prilarex.Bootstrap;
 using Prilarex.Contracts.Services.General;
 using Prilarex.GlobalClasses;
+using Prilarex.Helpers;
 using Prilarex.Interfaces;
 using Prilarex.Services.Delivery;
 using Prilarex.Services.LikeService;
@@ -161,7 +162,7 @@ namespace Prilarex.Views
             var retorno = await AppContainer.Resolve<ILike>().LikeOffer(GlobalVariablesClass.urlPrilarex + "like", GlobalVariablesClass.id_criptGlobal, id, "produto_encarte");
             if (retorno == null || !retorno.IsSuccess)
                 return;
-            like.Source = like.Source is FileImageSource file && file.File == "heartliked.svg" ? "heartunliked.svg" : "heartliked.svg";
+            Utils.ToggleLike(like);
             UserDialogs.Instance.Toast(retorno.Retorno, TimeSpan.FromSeconds(3));
         }
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using FFImageLoading.Svg.Forms;
+using Prilarex.Helpers;
 using Prilarex.ViewModels;
 using Xamarin.Forms;
 using static Prilarex.Models.SearchClass;
@@ -62,16 +63,8 @@ namespace Prilarex.Views
         {
         }
 
-        private void Like1(object sender, EventArgs e) => ToggleLike((SvgCachedImage)sender);
+        private void Like1(object sender, EventArgs e) => Utils.ToggleLike((SvgCachedImage)sender);
 
-        private void Like2(object sender, EventArgs e) => ToggleLike((SvgCachedImage)sender);
-
-        /// <summary>
-        /// The back end toggles the like, and so does the heart.
-        /// </summary>
-        private static void ToggleLike(SvgCachedImage like)
-        {
-            like.Source = like.Source is FileImageSource file && file.File == "heartliked.svg" ? "heartunliked.svg" : "heartliked.svg";
-        }
+        private void Like2(object sender, EventArgs e) => Utils.ToggleLike((SvgCachedImage)sender);
     }
 }

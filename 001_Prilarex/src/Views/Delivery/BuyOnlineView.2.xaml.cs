@@ -1,5 +1,6 @@
 using System;
 using FFImageLoading.Svg.Forms;
+using Prilarex.Helpers;
 using Xamarin.Forms;
 
 namespace Prilarex.Views.Delivery
@@ -34,16 +35,8 @@ namespace Prilarex.Views.Delivery
         {
         }
 
-        private void Like1(object sender, EventArgs e) => ToggleLike((SvgCachedImage)sender);
+        private void Like1(object sender, EventArgs e) => Utils.ToggleLike((SvgCachedImage)sender);
 
-        private void Like2(object sender, EventArgs e) => ToggleLike((SvgCachedImage)sender);
-
-        /// <summary>
-        /// The back end toggles the like, and so does the heart.
-        /// </summary>
-        private static void ToggleLike(SvgCachedImage like)
-        {
-            like.Source = like.Source is FileImageSource file && file.File == "heartliked.svg" ? "heartunliked.svg" : "heartliked.svg";
-        }
+        private void Like2(object sender, EventArgs e) => Utils.ToggleLike((SvgCachedImage)sender);
     }
 }
