@@ -18,7 +18,7 @@ namespace Prilarex.Bootstrap
             var assembly = typeof(AppContainer).GetTypeInfo().Assembly;
 
             builder.RegisterAssemblyTypes(assembly)
-                .Where(t => t.Name.EndsWith("ViewModel") || t.Name == "Wrapper");
+                .Where(t => t.Name.EndsWith("ViewModel"));
             builder.RegisterAssemblyTypes(assembly)
                 .Where(t => t.Namespace != null && (t.Namespace.StartsWith("Prilarex.Services") || t.Namespace == "Prilarex.Repository"))
                 .AsImplementedInterfaces()

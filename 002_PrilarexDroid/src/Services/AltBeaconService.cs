@@ -36,7 +36,6 @@ namespace Prilarex.Droid.Services
 
         public void DidRangeBeaconsInRegion(ICollection<Beacon> beacons, Region region)
         {
-            DataClearing?.Invoke(this, EventArgs.Empty);
             _data = beacons.Select(b => b.Id1 + "," + b.Id2 + "," + b.Id3).ToList();
             ListChanged?.Invoke(this, new ListChangedEventArgs(_data));
         }

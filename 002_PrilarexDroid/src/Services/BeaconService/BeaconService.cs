@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -26,7 +24,6 @@ namespace Prilarex.Droid.Services.BeaconService
             if (_altBeaconService == null)
             {
                 _altBeaconService = DependencyService.Get<IAltBeaconService>();
-                _altBeaconService.DataClearing += OnDataClearing;
                 _altBeaconService.ListChanged += OnListChanged;
                 _altBeaconService.InitializeService();
                 _altBeaconService.StartMonitoring();
@@ -34,8 +31,6 @@ namespace Prilarex.Droid.Services.BeaconService
             _altBeaconService.StartRanging();
             return StartCommandResult.Sticky;
         }
-
-        private void OnDataClearing(object sender, EventArgs e) => GlobalVariablesClass.listadetagsFinal = new List<string>();
 
         private void OnListChanged(object sender, ListChangedEventArgs e)
         {
@@ -48,7 +43,6 @@ namespace Prilarex.Droid.Services.BeaconService
             Log.Debug(nameof(BeaconService), "Stopped");
             if (_altBeaconService != null)
             {
-                _altBeaconService.DataClearing -= OnDataClearing;
                 _altBeaconService.ListChanged -= OnListChanged;
             }
             base.OnDestroy();
