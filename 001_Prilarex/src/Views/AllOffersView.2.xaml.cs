@@ -10,6 +10,7 @@ using FFImageLoading.Svg.Forms;
 using Prilarex.Bootstrap;
 using Prilarex.Contracts.Services.General;
 using Prilarex.CustomControls;
+using Prilarex.Extensions;
 using Prilarex.Helpers;
 using Prilarex.Interfaces;
 using Prilarex.ViewModels;
@@ -20,9 +21,12 @@ namespace Prilarex.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AllOffersView : ContentPage
     {
+        private readonly KeyPress _keyPress;
+
         public AllOffersView()
         {
             InitializeComponent();
+            _keyPress = new KeyPress(voiceButton, searchBarAnd);
             // Each list row is built by CreateOfferCell and holds two offers. The bound row item
             // carries both, with properties suffixed "1" and "2", e.g. "Foto1" and "Foto2".
             lstView.ItemTemplate = new DataTemplate(CreateOfferCell);
@@ -342,25 +346,9 @@ namespace Prilarex.Views
         }
 
         /// <summary>
-        /// Starts the speech recogniser; what it hears goes in the search bar and is searched as a
-        /// typed search is.
+        /// What the microphone hears is searched as a typed search is.
         /// </summary>
-        private void OnStartMic(object sender, EventArgs e)
-        {
-            var speech = DependencyService.Get<ISpeechToText>();
-            speech.textChanged -= OnSpeechRecognized;
-            speech.textChanged += OnSpeechRecognized;
-            speech.Start();
-        }
-
-        private void OnSpeechRecognized(object sender, EventArgsVoiceRecognition e)
-        {
-            ((ISpeechToText)sender).textChanged -= OnSpeechRecognized;
-            if (e.Text == "No input")
-                return;
-            searchBarAnd.Text = e.Text;
-            searchBarAnd.OnSearchButtonPressed();
-        }
+        private void OnStartMic(object sender, EventArgs e) => _keyPress.StartSpeech();
 
         private void BtnDiminuir1_Clicked(object sender, EventArgs e)
         {
