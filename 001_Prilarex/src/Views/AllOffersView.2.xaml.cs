@@ -12,7 +12,6 @@ using Prilarex.Contracts.Services.General;
 using Prilarex.CustomControls;
 using Prilarex.Extensions;
 using Prilarex.Helpers;
-using Prilarex.Interfaces;
 using Prilarex.ViewModels;
 using System.Threading.Tasks;
 
