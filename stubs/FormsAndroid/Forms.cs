@@ -124,24 +124,33 @@ namespace Xamarin.Forms.Platform.Android
         public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
     }
 
-    /// <summary>Drives animations from the UI thread at about 60 frames a second while any runs.</summary>
+    /// <summary>Drives animations from the UI thread at about 60 frames a second while any runs; one frame is
+    /// queued at a time, also when the timer is enabled again before a queued frame has run.</summary>
     class AndroidTicker : Ticker
     {
-        bool enabled;
+        bool enabled, queued;
 
         protected override void EnableTimer()
         {
             enabled = true;
-            UiThread.Main.PostDelayed(TimeSpan.FromMilliseconds(16), Frame);
+            Queue();
         }
 
         protected override void DisableTimer() => enabled = false;
 
+        void Queue()
+        {
+            if (queued) return;
+            queued = true;
+            UiThread.Main.PostDelayed(TimeSpan.FromMilliseconds(16), Frame);
+        }
+
         void Frame()
         {
+            queued = false;
             if (!enabled) return;
             SendSignals();
-            if (enabled) UiThread.Main.PostDelayed(TimeSpan.FromMilliseconds(16), Frame);
+            if (enabled) Queue();
         }
     }
 
@@ -166,8 +175,9 @@ namespace Xamarin.Forms.Platform.Android
         public Task<IDictionary<string, object>> DeserializePropertiesAsync()
         {
             IDictionary<string, object> properties = new Dictionary<string, object>();
-            if (File.Exists(FilePath))
-                foreach (var entry in JObject.Parse(File.ReadAllText(FilePath)))
+            var path = FilePath;
+            if (File.Exists(path))
+                foreach (var entry in JObject.Parse(File.ReadAllText(path)))
                     properties[entry.Key] = entry.Value["value"].ToObject(Type.GetType((string)entry.Value["type"]));
             return Task.FromResult(properties);
         }
