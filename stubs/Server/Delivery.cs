@@ -301,7 +301,7 @@ static class Delivery
                 data_agendamento = order.DataEntrega + " " + order.HorarioEntrega,
                 forma_pagamento = order.MetodoPagamento,
                 substituicao_produtos = order.Substituicao,
-                retirar_na_loja = pickUp ? "Sim" : "Não",
+                retirar_na_loja = address.RetirarNaLoja,
                 observacao = order.Observacao,
                 preco_total = Store.Money(order.Total),
                 valor_frete = Store.Money(order.Frete),

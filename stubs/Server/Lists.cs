@@ -45,6 +45,11 @@ static class Lists
                 return Store.Fail("Produto não está no carrinho.");
             }
             var quantity = Store.Number(form["quantidade"]);
+            if (quantity == 0)
+            {
+                customer.Lista.Remove(item);
+                return new { mensagem = "true", retorno = "Produto removido" };
+            }
             if (!(quantity > 0))
             {
                 return Store.Fail("Quantidade inválida.");

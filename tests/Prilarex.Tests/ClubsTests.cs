@@ -96,7 +96,7 @@ namespace Prilarex.Tests
             var products = Device.Post("retorna_produtos_clube", ("id_cript", customer), ("idClube", "1"), ("pesquisa", ""))["produtos"];
             Assert.Equal("1", (string)products[0]["like1"]);
             Assert.Contains("[toast] Adicionado a Lista de Compras!", toasts.ToString());
-            Assert.Contains(list, item => item.Name == "Vinho Tinto Seco 750ml" && item.Quantity == "1");
+            Assert.Contains(list, item => item.Name == "Vinho Tinto Seco 750ml" && item.Quantity == "1" && item.CodeNumber == "7890000000122");
         }
 
         [Fact]

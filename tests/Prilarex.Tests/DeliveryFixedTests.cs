@@ -47,13 +47,16 @@ namespace Prilarex.Tests
         [Fact]
         public void MenuOpensCategoriesThenSubCategoriesThenProducts()
         {
-            var screens = Run("tap Carnes|tap Açougue");
+            var screens = Run("tap Carnes|tap Açougue|type Buscar produtos chileno|type Buscar produtos ");
             Assert.Contains("== Categorias ==", screens[1]);
             Assert.Contains("\n- Bebidas\n- Carnes\n- Congelados\n- Higiene", screens[1]);
             Assert.Contains("\n- Mercearia\n- Limppeza\n- Açougue\n- Bebidas", screens[2]);
             Assert.Contains("== Compre on-line ==", screens[3]);
             Assert.Contains("- Vinho Tinto | De: R$ 12,99 | Por: R$ 12,00 | Limite de 5 por CPF | [Adicionar ao Carrinho] | heartunliked.svg | Cerveja Especial", screens[3]);
             Assert.Contains("- Vinho Chileno | De: R$ 24,99 | Por: R$ 13,94", screens[3]);
+            Assert.Contains("- Vinho Chileno", screens[4]);
+            Assert.DoesNotContain("Cerveja Especial", screens[4]);
+            Assert.Contains("Cerveja Especial", screens[5]);
         }
 
         [Fact]

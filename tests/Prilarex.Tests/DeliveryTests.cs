@@ -112,6 +112,9 @@ namespace Prilarex.Tests
             var flyers = Device.WaitFor(phone, phone.Send("tap Delivery"), "Festival da Padaria");
             var categories = Device.WaitFor(phone, phone.Send("tap Encarte da Semana"), "Hortifruti");
             var products = Device.WaitFor(phone, phone.Send("tap Mercearia"), "Açúcar");
+            var found = phone.Send("type Buscar produtos café");
+            var none = phone.Send("type Buscar produtos xyzzy");
+            var all = phone.Send("type Buscar produtos ");
             var clubs = phone.Send("tap clubes.jpg");
             phone.Stop();
             Assert.Contains("== Produtos ==", flyers);
@@ -121,6 +124,12 @@ namespace Prilarex.Tests
             Assert.Contains("== Mercearia ==\ntoolbar: [menu] [carrinho]\nclubes.jpg", products.Replace("\r", ""));
             Assert.Contains("- arroz.jpg | Arroz Branco Tipo 1 5kg | De: R$ 27,90 | Por: R$ 22,90 | Limite de 3 unidades por cliente | [Adicionar no carrinho] | heartunliked.svg shareGray.svg | feijao.jpg | Feijão Carioca 1kg", products);
             Assert.DoesNotContain("Cerveja", products);
+            Assert.Contains("- cafe.jpg | Café Torrado e Moído 500g", found);
+            Assert.DoesNotContain("Arroz", found);
+            Assert.Contains("Produto(s) não localizados tente novamente!", none);
+            Assert.DoesNotContain("Café", none);
+            Assert.DoesNotContain("não localizados", all);
+            Assert.Contains("Arroz Branco", all);
             Assert.Contains("== Clubes ==", clubs);
         }
 
@@ -134,7 +143,7 @@ namespace Prilarex.Tests
             phone.Send("tap arroz.jpg");
             var picture = ViewModel<PictureViewModel>(phone);
             var added = Device.WaitFor(phone, phone.Send("back"), "[－] 1 [＋]");
-            phone.Send("tap ＋");
+            var counted = phone.Send("tap ＋");
             phone.Send("tap feijao.jpg");
             var increased = Device.WaitFor(phone, phone.Send("back"), "[－] 2 [＋]");
             phone.Stop();
@@ -145,6 +154,7 @@ namespace Prilarex.Tests
             Assert.EndsWith("arroz-g.jpg", picture.ImageFull);
             Assert.Contains("Limite de 3 unidades por cliente | [－] 1 [＋]", added);
             Assert.Contains("[toast] Quantidade atualizada", toasts);
+            Assert.Contains("Limite de 3 unidades por cliente | [－] 2 [＋]", counted);
             Assert.Contains("Limite de 3 unidades por cliente | [－] 2 [＋]", increased);
         }
 
@@ -200,6 +210,7 @@ namespace Prilarex.Tests
             Assert.Contains("Prilarex Paulista\nAv. Paulista, 1500 - Bela Vista, São Paulo", follow.Replace("\r", ""));
             Assert.Contains("- Pagamento | Dinheiro\n- " + step + " | " + DateTime.Today.AddDays(1).ToString("dd/MM/yyyy") + " 08:00 às 12:00", follow.Replace("\r", ""));
             Assert.Contains(place, history.Replace("\r", ""));
+            Assert.Contains((pickUp ? "Retirada: " : "Entrega: ") + DateTime.Today.AddDays(1).ToString("dd/MM/yyyy") + " 08:00 às 12:00", history);
             Assert.Contains("Forma de Pagamento\nDinheiro\nTroca de produtos\nNão substituir\nObservação do pedido\nTocar o interfone\nVocê comprou\n- Arroz Branco Tipo 1 5kg R$ 22,90 1 un\nFrete\n" + freight + "\nTotal\n" + total, history.Replace("\r", ""));
             Assert.Contains("Loja desejada\n[Prilarex Paulista: ]", stored.Replace("\r", ""));
             Assert.Contains("Número*\n[: 1500]", stored.Replace("\r", ""));

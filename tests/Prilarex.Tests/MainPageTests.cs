@@ -81,6 +81,9 @@ namespace Prilarex.Tests
             phone.Send("tap Política de privacidade");
             phone.Send("tap menu");
             var home = Device.WaitFor(phone, phone.Send("tap Página Inicial"), "Arroz Branco");
+            phone.Send("tap menu");
+            phone.Send("tap Ajuda");
+            var helped = Device.WaitFor(phone, phone.Send("tap Continuar"), "Arroz Branco");
             phone.Stop();
             Assert.Contains("== Política de privacidade ==\ntoolbar: [menu]\n(web) https://policy.example/termos/privacidade", policy.Replace("\r", ""));
             Assert.Contains("(web) https://cards.example/", card);
@@ -88,6 +91,7 @@ namespace Prilarex.Tests
             Assert.Contains("== Todas Ofertas ==", closed);
             Assert.Contains("== Todas Ofertas ==", home);
             Assert.Contains("Arroz Branco", home);
+            Assert.Contains("== Todas Ofertas ==", helped);
         }
 
         [Fact]
@@ -144,16 +148,23 @@ namespace Prilarex.Tests
             phone.Send("tap menu");
             var reopened = Device.WaitFor(phone, phone.Send("tap Página Inicial"), "[－] 1 [＋]");
             phone.Send("tap ＋");
+            var twice = phone.Send("tap ＋");
             phone.Send("tap menu");
-            var increased = Device.WaitFor(phone, phone.Send("tap Página Inicial"), "[－] 2 [＋]");
+            var increased = Device.WaitFor(phone, phone.Send("tap Página Inicial"), "[－] 3 [＋]");
             phone.Send("tap －");
+            phone.Send("tap －");
+            var atOne = phone.Send("tap －");
+            var cart = phone.Send("tap Lista de Compras");
             phone.Stop();
             var toasts = console.ToString().Replace("\r", "");
             Assert.Contains("[toast] Adicionado no carrinho", toasts);
             Assert.Contains("Limite de 3 unidades por cliente | [－] 1 [＋]", reopened);
-            Assert.Contains("Limite de 3 unidades por cliente | [－] 2 [＋]", increased);
-            Assert.Contains("[toast] Quantidade atualizada\n", toasts);
-            Assert.Equal(2, toasts.Split("[toast] Quantidade atualizada").Length - 1);
+            Assert.Contains("Limite de 3 unidades por cliente | [－] 3 [＋]", twice);
+            Assert.Contains("Limite de 3 unidades por cliente | [－] 3 [＋]", increased);
+            Assert.Contains("Limite de 3 unidades por cliente | [－] 1 [＋]", atOne);
+            Assert.Equal(4, toasts.Split("[toast] Quantidade atualizada\n").Length - 1);
+            Assert.Contains("[toast] Produto removido", toasts);
+            Assert.Contains("Seu carrinho está vazio.", cart);
         }
 
         [Fact]
@@ -174,16 +185,21 @@ namespace Prilarex.Tests
             phone.Send("tap Adicionar na lista");
             phone.Send("tap shareGray.svg");
             var liked = phone.Send("tap heartunliked.svg");
-            phone.Send("type Buscar produtos vinho");
+            phone.Send("type Buscar produtos cerveja");
+            var increased = phone.Send("tap ＋");
+            var again = phone.Send("type Buscar produtos vinho");
             var back = phone.Send("back");
             phone.Stop();
             Assert.Contains("== Pesquisa ==", found);
             Assert.Contains("- Cerveja Pilsen Lata 350ml | De: R$ 4,29 | Por: R$ 3,49", found);
             Assert.DoesNotContain("Arroz", found);
             Assert.Contains("heartliked.svg", liked);
+            Assert.Contains("Venda proibida para menores de 18 anos | [－] 2 [＋]", increased);
             Assert.Contains("[toast] Adicionado no carrinho", console.ToString());
             Assert.Contains("[share] Cerveja Pilsen Lata 350ml por R$ 3,49 no Prilarex", console.ToString());
             Assert.Contains("I/Analytics: Pesquisado {Nome Pesquisa=vinho}", log.ToString());
+            Assert.Contains("- Vinho Tinto Seco 750ml | De: R$ 49,90", again);
+            Assert.DoesNotContain("Cerveja", again);
             Assert.Contains("== Todas Ofertas ==", back);
         }
 
@@ -191,6 +207,7 @@ namespace Prilarex.Tests
         public void SearchWithoutResultsSaysSo()
         {
             var phone = StartRegistered(out _);
+            phone.Send("type Buscar produtos cerveja");
             var screen = phone.Send("type Buscar produtos xyzzy");
             phone.Stop();
             Assert.Contains("== Pesquisa ==", screen);

@@ -125,7 +125,7 @@ namespace Prilarex.Tests
                 ("type txtDataNasc ", "Você deve inserir sua data de Nascimento"),
                 ("type txtDataNasc 01021990", "Você deve inserir seu Telefone"),
                 ("type txtCelular 11988", "Digite um telefone válido, ex:(11)98800-0088"),
-                ("type txtCelular (11)98800-0088", null),
+                ("type txtCelular 11988000088", null),
                 ("type txtEmail ", "Você deve inserir seu Email"),
                 ("type txtEmail " + email, "Você deve escolher o Genero"),
                 ("pick Escolha o Gênero Outros", null),

@@ -41,12 +41,19 @@ namespace Prilarex.Tests
         {
             var phone = Open("Encartes", "Encarte da Semana", out var screen);
             var products = phone.Send("tap Festival da Padaria");
+            phone.Send("tap Adicionar na lista");
+            phone.Send("tap menu");
+            phone.Send("tap Lista de Compras");
+            phone.Send("tap menu");
+            Device.WaitFor(phone, phone.Send("tap Página Inicial"), "Arroz Branco");
+            var cart = phone.Send("tap Lista de Compras");
             phone.Stop();
             Assert.Contains("- semana.jpg | Encarte da Semana | Ofertas de mercearia, bebidas e hortifruti", screen);
             Assert.Contains("- carregando.png | Encarte de Natal", screen);
             Assert.Contains("== Festival da Padaria ==\ntoolbar: [menu] [Lista de Compras]\nfidelidade.jpg", products.Replace("\r", ""));
             Assert.Contains("- Pão Francês | De: R$ 16,90 | Por: R$ 13,90 | Preço por quilo", products);
             Assert.Contains("- Leite Integral 1L", products);
+            Assert.Contains("| Pão Francês | R$ 13,90 |", cart);
         }
 
         [Fact]
@@ -108,12 +115,14 @@ namespace Prilarex.Tests
             Printed();
             phone.Send("tap Adicionar na lista");
             var added = Printed();
+            var list = App.ShopRepository.GetAllProductAsync().Result;
             var again = phone.Send("type Pesquisar produtos leite");
             var none = phone.Send("type Pesquisar produtos chocolate");
             phone.Stop();
             Assert.Contains("== Pesquisado por : café ==", found);
             Assert.Contains("- Café Torrado e Moído 500g | De: R$ 19,90 | Por: R$ 15,90 | heartunliked.svg | [Adicionar na lista]", found);
             Assert.Contains("[toast] Adicionado a Lista de Compras!", added);
+            Assert.Contains(list, item => item.Name == "Café Torrado e Moído 500g" && item.CodeNumber == "7890000000030");
             Assert.Contains("== Pesquisado por : leite ==", again);
             Assert.Contains("- Leite Integral 1L", again);
             Assert.DoesNotContain("Café", again);
@@ -151,6 +160,7 @@ namespace Prilarex.Tests
             var addedAgain = Printed();
             phone.Send("tap Ativar oferta");
             var rowAdded = Printed();
+            var list = App.ShopRepository.GetAllProductAsync().Result;
             phone.Stop();
             Assert.Contains("Vinho Tinto Seco 750ml\nPor: R$ 39,90\nVenda proibida para menores de 18 anos\n[Ativar oferta]", first.Replace("\r", ""));
             Assert.Contains("- Feijão Carioca 1kg | De: R$ 9,49 | Por: R$ 7,99 | heartunliked.svg | [Ativar oferta] | Leite Integral 1L", first);
@@ -158,6 +168,7 @@ namespace Prilarex.Tests
             Assert.Contains("Vinho Tinto Seco 750ml\nPor: R$ 39,90\nVenda proibida para menores de 18 anos\n[Adicionar na lista]", again.Replace("\r", ""));
             Assert.Contains("[toast] Adicionado no carrinho", addedAgain);
             Assert.Contains("[toast] Adicionado a Lista de Compras!", rowAdded);
+            Assert.Contains(list, item => item.Name == "Feijão Carioca 1kg" && item.CodeNumber == "7890000000023");
         }
     }
 }

@@ -5,7 +5,8 @@ namespace Prilarex.Behaviors
 {
     /// <summary>
     /// Formats an entry's digits as they are typed: Tipo "Data" as 00/00/0000, "Cpf" and "Cpf2" as
-    /// 000.000.000-00, "Telefone" as (00)00000-0000, "DataValidadeCartaoCredito" as 00/0000 and
+    /// 000.000.000-00, "Telefone" as (00)00000-0000 or (00)0000-0000, "TelefoneL" (a mobile) as
+    /// (00)00000-0000, "DataValidadeCartaoCredito" as 00/0000 and
     /// "Cep" as 00000-000, cut at MaxLength.
     /// </summary>
     public class MaskBehaviorEntry : Behavior<Entry>
@@ -47,6 +48,7 @@ namespace Prilarex.Behaviors
                 case "DataValidadeCartaoCredito": mask = "##/####"; break;
                 case "Cep": mask = "#####-###"; break;
                 case "Telefone": mask = digits.Length > 10 ? "(##)#####-####" : "(##)####-####"; break;
+                case "TelefoneL": mask = "(##)#####-####"; break;
                 default: return text.Length > MaxLength ? text.Substring(0, MaxLength) : text;
             }
             return Apply(mask, digits, MaxLength);

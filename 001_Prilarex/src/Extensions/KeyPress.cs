@@ -1,6 +1,7 @@
 // A search bar's key presses and its microphone button, for the search pages built in code.
 using Prilarex.Helpers;
 using Prilarex.Interfaces;
+using Prilarex.ViewModels;
 using Xamarin.Forms;
 
 namespace Prilarex.Extensions
@@ -11,6 +12,7 @@ namespace Prilarex.Extensions
 
         public KeyPress(SearchBar searchBar, SearchBar searchBarAnd, SearchBar searchBariOS, VoiceButton voiceButton)
         {
+            _searchBar = searchBar;
         }
 
         public KeyPress(VoiceButton voiceButton, SearchBar searchBarAnd)
@@ -19,10 +21,14 @@ namespace Prilarex.Extensions
         }
 
         /// <summary>
-        /// The products of the page that calls it are its view model's fixed rows: there is nothing to filter.
+        /// The page's rows are loaded again, keeping those with a product named by the bar's text;
+        /// an empty bar keeps them all.
         /// </summary>
         public void FilterRequisitons()
         {
+            var viewModel = (ProductsDeliveryViewModel)_searchBar.BindingContext;
+            viewModel.Filter = _searchBar.Text;
+            viewModel.RefreshCommand.Execute(null);
         }
 
         /// <summary>

@@ -1,3 +1,6 @@
+using System;
+using System.Globalization;
+using System.Linq;
 using System.Threading.Tasks;
 using FFImageLoading.Svg.Forms;
 using Plugin.Permissions;
@@ -28,6 +31,17 @@ namespace Prilarex.Helpers
         public static void ToggleLike(SvgCachedImage like)
         {
             like.Source = like.Source is FileImageSource file && file.File == "heartliked.svg" ? "heartunliked.svg" : "heartliked.svg";
+        }
+
+        /// <summary>
+        /// An offer row's － or ＋, after its bound command has sent the new count: the count
+        /// beside the button shows one less or one more, never less than 1, and through its
+        /// two-way binding the row keeps it for the next tap.
+        /// </summary>
+        public static void ChangeQuantity(object button, int step)
+        {
+            var quantity = ((Layout<View>)((Button)button).Parent).Children.OfType<Label>().First();
+            quantity.Text = Math.Max(double.Parse(quantity.Text, CultureInfo.InvariantCulture) + step, 1).ToString(CultureInfo.InvariantCulture);
         }
     }
 }

@@ -749,8 +749,6 @@ namespace Prilarex.ViewModels
         {
             var cod = all.Codigo1;
 
-            // The local Quantidade_Carrinho1 is never updated, so a second tap before a reload
-            // sends the same value again.
             if (all.Quantidade_Carrinho1 >= 1)
             {
                 var quamt = all.Quantidade_Carrinho1 - 1;

@@ -591,9 +591,7 @@ namespace Prilarex.ViewModels
         }
 
         /// <summary>
-        /// The entry is saved in the local shopping-list repository with quantity "1". CodeNumber
-        /// takes the codigo field, which is never assigned in this class, so it is the same for
-        /// every product.
+        /// The entry is saved in the local shopping-list repository with quantity "1".
         /// </summary>
         private async void AddShopList1(ProdutoSearch data)
         {
@@ -601,7 +599,7 @@ namespace Prilarex.ViewModels
             {
                 Name = data.Nome1,
                 Quantity = "1",
-                CodeNumber = codigo,
+                CodeNumber = data.Codigo1,
                 Imagem_check = "checkboxvazioverde.svg",
                 ProductImage = data.Foto1,
             };
@@ -616,7 +614,7 @@ namespace Prilarex.ViewModels
             {
                 Name = data.Nome2,
                 Quantity = "1",
-                CodeNumber = codigo,
+                CodeNumber = data.Codigo2,
                 Imagem_check = "checkboxvazioverde.svg",
                 ProductImage = data.Foto2,
             };

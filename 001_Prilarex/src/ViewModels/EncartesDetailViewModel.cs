@@ -638,17 +638,13 @@ namespace Prilarex.ViewModels
             });
         }
 
-        /// <summary>
-        /// CodeNumber comes from the codigo field, not from data.Codigo1. This method never sets
-        /// codigo.
-        /// </summary>
         private async void AddShopList1(ProdutoSearch data)
         {
             var produto = new ListShop()
             {
                 Name = data.Nome1,
                 Quantity = "1",
-                CodeNumber = codigo,
+                CodeNumber = data.Codigo1,
                 Imagem_check = "checkboxvazioverde.svg",
                 ProductImage = data.Foto1
             };
@@ -661,7 +657,7 @@ namespace Prilarex.ViewModels
             {
                 Name = data.Nome2,
                 Quantity = "1",
-                CodeNumber = codigo,
+                CodeNumber = data.Codigo2,
                 Imagem_check = "checkboxvazioverde.svg",
                 ProductImage = data.Foto2
             };

@@ -666,8 +666,6 @@ namespace Prilarex.ViewModels
         }
         /// <summary>
         /// Saves the left product of a row to the local SQLite shopping list with quantity 1.
-        /// CodeNumber comes from the field codigo, which this class never assigns, not from the
-        /// row.
         /// </summary>
         private async void AddShopList1(ProdutosAll data)
         {
@@ -676,7 +674,7 @@ namespace Prilarex.ViewModels
             {
                 Name = data.Nome1,
                 Quantity = "1",
-                CodeNumber = codigo,
+                CodeNumber = data.Codigo1,
                 Imagem_check = "checkboxvazioverde.svg",
                 ProductImage = data.Foto1
             };
@@ -696,7 +694,7 @@ namespace Prilarex.ViewModels
             {
                 Name = data.Nome2,
                 Quantity = "1",
-                CodeNumber = codigo,
+                CodeNumber = data.Codigo2,
                 Imagem_check = "checkboxvazioverde.svg",
                 ProductImage = data.Foto2
             };

@@ -12,6 +12,7 @@ using Rg.Plugins.Popup.Events;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
@@ -293,6 +294,10 @@ namespace Prilarex.ViewModels
                     TextColorButton1 = "White",
                     TextColorButton2 = "White"
                 });
+                // With a search typed, only the rows with a product whose name holds it stay.
+                if (!string.IsNullOrEmpty(Filter))
+                    ProductsDelivery = new ObservableCollection<ProductsDelivery>(ProductsDelivery.Where(p =>
+                        p.Nome1.IndexOf(Filter, StringComparison.OrdinalIgnoreCase) >= 0 || p.Nome2.IndexOf(Filter, StringComparison.OrdinalIgnoreCase) >= 0));
             }
             IsRefreshing = false;
         }

@@ -278,12 +278,16 @@ namespace Prilarex.ViewModels
 
         public async void LoadProductRefresh()
         {
-            // Reuses the term stored by InitializeAsync rather than Filter, so a refresh repeats
-            // the last loaded search even if the search box text has changed since.
+            // Reuses the term stored by InitializeAsync or Search rather than Filter, so a refresh
+            // repeats the last loaded search even if the search box text has changed since.
             await LoadSearchAllOffers(pesquisado);
         }
 
-        void Search()
+        /// <summary>
+        /// The page's own bar: the search is tracked, then its term replaces the results and is
+        /// what pull-to-refresh repeats.
+        /// </summary>
+        async void Search()
         {
             Dictionary<string, string> trackData = new Dictionary<string, string>
             {
@@ -291,6 +295,8 @@ namespace Prilarex.ViewModels
             };
 
             Analytics.TrackEvent("Pesquisado", trackData);
+            pesquisado = Filter;
+            await LoadSearchAllOffers(Filter);
         }
 
         /// <summary>
@@ -350,6 +356,10 @@ namespace Prilarex.ViewModels
                     BannerValue = string.Empty;
                     BannerVisibility = false;
                 }
+
+                // A new search starts without the rows and the not-found message of the last one.
+                ProdutosSearchEnc = new ObservableCollection<ProdutoSearch>();
+                Visivel = false;
 
                 // The service reports success and the item count as strings, so they are compared
                 // with "true" and "0" rather than parsed.
@@ -749,9 +759,8 @@ namespace Prilarex.ViewModels
 
         /// <summary>
         /// Sends the new total, not a delta. For example, 3 in the cart sends 2. The guard means a
-        /// quantity of 0 is never decremented, so the total sent is never negative. The local
-        /// Quantidade_Carrinho1 is not changed, so repeated taps send the same total until the list
-        /// is reloaded.
+        /// quantity of 0 is never decremented, so the total sent is never negative. The row's
+        /// Clicked handler then shows the new count, which the next tap counts from.
         /// </summary>
         async void Diminuir1(ProdutoSearch all)
         {

@@ -603,13 +603,12 @@ namespace Prilarex.ViewModels
 
         async void AddShopList1(ProdutoSearch data)
         {
-            // The entry is saved with quantity "1" and an unchecked box. CodeNumber takes the
-            // codigo field, which this class never assigns.
+            // The entry is saved with quantity "1" and an unchecked box.
             ListShop sh = new ListShop
             {
                 Name = data.Nome1,
                 Quantity = "1",
-                CodeNumber = codigo,
+                CodeNumber = data.Codigo1,
                 Imagem_check = "checkboxvazioverde.svg",
                 ProductImage = data.Foto1,
             };
@@ -625,7 +624,7 @@ namespace Prilarex.ViewModels
             {
                 Name = data.Nome2,
                 Quantity = "1",
-                CodeNumber = codigo,
+                CodeNumber = data.Codigo2,
                 Imagem_check = "checkboxvazioverde.svg",
                 ProductImage = data.Foto2,
             };

@@ -484,7 +484,6 @@ namespace Prilarex.ViewModels
 
         /// <summary>
         /// Saves the left product of a row to the local SQLite shopping list with quantity "1".
-        /// CodeNumber comes from the codigo field, which no code in this class assigns.
         /// </summary>
         async void AddShopList1(ProdutoSearchHome data)
         {
@@ -492,7 +491,7 @@ namespace Prilarex.ViewModels
             {
                 Name = data.Nome1,
                 Quantity = "1",
-                CodeNumber = codigo,
+                CodeNumber = data.Codigo1,
                 Imagem_check = "checkboxvazioverde.svg",
                 ProductImage = data.Foto1
             };
@@ -511,7 +510,7 @@ namespace Prilarex.ViewModels
             {
                 Name = data.Nome2,
                 Quantity = "1",
-                CodeNumber = codigo,
+                CodeNumber = data.Codigo2,
                 Imagem_check = "checkboxvazioverde.svg",
                 ProductImage = data.Foto2
             };

@@ -450,8 +450,7 @@ namespace Prilarex.ViewModels
         }
 
         /// <summary>
-        /// Adds the left product to the local SQLite list with quantity "1". The codigo field used
-        /// for CodeNumber is never set in this class.
+        /// Adds the left product to the local SQLite list with quantity "1".
         /// </summary>
         async void AddShopList1(ProdutoSearchHome data)
         {
@@ -459,7 +458,7 @@ namespace Prilarex.ViewModels
             {
                 Name = data.Nome1,
                 Quantity = "1",
-                CodeNumber = codigo,
+                CodeNumber = data.Codigo1,
                 Imagem_check = "checkboxvazioverde.svg",
                 ProductImage = data.Foto1
             };
@@ -476,7 +475,7 @@ namespace Prilarex.ViewModels
             {
                 Name = data.Nome2,
                 Quantity = "1",
-                CodeNumber = codigo,
+                CodeNumber = data.Codigo2,
                 Imagem_check = "checkboxvazioverde.svg",
                 ProductImage = data.Foto2
             };

@@ -349,21 +349,13 @@ namespace Prilarex.Views
         /// </summary>
         private void OnStartMic(object sender, EventArgs e) => _keyPress.StartSpeech();
 
-        private void BtnDiminuir1_Clicked(object sender, EventArgs e)
-        {
-        }
+        private void BtnDiminuir1_Clicked(object sender, EventArgs e) => Utils.ChangeQuantity(sender, -1);
 
-        private void BtnAumentar1_Clicked(object sender, EventArgs e)
-        {
-        }
+        private void BtnAumentar1_Clicked(object sender, EventArgs e) => Utils.ChangeQuantity(sender, 1);
 
-        private void BtnDiminuir2_Clicked(object sender, EventArgs e)
-        {
-        }
+        private void BtnDiminuir2_Clicked(object sender, EventArgs e) => Utils.ChangeQuantity(sender, -1);
 
-        private void BtnAumentar2_Clicked(object sender, EventArgs e)
-        {
-        }
+        private void BtnAumentar2_Clicked(object sender, EventArgs e) => Utils.ChangeQuantity(sender, 1);
 
         private void Like1(object sender, EventArgs e) => Utils.ToggleLike((SvgCachedImage)sender);
 

@@ -87,7 +87,10 @@ namespace Prilarex.Services.General
             else if (current == null || viewModelType == typeof(RegistrationViewModel))
                 Application.Current.MainPage = new NavigationPage(page);
             else if (current is MasterDetailPage mainPage && mainPage.Detail is NavigationPage detail)
+            {
+                mainPage.IsPresented = false;
                 await detail.PushAsync(page);
+            }
             else if (current is NavigationPage navigationPage)
                 await navigationPage.PushAsync(page);
             else

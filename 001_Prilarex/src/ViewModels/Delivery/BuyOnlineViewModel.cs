@@ -340,7 +340,7 @@ namespace Prilarex.ViewModels.Delivery
         /// set for the whole call and cleared at the end on every path: no connection, a failed
         /// message, or an empty result.
         /// </summary>
-        async Task LoadProducts(string idEnc, string codErp, string word)
+        public async Task LoadProducts(string idEnc, string codErp, string word)
         {
             IsRefreshing = true;
             string getIdEncarte = EncarteIdSelected.Nome;
@@ -393,6 +393,7 @@ namespace Prilarex.ViewModels.Delivery
                     // "00", or a null, counts as non-empty and goes on to build rows.
                     if (cont != "0")
                     {
+                        SemProduto = "";
                         // With an empty idEnc, the rows are projected from ProdutosSearchList as
                         // it stands from an earlier load. The Result of this response is not read
                         // on this path.
@@ -623,6 +624,7 @@ namespace Prilarex.ViewModels.Delivery
                         // backing field.
                         SemProduto = "Produto(s) não localizados tente novamente!";
                         Visivel = true;
+                        ProdutosSearchEnc = new ObservableCollection<ProdutoSearch>();
                     }
                 }
             }
@@ -756,8 +758,8 @@ namespace Prilarex.ViewModels.Delivery
 
         /// <summary>
         /// Sends the new absolute quantity, not a delta. For example, 3 in the cart sends "2", and
-        /// 1 sends "0". With 0 the tap does nothing. Quantidade_Carrinho1 is not updated locally,
-        /// so the value sent is always based on the last load.
+        /// 1 sends "0". With 0 the tap does nothing. The row's Clicked handler then shows the new
+        /// count, which the next tap counts from.
         /// </summary>
         async void Diminuir1(ProdutoSearch all)
         {

@@ -7,7 +7,7 @@ namespace Prilarex.Views.Delivery
 {
     /// <summary>
     /// The row template's handlers (the template is in SearchBuyOnlineView.xaml.cs): the bound
-    /// commands do the work, the heart follows the like.
+    /// commands do the work, the heart follows the like and the count follows －/＋.
     /// </summary>
     public partial class BuyOnlineView : ContentPage
     {
@@ -19,21 +19,13 @@ namespace Prilarex.Views.Delivery
         {
         }
 
-        private void BtnDiminuir1_Clicked(object sender, EventArgs e)
-        {
-        }
+        private void BtnDiminuir1_Clicked(object sender, EventArgs e) => Utils.ChangeQuantity(sender, -1);
 
-        private void BtnAumentar1_Clicked(object sender, EventArgs e)
-        {
-        }
+        private void BtnAumentar1_Clicked(object sender, EventArgs e) => Utils.ChangeQuantity(sender, 1);
 
-        private void BtnDiminuir2_Clicked(object sender, EventArgs e)
-        {
-        }
+        private void BtnDiminuir2_Clicked(object sender, EventArgs e) => Utils.ChangeQuantity(sender, -1);
 
-        private void BtnAumentar2_Clicked(object sender, EventArgs e)
-        {
-        }
+        private void BtnAumentar2_Clicked(object sender, EventArgs e) => Utils.ChangeQuantity(sender, 1);
 
         private void Like1(object sender, EventArgs e) => Utils.ToggleLike((SvgCachedImage)sender);
 

@@ -209,12 +209,19 @@ namespace Prilarex.Views.Delivery
         {
         }
 
+        /// <summary>
+        /// An emptied bar loads the category's products again; a typed word loads on search.
+        /// </summary>
         public void Handle_TextChanged(object sender, Xamarin.Forms.TextChangedEventArgs e)
         {
+            if (string.IsNullOrEmpty(e.NewTextValue))
+                Handle_SearchButtonPressed(sender, e);
         }
 
-        public void Handle_SearchButtonPressed(object sender, EventArgs e)
+        public async void Handle_SearchButtonPressed(object sender, EventArgs e)
         {
+            var viewModel = (BuyOnlineViewModel)BindingContext;
+            await viewModel.LoadProducts(GlobalClasses.GlobalVariablesClass.idEncarte, viewModel.codigo_Erp, ((SearchBar)sender).Text ?? string.Empty);
         }
     }
 }
