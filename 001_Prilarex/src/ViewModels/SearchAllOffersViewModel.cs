@@ -358,6 +358,8 @@ namespace Prilarex.ViewModels
                 }
 
                 // A new search starts without the rows and the not-found message of the last one.
+                // A new collection is assigned instead of clearing the old one, so bindings get one
+                // property change rather than one notification per row.
                 ProdutosSearchEnc = new ObservableCollection<ProdutoSearch>();
                 Visivel = false;
 
@@ -376,11 +378,6 @@ namespace Prilarex.ViewModels
                             // two products, with fields suffixed 1 and 2. A collection of N rows
                             // therefore shows up to 2N products.
                             ProdutosSearchList = (List<ProdutoSearch>)resultado.Result;
-
-                            // A new collection is assigned instead of clearing the old one, so
-                            // bindings get one property change rather than one notification per
-                            // row.
-                            ProdutosSearchEnc = new ObservableCollection<ProdutoSearch>();
 
                             foreach (var all in ProdutosSearchList)
                             {

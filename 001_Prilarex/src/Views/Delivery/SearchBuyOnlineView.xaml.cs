@@ -248,21 +248,7 @@ namespace Prilarex.Views.Delivery
             // hold it below the button row.
             AddToCard(frameInnerContent1, btnLikes1, 7);
 
-            var shareGestureRecognizer1 = new TapGestureRecognizer();
-            shareGestureRecognizer1.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
-            shareGestureRecognizer1.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ShareCommand1", BindingMode.OneWay, source: lstView));
-
-            var btnShare1 = new SvgCachedImage()
-            {
-                BackgroundColor = Color.Transparent,
-                HorizontalOptions = LayoutOptions.End,
-                VerticalOptions = LayoutOptions.Center,
-                WidthRequest = 25,
-                HeightRequest = 25
-            };
-            btnShare1.SetBinding(CachedImage.SourceProperty, "ShareGray1");
-            btnShare1.GestureRecognizers.Add(shareGestureRecognizer1);
-            AddToCard(frameInnerContent1, btnShare1, 7);
+            AddToCard(frameInnerContent1, CreateShareButton("1"), 7);
 
             frameColuna1.Content = frameInnerContent1;
             outer1View.Children.Add(frameColuna1);
@@ -465,21 +451,7 @@ namespace Prilarex.Views.Delivery
             btnLikes2.GestureRecognizers.Add(likeGestureRecognizer2);
             AddToCard(frameInnerContent2, btnLikes2, 7);
 
-            var shareGestureRecognizer2 = new TapGestureRecognizer();
-            shareGestureRecognizer2.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
-            shareGestureRecognizer2.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ShareCommand2", BindingMode.OneWay, source: lstView));
-
-            var btnShare2 = new SvgCachedImage()
-            {
-                BackgroundColor = Color.Transparent,
-                HorizontalOptions = LayoutOptions.End,
-                VerticalOptions = LayoutOptions.Center,
-                WidthRequest = 25,
-                HeightRequest = 25
-            };
-            btnShare2.SetBinding(CachedImage.SourceProperty, "ShareGray2");
-            btnShare2.GestureRecognizers.Add(shareGestureRecognizer2);
-            AddToCard(frameInnerContent2, btnShare2, 7);
+            AddToCard(frameInnerContent2, CreateShareButton("2"), 7);
 
             frameColuna2.Content = frameInnerContent2;
             outer1View.Children.Add(frameColuna2);
@@ -525,6 +497,28 @@ namespace Prilarex.Views.Delivery
             // width only, with no element of its own.
             Grid.SetColumnSpan(view, 2);
             card.Children.Add(view);
+        }
+
+        /// <summary>
+        /// A column's share icon: it shows ShareGray and runs ShareCommand of that column.
+        /// </summary>
+        private SvgCachedImage CreateShareButton(string column)
+        {
+            var shareGestureRecognizer = new TapGestureRecognizer();
+            shareGestureRecognizer.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
+            shareGestureRecognizer.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ShareCommand" + column, BindingMode.OneWay, source: lstView));
+
+            var btnShare = new SvgCachedImage()
+            {
+                BackgroundColor = Color.Transparent,
+                HorizontalOptions = LayoutOptions.End,
+                VerticalOptions = LayoutOptions.Center,
+                WidthRequest = 25,
+                HeightRequest = 25
+            };
+            btnShare.SetBinding(CachedImage.SourceProperty, "ShareGray" + column);
+            btnShare.GestureRecognizers.Add(shareGestureRecognizer);
+            return btnShare;
         }
 
         /// <summary>
