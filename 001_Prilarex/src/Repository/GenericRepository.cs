@@ -28,7 +28,7 @@ namespace Prilarex.Repository
         /// </summary>
         public static async Task<T> PostFormAsync<T>(string url, params (string Key, string Value)[] fields)
         {
-            HttpClient client = new HttpClient();
+            using HttpClient client = new HttpClient();
             client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
             client.DefaultRequestHeaders.Add("Accept", "application/json");
             client.DefaultRequestHeaders.Add("version", "3");
@@ -36,7 +36,7 @@ namespace Prilarex.Repository
             foreach (var field in fields)
                 form.Add(new KeyValuePair<string, string>(field.Key, field.Value ?? string.Empty));
 
-            var response = await Policy.Handle<WebException>((ex) => true).
+            using var response = await Policy.Handle<WebException>((ex) => true).Or<HttpRequestException>().
                 WaitAndRetryAsync(5, retryAttempt => TimeSpan.FromSeconds(Math.Pow(2, retryAttempt))).
                 ExecuteAsync(async () => await client.PostAsync(url, new FormUrlEncodedContent(form)));
             var jsonresult = await response.Content.ReadAsStringAsync().ConfigureAwait(false);

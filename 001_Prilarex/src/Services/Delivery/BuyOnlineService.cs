@@ -30,7 +30,7 @@ namespace Prilarex.Services.Delivery
             try
             {
                 var url = urlBase;
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
                 var search = pesquisa;
 
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
@@ -44,10 +44,10 @@ namespace Prilarex.Services.Delivery
                 new KeyValuePair<string,string>("categoria",codErp),
                 new KeyValuePair<string,string>("pesquisa",search),
                 });
-                // Retries only on WebException, up to 5 times, waiting 2^attempt seconds: 2, 4, 8,
+                // Retries on WebException and HttpRequestException, up to 5 times, waiting 2^attempt seconds: 2, 4, 8,
                 // 16 and 32 s, so 62 s of waiting at most. HTTP error status codes are not
                 // retried, because they come back as a response and not as an exception.
-                var response = await Policy.Handle<WebException>((ex) => true).
+                using var response = await Policy.Handle<WebException>((ex) => true).Or<HttpRequestException>().
                      WaitAndRetryAsync(5, retryAttempt => TimeSpan.FromSeconds(Math.Pow(2, retryAttempt))).
                      ExecuteAsync(async () =>
                      {
@@ -100,7 +100,7 @@ namespace Prilarex.Services.Delivery
         public async Task<SearchClass> GetSearchBuyOnline(string urlBase, string id_cript, string idEnc, string codErp, string pesquisa)
         {
             var url = urlBase;
-            HttpClient client = new HttpClient();
+            using HttpClient client = new HttpClient();
 
             client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
             client.DefaultRequestHeaders.Add("Accept", "application/json");
@@ -115,7 +115,7 @@ namespace Prilarex.Services.Delivery
             });
             string json_result = string.Empty;
 
-            var response = await Policy.Handle<WebException>((ex) => true).
+            using var response = await Policy.Handle<WebException>((ex) => true).Or<HttpRequestException>().
                      WaitAndRetryAsync(5, retryAttempt => TimeSpan.FromSeconds(Math.Pow(2, retryAttempt))).
                      ExecuteAsync(async () =>
                      {

@@ -35,7 +35,7 @@ namespace Prilarex.Services.Delivery
             try
             {
                 var url = urlBase;
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
 
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
                 client.DefaultRequestHeaders.Add("Accept", "application/json");
@@ -46,9 +46,9 @@ namespace Prilarex.Services.Delivery
                 new KeyValuePair<string,string>("cep",cep)
                 
                 });
-                // Retries only WebException: 5 retries with 2, 4, 8, 16 and 32 s waits.
+                // Retries WebException and HttpRequestException: 5 retries with 2, 4, 8, 16 and 32 s waits.
                 // Non-success status codes return at once without a retry.
-                var response = await Policy.Handle<WebException>((ex) => true).
+                using var response = await Policy.Handle<WebException>((ex) => true).Or<HttpRequestException>().
                         WaitAndRetryAsync(5, retryAttempt => TimeSpan.FromSeconds(Math.Pow(2, retryAttempt))).
                         ExecuteAsync(async () =>
                         {
@@ -106,7 +106,7 @@ namespace Prilarex.Services.Delivery
             try
             {
                 var url = urlBase;
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
 
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
                 client.DefaultRequestHeaders.Add("Accept", "application/json");
@@ -117,9 +117,9 @@ namespace Prilarex.Services.Delivery
                 new KeyValuePair<string,string>("id_cript",idCript)
                 });
 
-                // Same backoff as the other calls: up to 5 retries on WebException only, with 62 s
+                // Same backoff as the other calls: up to 5 retries on WebException and HttpRequestException, with 62 s
                 // of total wait.
-                var response = await Policy.Handle<WebException>((ex) => true).
+                using var response = await Policy.Handle<WebException>((ex) => true).Or<HttpRequestException>().
                         WaitAndRetryAsync(5, retryAttempt => TimeSpan.FromSeconds(Math.Pow(2, retryAttempt))).
                         ExecuteAsync(async () =>
                         {
@@ -171,7 +171,7 @@ namespace Prilarex.Services.Delivery
             try
             {
                 var url = urlBase;
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
 
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
                 client.DefaultRequestHeaders.Add("Accept", "application/json");
@@ -192,9 +192,9 @@ namespace Prilarex.Services.Delivery
                 new KeyValuePair<string,string>("retirar_na_loja",retirar_na_loja),
                 
                 });
-                // Retrying a save after a WebException can post the same address more than once if
+                // Retrying a save after a network failure can post the same address more than once if
                 // the first request reached the server before the connection failed.
-                var response = await Policy.Handle<WebException>((ex) => true).
+                using var response = await Policy.Handle<WebException>((ex) => true).Or<HttpRequestException>().
                         WaitAndRetryAsync(5, retryAttempt => TimeSpan.FromSeconds(Math.Pow(2, retryAttempt))).
                         ExecuteAsync(async () =>
                         {
@@ -242,7 +242,7 @@ namespace Prilarex.Services.Delivery
         public async Task<ReturnAddressClass> ReturnAddress(string urlBase, string id_cript)
         {
             var url = urlBase;
-            HttpClient client = new HttpClient();
+            using HttpClient client = new HttpClient();
 
             client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
             client.DefaultRequestHeaders.Add("Accept", "application/json");
@@ -254,7 +254,7 @@ namespace Prilarex.Services.Delivery
             });
             string json_result = string.Empty;
 
-            var response = await Policy.Handle<WebException>((ex) => true).
+            using var response = await Policy.Handle<WebException>((ex) => true).Or<HttpRequestException>().
                      WaitAndRetryAsync(5, retryAttempt => TimeSpan.FromSeconds(Math.Pow(2, retryAttempt))).
                      ExecuteAsync(async () =>
                      {

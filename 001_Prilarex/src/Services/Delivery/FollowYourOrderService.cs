@@ -29,7 +29,7 @@ namespace Prilarex.Services.Delivery
         {
             try
             {
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
 
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
                 client.DefaultRequestHeaders.Add("Accept", "application/json");
@@ -40,9 +40,9 @@ namespace Prilarex.Services.Delivery
                 new KeyValuePair<string,string>("id_cript",id_cript),
                 new KeyValuePair<string,string>("id_pedido",id_pedido)
                 });
-                // Up to 5 retries on WebException, waiting 2, 4, 8, 16 and 32 s. Other failures
+                // Up to 5 retries on WebException and HttpRequestException, waiting 2, 4, 8, 16 and 32 s. Other failures
                 // are not retried.
-                var response = await Policy.Handle<WebException>((ex) => true).
+                using var response = await Policy.Handle<WebException>((ex) => true).Or<HttpRequestException>().
                         WaitAndRetryAsync(5, retryAttempt => TimeSpan.FromSeconds(Math.Pow(2, retryAttempt))).
                         ExecuteAsync(async () =>
                         {

@@ -26,7 +26,7 @@ namespace Prilarex.Services.Delivery
             try
             {
                 var url = urlBase;
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
                 // These three headers go on every call in these services and must stay identical
                 // across them.
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
@@ -36,14 +36,14 @@ namespace Prilarex.Services.Delivery
                 {
                     new KeyValuePair<string, string>("id_cript",idCript)
                 });
-                // Only WebException triggers a retry. The waits are 2^attempt seconds: 2, 4, 8,
+                // Only WebException and HttpRequestException trigger a retry. The waits are 2^attempt seconds: 2, 4, 8,
                 // 16, 32, so up to six tries and 62 s of waiting.
                 var retryPolicy = Policy
-                    .Handle<WebException>(ex => true)
+                    .Handle<WebException>(ex => true).Or<HttpRequestException>()
                     .WaitAndRetryAsync(5, retryAttempt =>
                         TimeSpan.FromSeconds(Math.Pow(2, retryAttempt)));
                 // The same FormUrlEncodedContent instance is reused by every retry attempt.
-                var response = await
+                using var response = await
                     retryPolicy.ExecuteAsync(async () => await client.PostAsync(url, formContent));
                 // The body is read before the status checks so that error paths can carry the
                 // server's text.
@@ -98,7 +98,7 @@ namespace Prilarex.Services.Delivery
             try
             {
                 var url = urlBase;
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
                 client.DefaultRequestHeaders.Add("Accept", "application/json");
                 client.DefaultRequestHeaders.Add("version", "2");
@@ -109,12 +109,12 @@ namespace Prilarex.Services.Delivery
                     new KeyValuePair<string, string>("id_pedido_temporario",id_pedido_temporario)
                 });
                 // The schedule matches the other calls: waits of 2, 4, 8, 16 and 32 seconds on
-                // WebException only.
+                // WebException and HttpRequestException only.
                 var retryPolicy = Policy
-                    .Handle<WebException>(ex => true)
+                    .Handle<WebException>(ex => true).Or<HttpRequestException>()
                     .WaitAndRetryAsync(5, retryAttempt =>
                         TimeSpan.FromSeconds(Math.Pow(2, retryAttempt)));
-                var response = await
+                using var response = await
                     retryPolicy.ExecuteAsync(async () => await client.PostAsync(url, formContent));
                 var result = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                 // The authentication throw is caught locally, so callers get null rather than the
@@ -162,7 +162,7 @@ namespace Prilarex.Services.Delivery
             try
             {
                 var url = urlBase;
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
                 client.DefaultRequestHeaders.Add("Accept", "application/json");
                 client.DefaultRequestHeaders.Add("version", "2");
@@ -176,12 +176,12 @@ namespace Prilarex.Services.Delivery
                     new KeyValuePair<string, string>("observacao",observacao)
                 });
                 // Up to six attempts in total, with 62 s of cumulative delay, before the
-                // WebException reaches the catch.
+                // exception reaches the catch.
                 var retryPolicy = Policy
-                    .Handle<WebException>(ex => true)
+                    .Handle<WebException>(ex => true).Or<HttpRequestException>()
                     .WaitAndRetryAsync(5, retryAttempt =>
                         TimeSpan.FromSeconds(Math.Pow(2, retryAttempt)));
-                var response = await
+                using var response = await
                     retryPolicy.ExecuteAsync(async () => await client.PostAsync(url, formContent));
                 var result = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                 // Caught below; the caller sees null, as with any other exception.

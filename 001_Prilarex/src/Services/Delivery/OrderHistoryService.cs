@@ -32,7 +32,7 @@ namespace Prilarex.Services.Delivery
             try
             {
                 var url = urlBase;
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
                 client.DefaultRequestHeaders.Add("Accept", "application/json");
                 client.DefaultRequestHeaders.Add("version", "2");
@@ -41,13 +41,13 @@ namespace Prilarex.Services.Delivery
                         new KeyValuePair<string, string>("id_cript", id_cript),
                         new KeyValuePair<string, string>("id_pedido", id_pedido)
                 });
-                // Retries only on WebException, waiting 2, 4, 8, 16 and 32 seconds between
+                // Retries only on WebException and HttpRequestException, waiting 2, 4, 8, 16 and 32 seconds between
                 // attempts.
                 var retryPolicy = Policy
-                    .Handle<WebException>(ex => true)
+                    .Handle<WebException>(ex => true).Or<HttpRequestException>()
                     .WaitAndRetryAsync(5, retryAttempt =>
                         TimeSpan.FromSeconds(Math.Pow(2, retryAttempt)));
-                var response = await
+                using var response = await
                     retryPolicy.ExecuteAsync(async () => await client.PostAsync(url, formContent));
                 var result = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                 // 401 and 403 are checked before IsSuccessStatusCode and then handled by the

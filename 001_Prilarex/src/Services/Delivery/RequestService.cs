@@ -34,7 +34,7 @@ namespace Prilarex.Services.Delivery
             try
             {
                 var url = urlBase;
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
                 client.DefaultRequestHeaders.Add("Accept", "application/json");
                 client.DefaultRequestHeaders.Add("version", "2");
@@ -42,13 +42,13 @@ namespace Prilarex.Services.Delivery
                 {
                         new KeyValuePair<string, string>("id_cript",id_cript)
                 });
-                // Exponential backoff on WebException only: 2, 4, 8, 16, 32 seconds, up to six
+                // Exponential backoff on WebException and HttpRequestException only: 2, 4, 8, 16, 32 seconds, up to six
                 // attempts.
                 var retryPolicy = Policy
-                    .Handle<WebException>(ex => true)
+                    .Handle<WebException>(ex => true).Or<HttpRequestException>()
                     .WaitAndRetryAsync(5, retryAttempt =>
                         TimeSpan.FromSeconds(Math.Pow(2, retryAttempt)));
-                var response = await
+                using var response = await
                     retryPolicy.ExecuteAsync(async () => await client.PostAsync(url, formContent));
                 var result = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                 // This throw is caught below, so authentication failures also end as null.
