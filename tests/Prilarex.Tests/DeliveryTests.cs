@@ -231,6 +231,10 @@ namespace Prilarex.Tests
             phone.Send("pick pickerDate " + DateTime.Today.AddDays(2).ToString("dd/MM/yyyy"));
             var slot = phone.Send("tap Avançar");
             phone.Send("OK");
+            Until(phone, "pick pickerHour 08:00 às 12:00", "[Escolha a hora: 08:00 às 12:00]");
+            Device.WaitFor(phone, phone.Send("pick pickerDate " + DateTime.Today.AddDays(1).ToString("dd/MM/yyyy")), "[Escolha a hora: ]");
+            var slotOfAnotherDate = phone.Send("tap Avançar");
+            phone.Send("OK");
             Until(phone, "pick pickerHour 16:00 às 20:00", "[Escolha a hora: 16:00 às 20:00]");
             var payment = Device.WaitFor(phone, phone.Send("tap Avançar"), "Dinheiro");
             phone.Stop();
@@ -238,6 +242,7 @@ namespace Prilarex.Tests
             Assert.Contains("Erro\nVocê deve escolher a Substituição de produtos.", substitution.Replace("\r", ""));
             Assert.Contains("Erro\nVocê deve escolher a Data da entrega.", date.Replace("\r", ""));
             Assert.Contains("Informações importantes\nVocê deve escolher o Horário da entrega.", slot.Replace("\r", ""));
+            Assert.Contains("Informações importantes\nVocê deve escolher o Horário da entrega.", slotOfAnotherDate.Replace("\r", ""));
             Assert.Contains("== Selecione o pagamento ==", payment);
         }
 

@@ -91,13 +91,13 @@ namespace Prilarex.ViewModels.Delivery
             get { return _selectedHorarioEntrega; }
             set
             {
-                // A null or repeated value skips the update of HorarioEntrega, so the last chosen
-                // slot value survives a picker reset to null.
-                if (_selectedHorarioEntrega != value && value != null)
+                // A repeated value skips the update of HorarioEntrega; a picker reset to null, as
+                // when a new date's slots load, clears it.
+                if (_selectedHorarioEntrega != value)
                 {
                 	SetValue(ref _selectedHorarioEntrega, value);
                 	_selectedHorarioEntrega = value;
-                	HorarioEntrega = _selectedHorarioEntrega.Valor;
+                	HorarioEntrega = _selectedHorarioEntrega?.Valor;
                 }
                 else
                 {
