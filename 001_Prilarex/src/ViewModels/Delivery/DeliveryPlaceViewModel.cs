@@ -260,7 +260,11 @@ namespace Prilarex.ViewModels.Delivery
                 GlobalVariablesClass.urlPrilarex + "busca_cep", idcript, cep);
 
 
-            // Throws if the service returns null, since dados is used without a null check.
+            // A null response ends the lookup silently, with no message.
+            if (dados == null)
+            {
+                return;
+            }
             var mensagem = dados.Mensagem;
             var retorno = dados.Retorno;
             // If Result is not a SearchCepClass, result is null and the "true" branch throws.

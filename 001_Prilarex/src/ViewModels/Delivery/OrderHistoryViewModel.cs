@@ -247,23 +247,23 @@ namespace Prilarex.ViewModels.Delivery
 
                 Response responorderhistory = await _orderHistoryService.GetOrderHistory(url, idcript, idpedido);
 
-                string mensagem = responorderhistory.Mensagem;
-                string retorno = responorderhistory.Retorno;
+                string mensagem = responorderhistory?.Mensagem;
+                string retorno = responorderhistory?.Retorno;
 
-                // The "as" cast yields null when Result is not an OrderHistoryClass, and the reads
-                // that follow then throw.
-                OrderHistoryClass orderhistoryclass = responorderhistory.Result as OrderHistoryClass;
+                // The "as" cast yields null when there is no response or Result is not an
+                // OrderHistoryClass, and the fields that follow are then set to null.
+                OrderHistoryClass orderhistoryclass = responorderhistory?.Result as OrderHistoryClass;
 
-                Tipo_Entrega = orderhistoryclass.Tipo_Entrega;
-                Retirar_na_Loja = orderhistoryclass.Retirar_na_Loja;
-                Endereco_Entrega = orderhistoryclass.Endereco_Entrega;
-                Data_Pedido = orderhistoryclass.Data_Pedido;
-                Data_Agendamento = orderhistoryclass.Data_Agendamento;
-                Forma_Pagamento = orderhistoryclass.Forma_Pagamento;
-                Substituicao_Produtos = orderhistoryclass.Substituicao_Produtos;
-                Observacao = orderhistoryclass.Observacao;
-                Preco_Total = orderhistoryclass.Preco_Total;
-                Valor_Frete = orderhistoryclass.Valor_Frete;
+                Tipo_Entrega = orderhistoryclass?.Tipo_Entrega;
+                Retirar_na_Loja = orderhistoryclass?.Retirar_na_Loja;
+                Endereco_Entrega = orderhistoryclass?.Endereco_Entrega;
+                Data_Pedido = orderhistoryclass?.Data_Pedido;
+                Data_Agendamento = orderhistoryclass?.Data_Agendamento;
+                Forma_Pagamento = orderhistoryclass?.Forma_Pagamento;
+                Substituicao_Produtos = orderhistoryclass?.Substituicao_Produtos;
+                Observacao = orderhistoryclass?.Observacao;
+                Preco_Total = orderhistoryclass?.Preco_Total;
+                Valor_Frete = orderhistoryclass?.Valor_Frete;
 
                 // Only the exact string "1" means pickup; any other value, null included, is shown
                 // as delivery.

@@ -392,8 +392,8 @@ namespace Prilarex.ViewModels.Delivery
                 // Sends the user key with the card data that was typed in.
                 Response respadcartao = await _payment.AddCardCredit(url, idcript, Nome, CPF, Numero, Validade, CVC);
 
-                string mensagem = respadcartao.Mensagem;
-                string retorno = respadcartao.Retorno;
+                string mensagem = respadcartao?.Mensagem;
+                string retorno = respadcartao?.Retorno;
 
                 if (respadcartao != null)
                 {
@@ -464,8 +464,8 @@ namespace Prilarex.ViewModels.Delivery
                 string idcript = Settings.IdCripCad;
                 Response respselectmethod = await _payment.GetSelectMethodPayment(url, idcript, id_pedido, methodpayment);
 
-                string mensagem = respselectmethod.Mensagem;
-                string retorno = respselectmethod.Retorno;
+                string mensagem = respselectmethod?.Mensagem;
+                string retorno = respselectmethod?.Retorno;
 
                 if (respselectmethod != null)
                 {

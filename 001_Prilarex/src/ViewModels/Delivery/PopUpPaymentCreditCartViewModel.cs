@@ -110,7 +110,7 @@ namespace Prilarex.ViewModels.Delivery
                 string idcript = Settings.IdCripCad;
                 Response respadcartao = await _payment.AddCardCredit(url, idcript, Nome, CPF, Numero, Validade, CVC);
 
-                string mensagem = respadcartao.Mensagem;
+                string mensagem = respadcartao?.Mensagem;
 
                 if (respadcartao != null)
                 {

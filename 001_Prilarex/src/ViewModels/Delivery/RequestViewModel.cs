@@ -94,8 +94,8 @@ namespace Prilarex.ViewModels.Delivery
             string url = GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_pedidos";
             Response responqueries = await _requestService.GetRequest(url, idcript);
 
-            string mensagem = responqueries.Mensagem;
-            string retorno = responqueries.Retorno;
+            string mensagem = responqueries?.Mensagem;
+            string retorno = responqueries?.Retorno;
 
             if (responqueries != null)
             {
