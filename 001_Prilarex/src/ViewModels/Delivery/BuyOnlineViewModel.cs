@@ -181,17 +181,12 @@ namespace Prilarex.ViewModels.Delivery
                 SetValue(ref isVisivel, value);
             }
         }
-        /// <summary>
-        /// This shares the isVisivel backing field with Visivel, so both properties always hold the
-        /// same value. Setting Visivel to true for the "no products" message also sets
-        /// BannerVisibility to true, and hiding the banner also clears Visivel.
-        /// </summary>
         public bool BannerVisibility
         {
-            get { return isVisivel; }
+            get { return isBannerVisivel; }
             set
             {
-                SetValue(ref isVisivel, value);
+                SetValue(ref isBannerVisivel, value);
             }
         }
 
@@ -274,7 +269,7 @@ namespace Prilarex.ViewModels.Delivery
         public ICommand ShareCommand1 => new RelayCommand<ProdutoSearch>(ShareTapped1);
         public ICommand ShareCommand2 => new RelayCommand<ProdutoSearch>(ShareTapped2);
 
-        bool isVisivel, isRefreshing;
+        bool isVisivel, isBannerVisivel, isRefreshing;
         string filter, semproduto;
         public bool pesquisaSearchOuVoz;
         public string tipoStringDado;
@@ -362,7 +357,7 @@ namespace Prilarex.ViewModels.Delivery
                 var getBanner = (BannerData)response.Banner;
 
                 // The banner is shown only when it has a photo. Otherwise all banner fields are
-                // cleared and hidden, which also clears Visivel.
+                // cleared and hidden.
                 if (getBanner != null && !string.IsNullOrEmpty(getBanner.Foto))
                 {
 
@@ -394,12 +389,11 @@ namespace Prilarex.ViewModels.Delivery
                     if (cont != "0")
                     {
                         SemProduto = "";
-                        // With an empty idEnc, the rows are projected from ProdutosSearchList as
-                        // it stands from an earlier load. The Result of this response is not read
-                        // on this path.
+                        // With an empty idEnc, the rows are projected from this response's
+                        // products with both columns shown.
                         if (string.IsNullOrEmpty(idEnc))
                         {
-
+                            ProdutosSearchList = (List<ProdutoSearch>)response.Result;
 
                             ProdutosSearchEnc = new ObservableCollection<ProdutoSearch>(ToProdutoSearchItemViewModel());
 
@@ -620,8 +614,6 @@ namespace Prilarex.ViewModels.Delivery
                     }
                     else
                     {
-                        // Setting Visivel here also makes BannerVisibility true through the shared
-                        // backing field.
                         SemProduto = "Produto(s) não localizados tente novamente!";
                         Visivel = true;
                         ProdutosSearchEnc = new ObservableCollection<ProdutoSearch>();

@@ -102,13 +102,14 @@ namespace Prilarex.ViewModels.Delivery
 		/// </summary>
 		private async void LoadCategoriesRefreshing()
 		{
+            this.Categorias.Clear();
             await LoadCategories(GlobalVariablesClass.idEncarte);
             
         }
 
 		/// <summary>
-		/// Only adds categories whose Id is not already listed. A refresh therefore keeps stale
-		/// entries and never removes ones the server dropped.
+		/// Only adds categories whose Id is not already listed. A refresh clears the list first,
+		/// so it shows the server's categories as they are now.
 		/// </summary>
 		private async Task LoadCategories(string idEnc)
 		{

@@ -594,7 +594,7 @@ namespace Prilarex.ViewModels.Delivery
                 else
                 {
                     Visible_PlaceOrder = true;
-                    Count = listaShop.Count.ToString();
+                    Count = ShopListProducts.Count().ToString();
 
                     Total_Quantidade = result.Total_Quantidade;
                     Total_Valor = result.Total_Valor;
@@ -630,7 +630,7 @@ namespace Prilarex.ViewModels.Delivery
                     else
                     {
                         Visible_PlaceOrder = true;
-                        Count = listaShop.Count.ToString();
+                        Count = ShopListProducts.Count().ToString();
 
                         Total_Quantidade = result.Total_Quantidade;
                         Total_Valor = result.Total_Valor;
@@ -688,7 +688,7 @@ namespace Prilarex.ViewModels.Delivery
                 else
                 {
                     Visible_PlaceOrder = true;
-                    Count = listaShop.Count.ToString();
+                    Count = ShopListProducts.Count().ToString();
 
                     Total_Quantidade = result.Total_Quantidade;
                     Total_Valor = result.Total_Valor;
@@ -736,7 +736,7 @@ namespace Prilarex.ViewModels.Delivery
                 else
                 {
                     Visible_PlaceOrder = true;
-                    Count = listaShop.Count.ToString();
+                    Count = ShopListProducts.Count().ToString();
 
                     Total_Quantidade = result.Total_Quantidade;
                     Total_Valor = result.Total_Valor;
