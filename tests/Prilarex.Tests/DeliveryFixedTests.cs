@@ -19,7 +19,8 @@ namespace Prilarex.Tests
 
         /// <summary>
         /// Signs a customer up, opens "Compre on-line" from the menu and sends the lines (split on
-        /// '|'); returns, for each line, what the device printed (toasts) and then the screen.
+        /// '|', "pull" pulling the page's list to refresh it); returns, for each line, what the
+        /// device printed (toasts) and then the screen.
         /// </summary>
         static string[] Run(string lines)
         {
@@ -31,7 +32,7 @@ namespace Prilarex.Tests
             {
                 return ("tap menu|tap Compre on-line|" + lines).Split('|').Select(line =>
                 {
-                    var screen = phone.Send(line);
+                    var screen = line == "pull" ? Device.Pull(phone) : phone.Send(line);
                     screen = printed + screen;
                     printed.GetStringBuilder().Clear();
                     return screen.Replace("\r", "");
@@ -47,16 +48,17 @@ namespace Prilarex.Tests
         [Fact]
         public void MenuOpensCategoriesThenSubCategoriesThenProducts()
         {
-            var screens = Run("tap Carnes|tap Açougue|type Buscar produtos chileno|type Buscar produtos ");
+            var screens = Run("pull|tap Carnes|tap Açougue|type Buscar produtos chileno|type Buscar produtos ");
             Assert.Contains("== Categorias ==", screens[1]);
             Assert.Contains("\n- Bebidas\n- Carnes\n- Congelados\n- Higiene", screens[1]);
-            Assert.Contains("\n- Mercearia\n- Limppeza\n- Açougue\n- Bebidas", screens[2]);
-            Assert.Contains("== Compre on-line ==", screens[3]);
-            Assert.Contains("- Vinho Tinto | De: R$ 12,99 | Por: R$ 12,00 | Limite de 5 por CPF | [Adicionar ao Carrinho] | heartunliked.svg | Cerveja Especial", screens[3]);
-            Assert.Contains("- Vinho Chileno | De: R$ 24,99 | Por: R$ 13,94", screens[3]);
-            Assert.Contains("- Vinho Chileno", screens[4]);
-            Assert.DoesNotContain("Cerveja Especial", screens[4]);
-            Assert.Contains("Cerveja Especial", screens[5]);
+            Assert.Single(screens[2].Split('\n'), l => l == "- Bebidas");
+            Assert.Contains("\n- Mercearia\n- Limppeza\n- Açougue\n- Bebidas", screens[3]);
+            Assert.Contains("== Compre on-line ==", screens[4]);
+            Assert.Contains("- Vinho Tinto | De: R$ 12,99 | Por: R$ 12,00 | Limite de 5 por CPF | [Adicionar ao Carrinho] | heartunliked.svg | Cerveja Especial", screens[4]);
+            Assert.Contains("- Vinho Chileno | De: R$ 24,99 | Por: R$ 13,94", screens[4]);
+            Assert.Contains("- Vinho Chileno", screens[5]);
+            Assert.DoesNotContain("Cerveja Especial", screens[5]);
+            Assert.Contains("Cerveja Especial", screens[6]);
         }
 
         [Fact]
@@ -71,7 +73,7 @@ namespace Prilarex.Tests
         public void CartQuantityGoesUpAndDownToOne()
         {
             var screens = Run(ToCart + "|tap up_arrow.png|tap up_arrow.png|tap arrow_down.png|tap arrow_down.png|tap arrow_down.png");
-            Assert.Contains("Subtotal do pedido : R$ 155,69", screens[4]);
+            Assert.Contains("Subtotal do pedido : R$ 25,98\nTaxa de entrega : R$ 0,00\nTotal do pedido : R$ 25,98", screens[4]);
             Assert.Equal(new[] { "1", "2", "3", "2", "1", "1" },
                 screens.Skip(4).Select(s => s.Split("- Vinho Chileno | R$ 12,99 | [up_arrow.png] | ")[1].Split(' ')[0]));
         }
@@ -85,8 +87,9 @@ namespace Prilarex.Tests
             Assert.Contains(question, screens[5]);
             Assert.DoesNotContain("[toast]", screens[6]);
             Assert.Contains(question, screens[7]);
-            Assert.Single(screens[8].Split('\n'), l => l.StartsWith("- Vinho Chileno"));
+            Assert.Equal(toast == null ? 1 : 0, screens[8].Split('\n').Count(l => l.StartsWith("- Vinho Chileno")));
             Assert.Single(screens[8].Split('\n'), l => l.StartsWith("- Vinho Montes Reserva Malbec"));
+            Assert.Contains("Subtotal do pedido : R$ " + (toast == null ? "25,98" : "12,99"), screens[8]);
             if (toast != null) Assert.Contains(toast, screens[8]);
         }
 

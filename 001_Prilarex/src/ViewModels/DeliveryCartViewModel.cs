@@ -14,6 +14,8 @@ using Plugin.DeviceInfo;
 using Plugin.Geolocator;
 using System;
 using System.Collections.ObjectModel;
+using System.Globalization;
+using System.Linq;
 using System.Windows.Input;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -22,7 +24,7 @@ namespace Prilarex.ViewModels
 {
     /// <summary>
     /// View model for the delivery cart page; it fills the cart with two fixed sample products and
-    /// fixed totals rather than reading stored data.
+    /// sums their totals rather than reading stored data.
     /// </summary>
     public class DeliveryCartViewModel : ViewModelBase
     {
@@ -224,12 +226,12 @@ namespace Prilarex.ViewModels
         {
             CartListProducts = new ObservableCollection<DeliveryCartProduct>();
 
-            // The "RefreshLista" message hides the view and reloads, but does not clear the list
-            // first, so every message appends the two sample products again.
+            // The "RefreshLista" message hides the view and reloads the list as a pull-to-refresh
+            // does.
             MessagingCenter.Subscribe<object>(this, "RefreshLista", (sender) =>
             {
                 Visivel = false;
-                LoadListShop();
+                RefreshListaCompras();
             });
 
             // The constructor loads once, so the page starts with two items and Count "2".
@@ -251,26 +253,35 @@ namespace Prilarex.ViewModels
         }
 
         /// <summary>
-        /// Appends the sample products and sets the fixed totals; it does not clear the list, so
+        /// Appends the sample products and sets the totals; it does not clear the list, so
         /// callers that want a fresh list must clear it first.
         /// </summary>
         private async void LoadListShop()
         {
             IsRefreshing = true;
 
-            CartListProducts.Add(new DeliveryCartProduct { Nome = "Vinho Chileno", Id = "1", Foto = "nophotoproduto", Quantidade = 1, Codigo = "10000", PriceProduct = "R$ 12,99" });
-            CartListProducts.Add(new DeliveryCartProduct { Nome = "Vinho Montes Reserva Malbec", Id = "2", Foto = "nophotoproduto", Quantidade = 1, Codigo = "1009", PriceProduct = "R$ 12,99" });
+            CartListProducts.Add(new DeliveryCartProduct { Nome = "Vinho Chileno", Id = "1", Foto = "nophotoproduto", Quantidade = 1, Codigo = "10000", PriceProduct = "R$ 12,99", Imagem_check = "checkboxvazioverde.svg" });
+            CartListProducts.Add(new DeliveryCartProduct { Nome = "Vinho Montes Reserva Malbec", Id = "2", Foto = "nophotoproduto", Quantidade = 1, Codigo = "1009", PriceProduct = "R$ 12,99", Imagem_check = "checkboxvazioverde.svg" });
 
-            // Count follows the list size, so after two loads without clearing it becomes "4".
+            // Count follows the list size.
             Count = CartListProducts.Count.ToString();
 
-            // These totals are fixed strings and do not follow the items or their quantities, e.g.
-            // two items at "R$ 12,99" still show "R$ 155,69".
-            Subtotal = "R$ 155,69";
-            Shippingtax = "R$ 0,00";
-            Total = "R$ 155,69";
+            SumTotals();
 
             IsRefreshing = false;
+        }
+
+        /// <summary>
+        /// The totals follow the products in the cart: each price times its quantity, e.g. two
+        /// items of one at "R$ 12,99" make "R$ 25,98"; there is no delivery fee.
+        /// </summary>
+        private void SumTotals()
+        {
+            var culture = new CultureInfo("pt-BR");
+            var subtotal = CartListProducts.Sum(p => decimal.Parse(p.PriceProduct.Replace("R$ ", ""), culture) * p.Quantidade);
+            Subtotal = "R$ " + subtotal.ToString("N2", culture);
+            Shippingtax = "R$ 0,00";
+            Total = Subtotal;
         }
 
         private async void OpenPopLista()
@@ -284,8 +295,8 @@ namespace Prilarex.ViewModels
         }
 
         /// <summary>
-        /// Does nothing for a null or empty id; after the user confirms it shows a five-second
-        /// toast and rebuilds the sample list, which brings back every product.
+        /// Does nothing for a null or empty id; after the user confirms it takes the product out
+        /// of the cart, sums the totals again and shows a five-second toast.
         /// </summary>
         private async void ExcluirProdutosListas(string id)
         {
@@ -294,8 +305,9 @@ namespace Prilarex.ViewModels
                 // DisplayAlert returns true only for the "Sim" button.
                 if (await Application.Current.MainPage.DisplayAlert("Confirmar", "Você deseja realmente remover este produto da sua lista de compras? ", "Sim", "Não"))
                 {
+                    CartListProducts.Remove(CartListProducts.First(p => p.Id == id));
+                    SumTotals();
                     UserDialogs.Instance.Toast("Produto(s) da lista deletada com Sucesso!", TimeSpan.FromSeconds(5));
-                    RefreshListaCompras();
                 }
             }
         }
@@ -321,6 +333,8 @@ namespace Prilarex.ViewModels
                 check = "checkboxcheioverde.svg";
             }
 
+            all.Imagem_check = check;
+
             //DELIVERY ---------------------------------------------------------
 
             ListShop list = new ListShop
@@ -336,7 +350,9 @@ namespace Prilarex.ViewModels
 
             //FIM DELIVERY ---------------------------------------------------------
 
-            LoadListShop();
+            // The product is put back in its place, so its row shows the new box and the list
+            // keeps its products once each.
+            CartListProducts[CartListProducts.IndexOf(all)] = all;
         }
 
         /// <summary>
