@@ -108,6 +108,11 @@ namespace Prilarex.Tests
             Assert.Contains("== Busca no Clube ==", screen);
             Assert.Contains("Cerveja Pilsen Lata 350ml", screen);
             Assert.DoesNotContain("Vinho Tinto", screen);
+            screen = Device.WaitFor(phone, Device.Pull(phone), "Cerveja Pilsen Lata 350ml");
+            Assert.Contains("Cerveja Pilsen Lata 350ml", screen);
+            Assert.DoesNotContain("Vinho Tinto", screen);
+            phone.Send("tap Adicionar à lista");
+            Assert.Contains(App.ShopRepository.GetAllProductAsync().Result, item => item.Name == "Cerveja Pilsen Lata 350ml" && item.CodeNumber == "7890000000108");
             phone.Send("back");
             screen = phone.Send("type Buscar no clube arroz");
             phone.Stop();

@@ -77,6 +77,7 @@ namespace Prilarex.ViewModels
         private bool _visivelBtnCarrinho2;
 
         private bool isVisivel;
+        private bool isVisivelBanner;
         private string filter;
         private string semproduto;
         public bool pesquisaSearchOuVoz;
@@ -190,10 +191,6 @@ namespace Prilarex.ViewModels
             }
         }
 
-        /// <summary>
-        /// Visivel and BannerVisibility both read and write isVisivel, so a change to either one
-        /// changes both.
-        /// </summary>
         public bool Visivel
         {
             get { return isVisivel; }
@@ -204,10 +201,10 @@ namespace Prilarex.ViewModels
         }
         public bool BannerVisibility
         {
-            get { return isVisivel; }
+            get { return isVisivelBanner; }
             set
             {
-                SetValue(ref isVisivel, value);
+                SetValue(ref isVisivelBanner, value);
             }
         }
 
@@ -429,6 +426,7 @@ namespace Prilarex.ViewModels
                         ProdutosSearchList = (List<ProdutoSearch>)encarte_offers.Result;
 
                         ProdutosSearchEnc = new ObservableCollection<ProdutoSearch>();
+                        Visivel = false;
                         foreach (var loop in ProdutosSearchList)
                         {
                             // Old-price labels and price columns are shown only when their strings
@@ -606,8 +604,7 @@ namespace Prilarex.ViewModels
                     }
                     else
                     {
-                        // Visivel is only ever set to true here, and because it shares its field
-                        // with BannerVisibility, the banner is also marked visible.
+                        ProdutosSearchEnc = new ObservableCollection<ProdutoSearch>();
                         SemProduto = "Produto(s) não localizados tente novamente!";
                         Visivel = true;
                     }

@@ -315,6 +315,10 @@ namespace Prilarex.ViewModels
                         BannerVisibility = false;
                     }
 
+                    // A new load starts without the rows and the not-found message of the last one.
+                    ProdutosClubEnc = new ObservableCollection<ProdutoSearch>();
+                    Visivel = false;
+
                     // Mensagem and Count arrive as strings, so success is the literal "true" and
                     // an empty result is the literal "0".
                     if (mensage == "true")

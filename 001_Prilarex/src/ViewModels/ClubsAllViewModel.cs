@@ -120,6 +120,7 @@ namespace Prilarex.ViewModels
                     await baseService.InsertObject("ClubesAll", result, DateTimeOffset.Now.AddHours(24));
 
                     ClubesLista = new ObservableCollection<ClubeClasses>();
+                    Visivel = false;
                     // Hard cast: the result must be a List<ClubeClasses>, otherwise this throws
                     // inside async void.
                     foreach (var dados in (List<ClubeClasses>)result)

@@ -53,6 +53,7 @@ namespace Prilarex.ViewModels
         public bool visibilidadeColuna2;
 
         private bool isVisivel;
+        private bool isVisivelBanner;
         private string filter;
         private string semproduto;
         public bool pesquisaSearchOuVoz;
@@ -177,14 +178,10 @@ namespace Prilarex.ViewModels
             get => isVisivel;
             set => SetValue(ref isVisivel, value);
         }
-        /// <summary>
-        /// Shares the isVisivel field with Visivel, so hiding the banner also clears Visivel and
-        /// showing the "no products" message also shows the banner.
-        /// </summary>
         public bool BannerVisibility
         {
-            get => isVisivel;
-            set => SetValue(ref isVisivel, value);
+            get => isVisivelBanner;
+            set => SetValue(ref isVisivelBanner, value);
         }
 
         public string Filter

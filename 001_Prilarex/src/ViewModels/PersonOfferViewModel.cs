@@ -262,19 +262,15 @@ namespace Prilarex.ViewModels
             }
         }
 
-        /// <summary>
-        /// Reads and writes _iddestaque, the same field as IdDestaque, so assigning one overwrites
-        /// the other; _codigodestaque is never used here.
-        /// </summary>
         public string CodigoDestaque
         {
             get
             {
-                return _iddestaque;
+                return _codigodestaque;
             }
             set
             {
-                SetValue(ref _iddestaque, value);
+                SetValue(ref _codigodestaque, value);
             }
         }
 
@@ -415,14 +411,14 @@ namespace Prilarex.ViewModels
 
                     var Message = Retorno?.Mensagem;
                     
-                    // A null result shows SemProduto; a non-null result with a null Destaque
-                    // throws on the next lines, and a null ProdutosParaVoce leaves only the
-                    // featured offer.
+                    // A null result shows SemProduto; a null Destaque fills the featured offer from
+                    // an empty one and keeps its box hidden, and a null ProdutosParaVoce leaves
+                    // only the featured offer.
                     if(Retorno != null)
                     {
                         List<ProdutosAll> ListProducts = Retorno.ProdutosParaVoce;
 
-                         Destaques _destaque = Retorno.Destaque;
+                         Destaques _destaque = Retorno.Destaque ?? new Destaques();
 
                         Status = _destaque.Status;
                         Tipo_Botao = _destaque.Tipo_Botao;
@@ -615,7 +611,7 @@ namespace Prilarex.ViewModels
 
                     });
 
-                            VisiBox = true;
+                            VisiBox = Retorno.Destaque != null;
                             VisiPor = true;
                             VisiLike = true;
                             VisiButton = true;

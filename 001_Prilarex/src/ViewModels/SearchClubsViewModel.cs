@@ -43,6 +43,7 @@ namespace Prilarex.ViewModels
         bool isVisivel;
         string filter;
         string semproduto;
+        string pesquisado;
 
         public bool pesquisaSearchOuVoz;
         public string tipoStringDado;
@@ -267,9 +268,10 @@ namespace Prilarex.ViewModels
             // The navigation parameter is used through ToString() as the search term, so a null
             // parameter throws here.
             var resultadoDaBusca = data;
+            pesquisado = resultadoDaBusca.ToString();
             // LoadProduct is async void and is not awaited, so InitializeAsync returns before
             // loading ends. Exceptions thrown after its first await are not seen by the caller.
-            LoadProduct(resultadoDaBusca.ToString());
+            LoadProduct(pesquisado);
         }
         async void LoadProduct(string itemPesquisado)
         {
@@ -523,9 +525,12 @@ namespace Prilarex.ViewModels
             }
         }
 
+        /// <summary>
+        /// A refresh repeats the search the page was opened with.
+        /// </summary>
         void LoadProductRefresh()
         {
-            LoadProduct(GlobalVariablesClass.idClube);
+            LoadProduct(pesquisado);
         }
 
         void Search()

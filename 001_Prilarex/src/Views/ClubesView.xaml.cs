@@ -192,7 +192,8 @@ namespace Prilarex.Views
             // does nothing.
             if (idSaidaParticipa == "0")
             {
-                await _navigationService.NavigateToAsync<ClubesViewModel>();
+                // The club's page loads the club whose id it is made with.
+                await Navigation.PushAsync(new ClubesView(idSaida));
             }
 
             if (idSaidaParticipa == "1")
