@@ -127,10 +127,11 @@ namespace Prilarex.Tests
                 ("type txtCelular 11988", "Digite um telefone válido, ex:(11)98800-0088"),
                 ("type txtCelular 11988000088", null),
                 ("type txtEmail ", "Você deve inserir seu Email"),
-                ("type txtEmail " + email, "Você deve escolher o Genero"),
+                ("type txtEmail maria.souza@exemplo.com.br", "Você deve escolher o Genero"),
                 ("pick Escolha o Gênero Outros", null),
-                ("type txtNome ", "Informe nome e e-mail."),
-                ("type txtNome Cliente Novo", "Atualizado com Sucesso!"),
+                ("type txtNome ", "Você deve inserir seu Nome."),
+                ("type txtNome Cliente Novo", "Este e-mail já está cadastrado."),
+                ("type txtEmail " + email, "Atualizado com Sucesso!"),
             };
             foreach (var (line, message) in steps)
             {
@@ -173,6 +174,10 @@ namespace Prilarex.Tests
             var phone = Device.StartRegistered(out _, data);
             var customer = Device.Customer(data);
             Open(phone, "Meu Perfil");
+            phone.Send("tap Alterar Foto");
+            Assert.DoesNotContain("! crash", phone.Send("back"));
+            phone.Send("tap camerabranca.svg");
+            Assert.DoesNotContain("! crash", phone.Send("back"));
             Assert.Contains("[Galeria]", phone.Send("tap Alterar Foto"));
             phone.Send("tap Galeria");
             Assert.True(string.IsNullOrEmpty((string)Profile(customer)["foto"]));

@@ -174,13 +174,13 @@ namespace Prilarex.ViewModels
 
             if (await Application.Current.MainPage.DisplayAlert("Excluir Conta", "Ao aceitar a exclusão de conta, todos os seus dados referentes a cadastro e informações pessoais serão removidos do sistema. Você realmente deseja efetuar esta ação?", "Excluir Conta", "Cancelar"))
             {
-                // Local properties are cleared and saved before the delete request is sent, so
-                // they are gone even if the server call then fails and the error alert is shown.
-                Application.Current.Properties.Clear();
-                await Application.Current.SavePropertiesAsync();
+                // Local properties are cleared and saved only once the delete request has an
+                // answer, so a failed call keeps them and shows the error alert.
                 var resultado = await _register.DeleteAccount(GlobalVariablesClass.urlPrilarex + "excluir_conta", GlobalVariablesClass.id_criptGlobal);
                 if (resultado != null)
                 {
+                    Application.Current.Properties.Clear();
+                    await Application.Current.SavePropertiesAsync();
                     await _navigationService.NavigateToAsync<RegistrationViewModel>();
                 }
                 else
@@ -197,7 +197,7 @@ namespace Prilarex.ViewModels
             {
                 // Checks run in this order and stop at the first failure, so only one error
                 // message is shown per attempt.
-                if (string.IsNullOrEmpty(Name))
+                if (string.IsNullOrEmpty(NomeSec))
                 {
                     await _dialogService.ShowMessage("Erro", "Você deve inserir seu Nome.");
                     return;
@@ -310,9 +310,9 @@ namespace Prilarex.ViewModels
         private async void OpenCameraOnly()
         {
             var action = await Application.Current.MainPage.DisplayActionSheet("Acesso", "Cancel", null, "Câmera", "Galeria");
-            // DisplayActionSheet returns null if the sheet is dismissed without a choice, and
-            // ToString on null throws outside the try block.
-            if (action.ToString() == "Câmera")
+            // DisplayActionSheet returns null if the sheet is dismissed without a choice, which
+            // matches no choice.
+            if (action == "Câmera")
             {
                 try
                 {
@@ -389,7 +389,7 @@ namespace Prilarex.ViewModels
         private async void OpenCamera()
         {
             var action = await Application.Current.MainPage.DisplayActionSheet("Acesso", "Cancel", null, "Câmera", "Galeria");
-            if (action.ToString() == "Câmera")
+            if (action == "Câmera")
             {
                 try
                 {
@@ -452,7 +452,7 @@ namespace Prilarex.ViewModels
 
             // This is a separate if rather than else, so it is evaluated even after the camera
             // branch has run; the two choices cannot both match.
-            if (action.ToString() == "Galeria")
+            if (action == "Galeria")
             {
                 try
                 {
