@@ -1,8 +1,12 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using AndroidHost;
 using Prilarex.Sqlite.Models;
 using Prilarex.Sqlite.ShopListRepository;
+using Prilarex.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
 using Xunit;
 
 namespace Prilarex.Tests
@@ -123,6 +127,36 @@ namespace Prilarex.Tests
             phone.Stop();
             Assert.Contains("0 produtos na sua lista", screen);
             Assert.Contains("A lista esta Vazia", screen);
+        }
+
+        [Fact]
+        public void ListRefreshedWhileItLoadsShowsEachItemOnce()
+        {
+            var phone = Registered(Item("Leite", "1"), Item("Pao", "2"));
+            OpenList(phone);
+            UiThread.Main.Post(() =>
+            {
+                var list = (ShopListViewModel)((NavigationPage)((MasterDetailPage)Application.Current.MainPage).Detail).CurrentPage.BindingContext;
+                list.RefreshCommand.Execute(null);
+                list.RefreshCommand.Execute(null);
+            });
+            var screen = phone.Send("");
+            phone.Stop();
+            Assert.Single(Regex.Matches(screen, @"\| Leite \|"));
+            Assert.Single(Regex.Matches(screen, @"\| Pao \|"));
+        }
+
+        [Fact]
+        public void ListEmptiedElsewhereShowsNoRowsOnTheRefreshMessage()
+        {
+            var phone = Registered(out var folder, out _, Item("Leite", "1"));
+            Assert.Contains("| Leite |", OpenList(phone));
+            new ShopRepository(Path.Combine(folder, "listacompras.db3")).DeleteAllListaAsync().Wait();
+            UiThread.Main.Post(() => MessagingCenter.Send<object>(this, "RefreshLista"));
+            var screen = phone.Send("");
+            phone.Stop();
+            Assert.Contains("A lista esta Vazia", screen);
+            Assert.DoesNotContain("Leite", screen);
         }
 
         [Theory]

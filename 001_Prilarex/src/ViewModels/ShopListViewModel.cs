@@ -218,9 +218,7 @@ namespace Prilarex.ViewModels
 
         private void RefreshListaCompras()
         {
-            // The Clear happens here as well as inside LoadListShop, because the empty-list branch
-            // there never clears, so removing the last item would otherwise leave stale rows on
-            // screen.
+            // The rows go at once here; LoadListShop clears them again before it rebuilds them.
             if (ShopListProducts != null)
             {
                 ShopListProducts.Clear();
@@ -229,8 +227,9 @@ namespace Prilarex.ViewModels
         }
 
         /// <summary>
-        /// async void: exceptions from the repository, the connection check or the upload are not
-        /// observed by any caller, and overlapping calls can interleave their Clear and Add steps.
+        /// async void: exceptions from the repository or the connection check are not observed by
+        /// any caller. Each call clears the rows right before adding its own, with no await in
+        /// between, so overlapping calls do not add the rows twice.
         /// </summary>
         private async void LoadListShop()
         {
@@ -244,15 +243,12 @@ namespace Prilarex.ViewModels
                 Count = "0";
                 SemProduto = "A lista esta Vazia";
                 Visivel = true;
+                ShopListProducts.Clear();
             }
             else
             {
 
                 Count = listaShop.Count.ToString();
-
-                // Rows are cleared only after the repository read finishes, so the old rows stay
-                // visible while loading.
-                ShopListProducts.Clear();
 
 
 
@@ -280,17 +276,30 @@ namespace Prilarex.ViewModels
 
                         var idCripCad = Settings.IdCripCad;
 
-                        var result = await _shopListService.AtualizarItemListaComprasNew(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idCripCad, currentList);
+                        // A failed upload is written to the console like a refused one, and the
+                        // list is still rebuilt from local data.
+                        try
+                        {
+                            var result = await _shopListService.AtualizarItemListaComprasNew(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idCripCad, currentList);
 
-                        if (result.Mensagem == "true")
-                        {
-                            Console.WriteLine("Lista Add Com sucesso");
+                            if (result.Mensagem == "true")
+                            {
+                                Console.WriteLine("Lista Add Com sucesso");
+                            }
+                            else
+                            {
+                                Console.WriteLine("Erro" + result.Retorno);
+                            }
                         }
-                        else
+                        catch (Exception ex)
                         {
-                            Console.WriteLine("Erro" + result.Retorno);
+                            Console.WriteLine("Erro" + ex.Message);
                         }
                     }
+
+                    // Rows are cleared only after the repository read and the upload finish, so
+                    // the old rows stay visible while loading.
+                    ShopListProducts.Clear();
 
                     // lineCheck and lineCheck2 are fields, not locals, so a row whose image
                     // matches neither name inherits the flags of the previous row.
