@@ -3,6 +3,7 @@ using System.IO;
 using Prilarex.Constants;
 using Prilarex.GlobalClasses;
 using Prilarex.ViewModels;
+using Prilarex.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
@@ -111,6 +112,21 @@ namespace Prilarex.Tests
             Assert.Contains("\"idcript\"", Stored(data));
             Assert.Contains("Selecione o mercado", phone.Send("tap Continuar"));
             phone.Stop();
+        }
+
+        [Fact]
+        public void LogoutAfterConfirmOpensRegistrationAndForgetsTheSession()
+        {
+            var data = Device.NewDataFolder();
+            var phone = Device.StartRegistered(out _, data);
+            var customer = Device.Customer(data);
+            UiThread.Main.Post(() => ((MenuView)((MasterDetailPage)Application.Current.MainPage).Master).LogoutClicked(null, EventArgs.Empty));
+            var screen = phone.Send("accept");
+            phone.Stop();
+            Assert.Contains("Crie sua conta", screen);
+            Assert.DoesNotContain("[menu]", screen);
+            Assert.Empty(GlobalVariablesClass.id_criptGlobal);
+            Assert.DoesNotContain(customer, Stored(data) + File.ReadAllText(Path.Combine(data, "settings.json")));
         }
 
         [Fact]

@@ -207,12 +207,11 @@ namespace Prilarex.ViewModels
             else
             {
 
-                // The server call is keyed by the encrypted global id, and the result is cast to
-                // ProfileClass below. If the cast fails, user is null and reading user.Nome
-                // throws.
+                // The server call is keyed by the encrypted global id; the greeting is set only
+                // when the result is a ProfileClass.
                 var resul = await _profile.GetPersonData(GlobalClasses.GlobalVariablesClass.urlPrilarex + "meu_perfil", GlobalClasses.GlobalVariablesClass.id_criptGlobal);
 
-                if (resul is { } && resul is { })
+                if (resul is { } && resul.Result is ProfileClass)
                 {
                     var user = resul.Result as ProfileClass;
                     List<UserCache> upClass = new List<UserCache>()

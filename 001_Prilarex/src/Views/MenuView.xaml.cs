@@ -77,9 +77,12 @@ namespace Prilarex.Views
                     {
                         bool isActive = mercado.Ativo;
                         string mercadoId = mercado.Id;
-                        // Runs for every newly added market, so after the loop this holds the Id
-                        // of the last new market, not the active one.
-                        GlobalClasses.GlobalVariablesClass.IdMercadoSelected = mercado.Id;
+                        // The first new market stands in until an active one is found, so after the
+                        // loop this holds the Id of the active market the picker shows.
+                        if (isActive || PickerListaObs.Count == 0)
+                        {
+                            GlobalClasses.GlobalVariablesClass.IdMercadoSelected = mercado.Id;
+                        }
                         // The picker shows the active market's name as its title; with several
                         // active markets the last one wins.
                         if (isActive)
@@ -146,10 +149,13 @@ namespace Prilarex.Views
 		{
 			if (await Application.Current.MainPage.DisplayAlert("Deslogar", "Deseja realmente deslogar da sua conta?", "Deslogar", "Cancelar"))
 			{
-				// Removes every stored property, including "idcript", and saves, so the next start
-				// has no session.
+				// Removes every stored property, including "idcript", and the session id kept in
+				// Settings and the global, saves, and opens the sign-up, so the next start has no
+				// session either.
 				Application.Current.Properties.Clear();
                 await Application.Current.SavePropertiesAsync();
+				Settings.IdCripCad = GlobalVariablesClass.id_criptGlobal = string.Empty;
+				await navigationService.NavigateToAsync<ViewModels.RegistrationViewModel>();
 			}
 		}
 
