@@ -39,7 +39,7 @@ namespace Prilarex.Views
 		}
 		/// <summary>
 		/// Runs as async void from the constructor, so the page opens before the data arrives; any
-		/// exception is caught here and the spinner then stays visible.
+		/// exception is caught here, the spinner hidden and the error told in the notice.
 		/// </summary>
 		private async void CarregaListas(object sender, EventArgs e)
 		{
@@ -83,6 +83,12 @@ namespace Prilarex.Views
 			catch(Exception erra)
 			{
 				string erro = erra.Message;
+				loader.IsVisible = false;
+				actInd.IsVisible = false;
+				actInd.IsRunning = false;
+				actInd.IsEnabled = false;
+				carregando.IsVisible = false;
+				noBeaconText.Text = "Erro de Conexao com o Servidor, por favor tente novamente";
 			}
 			
 		} 

@@ -68,13 +68,15 @@ namespace Prilarex.Views
             }
         }
         /// <summary>
-        /// Only "permitir" (when Ativar succeeds) and "negar" lead to LoadPins. Any other message,
-        /// or Ativar returning false, loads nothing and leaves the indicator running.
+        /// Only "permitir" (after asking Ativar) and "negar" lead to LoadPins; any other message
+        /// loads nothing and leaves the indicator running. LoadPins runs whatever Ativar returns:
+        /// with geolocation still off it loads the markets without coordinates.
         /// </summary>
         private void Result(string message)
         {
-            if (message == "permitir" && Ativar())
+            if (message == "permitir")
             {
+                Ativar();
                 LoadPins();
             }
             if (message == "negar")
@@ -145,9 +147,18 @@ namespace Prilarex.Views
                     }
                     else
                     {
-                        // Returning here skips hiding the indicator, so it keeps spinning when
-                        // permission is refused.
-                        return;
+                        // Without the permission the markets load without coordinates, as with
+                        // no known location.
+                        response = await _market.GetMarkets(GlobalVariablesClass.urlPrilarex + "retorna_mercados", GlobalVariablesClass.id_criptGlobal, string.Empty, string.Empty);
+                        if (response != null)
+                        {
+                            savedPosition = null;
+                            marketList = response.MarketCollection;
+                        }
+                        else
+                        {
+                            await Application.Current.MainPage.DisplayAlert("Erro", "Erro de Conexao com o Servidor, por favor tente novamente", "OK");
+                        }
                     }
                     // After a failed request marketList keeps whatever it held before, possibly
                     // null, so only a non-null list draws pins.
@@ -266,9 +277,13 @@ namespace Prilarex.Views
             }
             catch (Exception ex)
             {
-                // Any exception ends loading silently, and the indicator stays visible because the
-                // hiding code is skipped.
+                // Any exception ends loading: the indicator is hidden and the error alert shown.
                 var m = ex.Message;
+                actInd.IsVisible = false;
+                actInd.IsRunning = false;
+                actInd.IsEnabled = false;
+                carregando.IsVisible = false;
+                await Application.Current.MainPage.DisplayAlert("Erro", "Erro de Conexao com o Servidor, por favor tente novamente", "OK");
             }
         }
     }

@@ -98,8 +98,8 @@ namespace Prilarex.Views
 
                 }
 
-                // The indicator is stopped only after a successful load; if GetAll throws, the
-                // catch leaves it running and the list empty.
+                // The indicator is stopped after a successful load; if GetAll throws, the catch
+                // stops it and shows the error alert.
                 actInd.IsVisible = false;
                 actInd.IsRunning = false;
                 actInd.IsEnabled = false;
@@ -108,6 +108,11 @@ namespace Prilarex.Views
             catch (Exception exec)
             {
                 var excp = exec.Message;
+                actInd.IsVisible = false;
+                actInd.IsRunning = false;
+                actInd.IsEnabled = false;
+                carregando.IsVisible = false;
+                await DisplayAlert("Erro", "Erro de Conexao com o Servidor, por favor tente novamente", "OK");
             }
 
         }
