@@ -182,7 +182,7 @@ namespace Prilarex {
                 CreateSetter (Label.FontAttributesProperty, FontAttributes.Bold)));
 
             resources.Add ("ShoppingCartLabelTotalStyle", CreateStyle (typeof (Label),
-                CreateSetter (Label.FontSizeProperty, entryGrey),
+                CreateSetter (Label.FontSizeProperty, mediumFontSize),
                 CreateSetter (Label.TextColorProperty, bethanyPurple),
                 CreateSetter (View.VerticalOptionsProperty, LayoutOptions.Center),
                 CreateSetter (View.HorizontalOptionsProperty, LayoutOptions.Center),
@@ -239,7 +239,7 @@ namespace Prilarex {
             backgroundImage.Android = ImageSource.FromFile ("backhome.png");
             Resources.Add ("MyImagemBackground", backgroundImage);
             var profileBackground = new OnPlatform<ImageSource> ();
-            profileBackground.iOS = ImageSource.FromFile ("backperil.png");
+            profileBackground.iOS = ImageSource.FromFile ("backperfil.png");
             profileBackground.Android = ImageSource.FromFile ("backperfil.png");
             Resources.Add ("MyProfileBackGround", profileBackground);
 

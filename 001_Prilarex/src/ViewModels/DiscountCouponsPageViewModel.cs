@@ -96,9 +96,8 @@ namespace Prilarex.ViewModels
         #endregion constructors
 
         /// <summary>
-        /// Called from the constructor and from pull-to-refresh; it adds only coupons whose Id is
-        /// not already listed, so a refresh does not duplicate entries but also never removes or
-        /// updates ones already shown.
+        /// Called from the constructor and from pull-to-refresh; each answer replaces the coupons
+        /// shown, and a coupon whose Id is already listed in it is added once.
         /// </summary>
         public async void CarregarDiscountCoupons()
         {
@@ -107,8 +106,14 @@ namespace Prilarex.ViewModels
 
             var discountcoupons = await _discountcoupons.GetAllAsync(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_cupons", GlobalClasses.GlobalVariablesClass.id_criptGlobal);
 
-            if (discountcoupons.Message == "true")
+            // A failed request keeps the coupons shown and tells the error; an answer replaces them.
+            if (discountcoupons == null)
             {
+                await Application.Current.MainPage.DisplayAlert("Erro", "Erro de Conexao com o Servidor, por favor tente novamente", "OK");
+            }
+            else if (discountcoupons.Message == "true")
+            {
+                DiscountCoupons.Clear();
 
                 List<Cupon> all = discountcoupons.Cupons;
 
@@ -168,7 +173,7 @@ namespace Prilarex.ViewModels
             }
             else
             {
-
+                DiscountCoupons.Clear();
                 CuponsHeader = "0";
                 Visivel = "true";
             }

@@ -174,6 +174,7 @@ namespace Prilarex.ViewModels
                     // list stays and the empty-list message is shown.
                     if (todasComprasCache != null)
                     {
+                        IsVisible = false;
                         FidelidadeLista = new ObservableCollection<PontuacaoClasses>();
                         foreach (var item in todasComprasCache)
                         {
@@ -190,8 +191,7 @@ namespace Prilarex.ViewModels
                     }
                     else
                     {
-                        // Nothing sets IsVisible back to false, so the empty message stays visible
-                        // after a later load that finds purchases.
+                        // A later load that finds purchases hides the empty message again.
                         IsVisible = true;
                         ListaVazia = "Para pontuar efetue compras no supermercado e informe seu CPF";
                     }
@@ -258,6 +258,7 @@ namespace Prilarex.ViewModels
                         // This is cached with the same 10-minute lifetime as the user data, so
                         // both entries expire together.
                         await baseService.InsertObject("ComprasAll", todasCompras, DateTimeOffset.Now.AddMinutes(10));
+                        IsVisible = false;
                         foreach (var item in todasCompras)
                         {
                             FidelidadeLista.Add(new PontuacaoClasses

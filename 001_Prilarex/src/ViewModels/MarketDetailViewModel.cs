@@ -153,8 +153,11 @@ namespace Prilarex.ViewModels
 
         void GoToSite()
         {
-            // Url must hold an absolute URI, or the Uri constructor throws.
-            Device.OpenUri(new Uri(Url));
+            // Only a site that is an absolute URI opens; a missing or relative one does nothing.
+            if (Uri.TryCreate(Url, UriKind.Absolute, out var site))
+            {
+                Device.OpenUri(site);
+            }
         }
     }
 }

@@ -153,6 +153,7 @@ namespace Prilarex.ViewModels
                             id_cliente = item.Id_cliente;
                             Notifications.Add(new NotificationClasses()
                             {
+                                Id = id,
                                 Id_cliente = id_cliente,
                                 Titulo = titulo,
                                 Mensagem = mensagem,
@@ -196,6 +197,7 @@ namespace Prilarex.ViewModels
                             id_cliente = item.Id_cliente;
                             Notifications.Add(new NotificationClasses()
                             {
+                                Id = id,
                                 Id_cliente = id_cliente,
                                 Titulo = titulo,
                                 Mensagem = mensagem,
@@ -238,6 +240,7 @@ namespace Prilarex.ViewModels
                                     id_cliente = item.Id_cliente;
                                     Notifications.Add(new NotificationClasses()
                                     {
+                                        Id = id,
                                         Id_cliente = id_cliente,
                                         Titulo = titulo,
                                         Mensagem = mensagem,
