@@ -141,6 +141,7 @@ namespace AndroidHost
                 case "type": return Type(screen, rest);
                 case "pick": return Pick(screen, rest);
                 case "back": Back(screen); return null;
+                case "pull": return Pull(screen);
                 case "say": return Say(line, rest);
                 default: return $"! unknown command: {line}";
             }
@@ -220,6 +221,16 @@ namespace AndroidHost
             }
             if (!main.SendBackButtonPressed())
                 screen.Chain.OfType<NavigationPage>().LastOrDefault(n => n.StackDepth > 1)?.PopAsync();
+        }
+
+        /// <summary>Pulls the page's list down, as a finger does to refresh it.</summary>
+        static string Pull(Screen screen)
+        {
+            ListView List(Element element) => element as ListView ?? element.LogicalChildren.Select(List).FirstOrDefault(l => l != null);
+            var list = screen.Chain.Count > 0 ? List(screen.Chain[^1]) : null;
+            if (list == null || !list.IsPullToRefreshEnabled) return "! not found: a list to pull";
+            list.BeginRefresh();
+            return null;
         }
 
         /// <summary>Answers the activity started for a result (speech recognition) with what was said.</summary>

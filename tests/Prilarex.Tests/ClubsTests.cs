@@ -108,7 +108,7 @@ namespace Prilarex.Tests
             Assert.Contains("== Busca no Clube ==", screen);
             Assert.Contains("Cerveja Pilsen Lata 350ml", screen);
             Assert.DoesNotContain("Vinho Tinto", screen);
-            screen = Device.WaitFor(phone, Device.Pull(phone), "Cerveja Pilsen Lata 350ml");
+            screen = Device.WaitFor(phone, phone.Send("pull"), "Cerveja Pilsen Lata 350ml");
             Assert.Contains("Cerveja Pilsen Lata 350ml", screen);
             Assert.DoesNotContain("Vinho Tinto", screen);
             phone.Send("tap Adicionar à lista");

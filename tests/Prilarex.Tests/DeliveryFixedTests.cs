@@ -19,8 +19,7 @@ namespace Prilarex.Tests
 
         /// <summary>
         /// Signs a customer up, opens "Compre on-line" from the menu and sends the lines (split on
-        /// '|', "pull" pulling the page's list to refresh it); returns, for each line, what the
-        /// device printed (toasts) and then the screen.
+        /// '|'); returns, for each line, what the device printed (toasts) and then the screen.
         /// </summary>
         static string[] Run(string lines)
         {
@@ -32,7 +31,7 @@ namespace Prilarex.Tests
             {
                 return ("tap menu|tap Compre on-line|" + lines).Split('|').Select(line =>
                 {
-                    var screen = line == "pull" ? Device.Pull(phone) : phone.Send(line);
+                    var screen = phone.Send(line);
                     screen = printed + screen;
                     printed.GetStringBuilder().Clear();
                     return screen.Replace("\r", "");

@@ -9,8 +9,6 @@ using System.Net.Sockets;
 using AndroidHost;
 using Newtonsoft.Json.Linq;
 using Prilarex.Droid;
-using Xamarin.Forms;
-using Xamarin.Forms.Platform.Android;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -83,14 +81,6 @@ namespace Prilarex.Tests
                 screen = phone.Send("");
             }
             return screen;
-        }
-
-        /// <summary>Pulls the current page's list down, as a finger does to refresh it; the screen after.</summary>
-        public static string Pull(Phone phone)
-        {
-            ListView List(Element element) => element as ListView ?? element.LogicalChildren.Select(List).FirstOrDefault(l => l != null);
-            UiThread.Main.Post(() => List(((NavigationPage)((MasterDetailPage)Application.Current.MainPage).Detail).CurrentPage).BeginRefresh());
-            return phone.Send("");
         }
 
         /// <summary>Runs with the device's setting given (position, network, photo, beacons), put back afterwards.</summary>
