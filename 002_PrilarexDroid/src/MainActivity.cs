@@ -189,6 +189,7 @@ namespace Prilarex.Droid
 
                     ShouldShowRequestPermissionRationale(Android.Manifest.Permission.AccessNotificationPolicy);
                     RequestPermissions(AccessNotiPermission, 123);
+                    return;
                 }
             }
             if ((int)Build.VERSION.SdkInt >= 23)
