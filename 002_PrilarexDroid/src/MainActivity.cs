@@ -178,7 +178,7 @@ namespace Prilarex.Droid
 
         private void VerifyPermission()
         {
-            if ((int)Build.VERSION.SdkInt >= 23)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.M)
             {
                 if (CheckSelfPermission(Android.Manifest.Permission.AccessNotificationPolicy) == Android.Content.PM.Permission.Granted)
                 {
@@ -192,7 +192,7 @@ namespace Prilarex.Droid
                     return;
                 }
             }
-            if ((int)Build.VERSION.SdkInt >= 23)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.M)
             {
                 ShouldShowRequestPermissionRationale(Android.Manifest.Permission.AccessNotificationPolicy);
                 RequestPermissions(AccessNotiPermission, 123);
@@ -228,7 +228,7 @@ namespace Prilarex.Droid
         {
             base.OnStart();
             // Runtime permission requests exist only from API 23 onwards.
-            if ((int)Build.VERSION.SdkInt >= 23)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.M)
             {
                 VerificaPermissoes();
             }
@@ -243,7 +243,7 @@ namespace Prilarex.Droid
 
             if ((CheckSelfPermission(Android.Manifest.Permission.AccessFineLocation) != Android.Content.PM.Permission.Granted) && CheckSelfPermission(Android.Manifest.Permission.AccessCoarseLocation) != Android.Content.PM.Permission.Granted)
             {
-                if ((int)Build.VERSION.SdkInt >= 23)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.M)
                 {
                     ShouldShowRequestPermissionRationale(Android.Manifest.Permission.AccessFineLocation);
                     RequestPermissions(PermissionsLocation, RequestLocationId);
