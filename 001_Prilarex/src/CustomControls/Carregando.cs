@@ -14,11 +14,11 @@ namespace Prilarex.CustomControls
         /// Each label is added to the grid with no row or column set, so every label lands in cell
         /// 0,0 and they overlap.
         /// </summary>
-        Label CreateLabel(string v1)
+        Label CreateLabel(string text)
         {
             var label = new Label
             {
-                Text = v1
+                Text = text
             };
             label.TextColor = Color.Gray;
             label.FontSize = 18;
