@@ -72,10 +72,10 @@ namespace Prilarex.CustomControls
         /// <summary>
         /// Appends ".png" to the given name, so pass the base file name only.
         /// </summary>
-        private View CreateImage(string v1)
+        private View CreateImage(string name)
         {
             var image = new Image();
-            image.Source = ImageSource.FromFile(v1 + ".png");
+            image.Source = ImageSource.FromFile(name + ".png");
 
             Children.Add(image);
 

@@ -14,10 +14,10 @@ namespace Prilarex.CustomControls
             backgroundG = CreateImage("carrinho");
         }
 
-        private View CreateImage(string v1)
+        private View CreateImage(string name)
         {
             var image = new Image();
-            image.Source = ImageSource.FromFile(v1 + ".png");
+            image.Source = ImageSource.FromFile(name + ".png");
 
             Children.Add(image);
 
