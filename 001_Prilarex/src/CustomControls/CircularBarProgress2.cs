@@ -106,7 +106,7 @@ namespace Prilarex.CustomControls
             return value > max ? max : min;
         }
 
-        private void HandleProgressChanged(double oldValue, double p)
+        private void HandleProgressChanged(double oldValue, double newValue)
         {
             background1.IsVisible = true;
             progress2.IsVisible = false;
@@ -114,7 +114,7 @@ namespace Prilarex.CustomControls
             progress1.Rotation = 0 * 360;
             // Progress maps to a negative angle, turning the opposite way from positive Rotation.
             // For example, 0.25 gives -90 and 1 gives a full -360 turn.
-            var degrees = -360 * p;
+            var degrees = -360 * newValue;
             background1.Rotation = degrees;
         }
 
