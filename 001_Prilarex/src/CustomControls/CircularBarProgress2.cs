@@ -114,8 +114,7 @@ namespace Prilarex.CustomControls
             progress1.Rotation = 0 * 360;
             // Progress maps to a negative angle, turning the opposite way from positive Rotation.
             // For example, 0.25 gives -90 and 1 gives a full -360 turn.
-            var degrees = -360 * newValue;
-            background1.Rotation = degrees;
+            background1.Rotation = -360 * newValue;
         }
 
         public double Progress2
