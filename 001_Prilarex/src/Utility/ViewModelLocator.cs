@@ -55,8 +55,7 @@ namespace Prilarex.Utility
                     return;
                 }
 
-                var viewModel = AppContainer.Resolve(viewModelType);
-                element.BindingContext = viewModel;
+                element.BindingContext = AppContainer.Resolve(viewModelType);
             }
         }
     }
