@@ -29,6 +29,6 @@ namespace Prilarex.Bootstrap
 
         public static T Resolve<T>() => _container.Resolve<T>();
 
-        public static object Resolve(Type typeName) => _container.Resolve(typeName);
+        public static object Resolve(Type type) => _container.Resolve(type);
     }
 }
