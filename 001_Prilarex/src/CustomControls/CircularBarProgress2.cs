@@ -72,10 +72,10 @@ namespace Prilarex.CustomControls
         /// <summary>
         /// Appends ".png" to the given name, so pass the base file name only.
         /// </summary>
-        private View CreateImage(string v1)
+        private View CreateImage(string name)
         {
             var image = new Image();
-            image.Source = ImageSource.FromFile(v1 + ".png");
+            image.Source = ImageSource.FromFile(name + ".png");
 
             Children.Add(image);
 
@@ -106,7 +106,7 @@ namespace Prilarex.CustomControls
             return value > max ? max : min;
         }
 
-        private void HandleProgressChanged(double oldValue, double p)
+        private void HandleProgressChanged(double oldValue, double newValue)
         {
             background1.IsVisible = true;
             progress2.IsVisible = false;
@@ -114,8 +114,7 @@ namespace Prilarex.CustomControls
             progress1.Rotation = 0 * 360;
             // Progress maps to a negative angle, turning the opposite way from positive Rotation.
             // For example, 0.25 gives -90 and 1 gives a full -360 turn.
-            var degrees = -360 * p;
-            background1.Rotation = degrees;
+            background1.Rotation = -360 * newValue;
         }
 
         public double Progress2
