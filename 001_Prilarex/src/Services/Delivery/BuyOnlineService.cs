@@ -29,9 +29,7 @@ namespace Prilarex.Services.Delivery
         {
             try
             {
-                var url = urlBase;
                 using HttpClient client = new HttpClient();
-                var search = pesquisa;
 
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
                 client.DefaultRequestHeaders.Add("Accept", "application/json");
@@ -42,7 +40,7 @@ namespace Prilarex.Services.Delivery
                 new KeyValuePair<string,string>("id_cript",id_cript),
                 new KeyValuePair<string,string>("id_encarte",idEnc),
                 new KeyValuePair<string,string>("categoria",codErp),
-                new KeyValuePair<string,string>("pesquisa",search),
+                new KeyValuePair<string,string>("pesquisa",pesquisa),
                 });
                 // Retries on WebException and HttpRequestException, up to 5 times, waiting 2^attempt seconds: 2, 4, 8,
                 // 16 and 32 s, so 62 s of waiting at most. HTTP error status codes are not
@@ -52,7 +50,7 @@ namespace Prilarex.Services.Delivery
                      ExecuteAsync(async () =>
                      {
 
-                         return await client.PostAsync(url, formContent);
+                         return await client.PostAsync(urlBase, formContent);
 
                      });
                 var jsonresult = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
@@ -99,7 +97,6 @@ namespace Prilarex.Services.Delivery
         /// </summary>
         public async Task<SearchClass> GetSearchBuyOnline(string urlBase, string id_cript, string idEnc, string codErp, string pesquisa)
         {
-            var url = urlBase;
             using HttpClient client = new HttpClient();
 
             client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
@@ -120,7 +117,7 @@ namespace Prilarex.Services.Delivery
                      ExecuteAsync(async () =>
                      {
 
-                         return await client.PostAsync(url, formContent);
+                         return await client.PostAsync(urlBase, formContent);
 
                      });
             // The body is read only on success, so the auth and HTTP exceptions below always carry

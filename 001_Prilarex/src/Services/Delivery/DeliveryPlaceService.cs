@@ -34,7 +34,6 @@ namespace Prilarex.Services.Delivery
         {
             try
             {
-                var url = urlBase;
                 using HttpClient client = new HttpClient();
 
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
@@ -53,7 +52,7 @@ namespace Prilarex.Services.Delivery
                         ExecuteAsync(async () =>
                         {
 
-                            return await client.PostAsync(url, formContent);
+                            return await client.PostAsync(urlBase, formContent);
 
                         });
 
@@ -105,7 +104,6 @@ namespace Prilarex.Services.Delivery
         {
             try
             {
-                var url = urlBase;
                 using HttpClient client = new HttpClient();
 
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
@@ -124,7 +122,7 @@ namespace Prilarex.Services.Delivery
                         ExecuteAsync(async () =>
                         {
 
-                            return await client.PostAsync(url, formContent);
+                            return await client.PostAsync(urlBase, formContent);
 
                         });
 
@@ -170,7 +168,6 @@ namespace Prilarex.Services.Delivery
         {
             try
             {
-                var url = urlBase;
                 using HttpClient client = new HttpClient();
 
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
@@ -199,7 +196,7 @@ namespace Prilarex.Services.Delivery
                         ExecuteAsync(async () =>
                         {
 
-                            return await client.PostAsync(url, formContent);
+                            return await client.PostAsync(urlBase, formContent);
 
                         });
 
@@ -241,7 +238,6 @@ namespace Prilarex.Services.Delivery
         /// </summary>
         public async Task<ReturnAddressClass> ReturnAddress(string urlBase, string id_cript)
         {
-            var url = urlBase;
             using HttpClient client = new HttpClient();
 
             client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
@@ -259,7 +255,7 @@ namespace Prilarex.Services.Delivery
                      ExecuteAsync(async () =>
                      {
 
-                         return await client.PostAsync(url, formContent);
+                         return await client.PostAsync(urlBase, formContent);
 
                      });
             // json_result stays empty unless the status is success, so the exceptions below carry

@@ -25,7 +25,6 @@ namespace Prilarex.Services.Delivery
         {
             try
             {
-                var url = urlBase;
                 using HttpClient client = new HttpClient();
                 // These three headers go on every call in these services and must stay identical
                 // across them.
@@ -44,7 +43,7 @@ namespace Prilarex.Services.Delivery
                         TimeSpan.FromSeconds(Math.Pow(2, retryAttempt)));
                 // The same FormUrlEncodedContent instance is reused by every retry attempt.
                 using var response = await
-                    retryPolicy.ExecuteAsync(async () => await client.PostAsync(url, formContent));
+                    retryPolicy.ExecuteAsync(async () => await client.PostAsync(urlBase, formContent));
                 // The body is read before the status checks so that error paths can carry the
                 // server's text.
                 var result = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
@@ -97,7 +96,6 @@ namespace Prilarex.Services.Delivery
         {
             try
             {
-                var url = urlBase;
                 using HttpClient client = new HttpClient();
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
                 client.DefaultRequestHeaders.Add("Accept", "application/json");
@@ -115,7 +113,7 @@ namespace Prilarex.Services.Delivery
                     .WaitAndRetryAsync(5, retryAttempt =>
                         TimeSpan.FromSeconds(Math.Pow(2, retryAttempt)));
                 using var response = await
-                    retryPolicy.ExecuteAsync(async () => await client.PostAsync(url, formContent));
+                    retryPolicy.ExecuteAsync(async () => await client.PostAsync(urlBase, formContent));
                 var result = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                 // The authentication throw is caught locally, so callers get null rather than the
                 // exception.
@@ -161,7 +159,6 @@ namespace Prilarex.Services.Delivery
         {
             try
             {
-                var url = urlBase;
                 using HttpClient client = new HttpClient();
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
                 client.DefaultRequestHeaders.Add("Accept", "application/json");
@@ -182,7 +179,7 @@ namespace Prilarex.Services.Delivery
                     .WaitAndRetryAsync(5, retryAttempt =>
                         TimeSpan.FromSeconds(Math.Pow(2, retryAttempt)));
                 using var response = await
-                    retryPolicy.ExecuteAsync(async () => await client.PostAsync(url, formContent));
+                    retryPolicy.ExecuteAsync(async () => await client.PostAsync(urlBase, formContent));
                 var result = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                 // Caught below; the caller sees null, as with any other exception.
                 if (response.StatusCode == HttpStatusCode.Forbidden || response.StatusCode == HttpStatusCode.Unauthorized)

@@ -31,7 +31,6 @@ namespace Prilarex.Services.Delivery
         {
             try
             {
-                var url = urlBase;
                 using HttpClient client = new HttpClient();
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
                 client.DefaultRequestHeaders.Add("Accept", "application/json");
@@ -48,7 +47,7 @@ namespace Prilarex.Services.Delivery
                     .WaitAndRetryAsync(5, retryAttempt =>
                         TimeSpan.FromSeconds(Math.Pow(2, retryAttempt)));
                 using var response = await
-                    retryPolicy.ExecuteAsync(async () => await client.PostAsync(url, formContent));
+                    retryPolicy.ExecuteAsync(async () => await client.PostAsync(urlBase, formContent));
                 var result = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                 // 401 and 403 are checked before IsSuccessStatusCode and then handled by the
                 // catch, which yields null.
