@@ -24,12 +24,12 @@ namespace Prilarex.Services.Delivery
         /// <summary>
         /// Sends the whole local SQLite list in one call instead of updating items one at a time.
         /// </summary>
-        Task<Response> AtualizarItemListaComprasNew(string v, string idcript, List<ListShopOnline> listaShop);
+        Task<Response> AtualizarItemListaComprasNew(string urlBase, string idcript, List<ListShopOnline> listaShop);
 
         /// <summary>
-        /// Overload with object-typed nome and p that returns a bare Task, so the caller gets no
+        /// Overload with object-typed nome and quantidade that returns a bare Task, so the caller gets no
         /// Response back.
         /// </summary>
-        Task AddListCompras(string v, string idcript, string codigo, object nome, object p);
+        Task AddListCompras(string urlBase, string idcript, string codigo, object nome, object quantidade);
     }
 }

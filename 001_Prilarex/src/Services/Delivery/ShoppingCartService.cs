@@ -31,8 +31,8 @@ namespace Prilarex.Services.Delivery
         public Task<ProdutosLista> GetListCompras(string urlBase, string id_cript) =>
             GenericRepository.PostFormAsync<ProdutosLista>(urlBase, ("id_cript", id_cript));
 
-        public Task<Response> AtualizarItemListaComprasNew(string v, string idcript, List<ListShopOnline> listaShop) => throw new NotImplementedException();
-        public Task AddListCompras(string v, string idcript, string codigo, object nome, object p) => throw new NotImplementedException();
+        public Task<Response> AtualizarItemListaComprasNew(string urlBase, string idcript, List<ListShopOnline> listaShop) => throw new NotImplementedException();
+        public Task AddListCompras(string urlBase, string idcript, string codigo, object nome, object quantidade) => throw new NotImplementedException();
 
         private static async Task<Response> PostAsync(string url, params (string Key, string Value)[] fields)
         {

@@ -23,6 +23,6 @@ namespace Prilarex.Services.ShopList
 
         Task<ProdutosLista> GetListCompras(string urlBase, string id_cript);
 
-        Task<Response> AtualizarItemListaComprasNew(string v, string idcript, List<ListShopOnline> listaShop);
+        Task<Response> AtualizarItemListaComprasNew(string urlBase, string idcript, List<ListShopOnline> listaShop);
     }
 }

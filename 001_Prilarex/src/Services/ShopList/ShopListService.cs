@@ -13,9 +13,9 @@ namespace Prilarex.Services.ShopList
     /// </summary>
     public class ShopListService : IShopList
     {
-        public async Task<Response> AtualizarItemListaComprasNew(string v, string idcript, List<ListShopOnline> listaShop)
+        public async Task<Response> AtualizarItemListaComprasNew(string urlBase, string idcript, List<ListShopOnline> listaShop)
         {
-            var response = await GenericRepository.PostFormAsync<Response>(v, ("id_cript", idcript), ("listaShop", JsonConvert.SerializeObject(listaShop)));
+            var response = await GenericRepository.PostFormAsync<Response>(urlBase, ("id_cript", idcript), ("listaShop", JsonConvert.SerializeObject(listaShop)));
             response.Message = response.Mensagem;
             return response;
         }
