@@ -139,14 +139,14 @@ namespace Prilarex.Services.Delivery
                         Message = jsonresult,
                     };
                 }
-                var serchClass = JsonConvert.DeserializeObject<DeliveryPlaceShopsClass>(jsonresult);
+                var shopsClass = JsonConvert.DeserializeObject<DeliveryPlaceShopsClass>(jsonresult);
 
                 return new Response
                 {
                     IsSuccess = true,
-                    Result = serchClass,
-                    ShopsCollection = serchClass.Lojas,
-                    Mensagem = serchClass.Mensagem,
+                    Result = shopsClass,
+                    ShopsCollection = shopsClass.Lojas,
+                    Mensagem = shopsClass.Mensagem,
                 };
             }
             catch (Exception ex)
@@ -214,14 +214,14 @@ namespace Prilarex.Services.Delivery
                     };
                 }
                 // The reply carries only Mensagem and Retorno, with no address data.
-                var serchClass = JsonConvert.DeserializeObject<DeliveryPlaceSaveClass>(jsonresult);
+                var saveClass = JsonConvert.DeserializeObject<DeliveryPlaceSaveClass>(jsonresult);
 
                 return new Response
                 {
                     IsSuccess = true,
-                    Result = serchClass,
-                    Mensagem = serchClass.Mensagem,
-                    Retorno = serchClass.Retorno,
+                    Result = saveClass,
+                    Mensagem = saveClass.Mensagem,
+                    Retorno = saveClass.Retorno,
                 };
             }
             catch (Exception ex)

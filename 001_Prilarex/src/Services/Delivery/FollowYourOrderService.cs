@@ -66,15 +66,15 @@ namespace Prilarex.Services.Delivery
                         Message = jsonresult,
                     };
                 }
-                var serchClass = JsonConvert.DeserializeObject<FollowYourOrderClass>(jsonresult);
+                var orderClass = JsonConvert.DeserializeObject<FollowYourOrderClass>(jsonresult);
 
                 return new Response
                 {
                     IsSuccess = true,
-                    Result = serchClass,
-                    FollowYourOrderCollection = serchClass.Informacoes,
-                    Mensagem = serchClass.Mensagem,
-                    Retorno = serchClass.Retorno,
+                    Result = orderClass,
+                    FollowYourOrderCollection = orderClass.Informacoes,
+                    Mensagem = orderClass.Mensagem,
+                    Retorno = orderClass.Retorno,
                 };
             }
             catch (Exception ex)
