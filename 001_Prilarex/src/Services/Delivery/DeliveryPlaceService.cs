@@ -34,7 +34,6 @@ namespace Prilarex.Services.Delivery
         {
             try
             {
-                var url = urlBase;
                 using HttpClient client = new HttpClient();
 
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
@@ -53,7 +52,7 @@ namespace Prilarex.Services.Delivery
                         ExecuteAsync(async () =>
                         {
 
-                            return await client.PostAsync(url, formContent);
+                            return await client.PostAsync(urlBase, formContent);
 
                         });
 
@@ -105,7 +104,6 @@ namespace Prilarex.Services.Delivery
         {
             try
             {
-                var url = urlBase;
                 using HttpClient client = new HttpClient();
 
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
@@ -124,7 +122,7 @@ namespace Prilarex.Services.Delivery
                         ExecuteAsync(async () =>
                         {
 
-                            return await client.PostAsync(url, formContent);
+                            return await client.PostAsync(urlBase, formContent);
 
                         });
 
@@ -141,14 +139,14 @@ namespace Prilarex.Services.Delivery
                         Message = jsonresult,
                     };
                 }
-                var serchClass = JsonConvert.DeserializeObject<DeliveryPlaceShopsClass>(jsonresult);
+                var shopsClass = JsonConvert.DeserializeObject<DeliveryPlaceShopsClass>(jsonresult);
 
                 return new Response
                 {
                     IsSuccess = true,
-                    Result = serchClass,
-                    ShopsCollection = serchClass.Lojas,
-                    Mensagem = serchClass.Mensagem,
+                    Result = shopsClass,
+                    ShopsCollection = shopsClass.Lojas,
+                    Mensagem = shopsClass.Mensagem,
                 };
             }
             catch (Exception ex)
@@ -170,7 +168,6 @@ namespace Prilarex.Services.Delivery
         {
             try
             {
-                var url = urlBase;
                 using HttpClient client = new HttpClient();
 
                 client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
@@ -199,7 +196,7 @@ namespace Prilarex.Services.Delivery
                         ExecuteAsync(async () =>
                         {
 
-                            return await client.PostAsync(url, formContent);
+                            return await client.PostAsync(urlBase, formContent);
 
                         });
 
@@ -217,14 +214,14 @@ namespace Prilarex.Services.Delivery
                     };
                 }
                 // The reply carries only Mensagem and Retorno, with no address data.
-                var serchClass = JsonConvert.DeserializeObject<DeliveryPlaceSaveClass>(jsonresult);
+                var saveClass = JsonConvert.DeserializeObject<DeliveryPlaceSaveClass>(jsonresult);
 
                 return new Response
                 {
                     IsSuccess = true,
-                    Result = serchClass,
-                    Mensagem = serchClass.Mensagem,
-                    Retorno = serchClass.Retorno,
+                    Result = saveClass,
+                    Mensagem = saveClass.Mensagem,
+                    Retorno = saveClass.Retorno,
                 };
             }
             catch (Exception ex)
@@ -241,7 +238,6 @@ namespace Prilarex.Services.Delivery
         /// </summary>
         public async Task<ReturnAddressClass> ReturnAddress(string urlBase, string id_cript)
         {
-            var url = urlBase;
             using HttpClient client = new HttpClient();
 
             client.DefaultRequestHeaders.Add("token", "YOUR_API_TOKEN");
@@ -259,7 +255,7 @@ namespace Prilarex.Services.Delivery
                      ExecuteAsync(async () =>
                      {
 
-                         return await client.PostAsync(url, formContent);
+                         return await client.PostAsync(urlBase, formContent);
 
                      });
             // json_result stays empty unless the status is success, so the exceptions below carry
