@@ -391,12 +391,9 @@ namespace Prilarex.ViewModels
                     if (banne != null && !string.IsNullOrEmpty(banne.Foto))
                     {
                         BannerVisibility = true;
-                        string _bannervalue = banne.Valor;
-                        string _bannertipo = banne.Tipo;
-                        string _bannerfoto = banne.Foto;
-                        BannerId = _bannertipo;
-                        BannerValue = _bannervalue;
-                        Banner = _bannerfoto;
+                        BannerId = banne.Tipo;
+                        BannerValue = banne.Valor;
+                        Banner = banne.Foto;
                     }
                     else
                     {

@@ -298,13 +298,9 @@ namespace Prilarex.ViewModels
                     // banner fields are cleared so a previous club's banner does not stay.
                     if (bannerData != null && !string.IsNullOrEmpty(bannerData.Foto))
                     {
-                        var bannerValueOut = bannerData.Valor;
-                        var bannerTypeOut = bannerData.Tipo;
-                        var bannerImageOut = bannerData.Foto;
-
-                        BannerId = bannerTypeOut;
-                        BannerValue = bannerValueOut;
-                        Banner = bannerImageOut;
+                        BannerId = bannerData.Tipo;
+                        BannerValue = bannerData.Valor;
+                        Banner = bannerData.Foto;
                         BannerVisibility = true;
                     }
                     else

@@ -311,15 +311,11 @@ namespace Prilarex.ViewModels
                 {
                     BannerVisibility = true;
 
-                    string f = bannerData.Valor;
-                    string f1 = bannerData.Tipo;
-                    string f2 = bannerData.Foto;
-
                     // The banner's Tipo goes into BannerId and its Valor into BannerValue.
                     // BannerTapped later reads BannerValue as the link target or destination data.
-                    BannerId = f1;
-                    BannerValue = f;
-                    Banner = f2;
+                    BannerId = bannerData.Tipo;
+                    BannerValue = bannerData.Valor;
+                    Banner = bannerData.Foto;
                 }
                else
                {
