@@ -575,11 +575,11 @@ namespace Prilarex.ViewModels
         /// </summary>
         private async void LikeTapped1(ProdutoSearch data)
         {
-            string parm = data.Id1;
-            string poThingy = data.Nome1;
+            string offerId = data.Id1;
+            string offerName = data.Nome1;
             string idcript = Settings.IdCripCad;
 
-            var resultResponse = await _likeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", idcript, parm, "produto_encarte");
+            var resultResponse = await _likeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", idcript, offerId, "produto_encarte");
 
             // Quantity is always "1" and the item starts with the empty-checkbox icon, which marks
             // it as unchecked in the list.
@@ -604,11 +604,11 @@ namespace Prilarex.ViewModels
         }
         private async void LikeTapped2(ProdutoSearch data)
         {
-            string parm = data.Id2;
-            string poThingy = data.Nome2;
+            string offerId = data.Id2;
+            string offerName = data.Nome2;
             string idcript = Settings.IdCripCad;
 
-            var resultResponse = await _likeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", idcript, parm, "produto_encarte");
+            var resultResponse = await _likeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", idcript, offerId, "produto_encarte");
 
             var produto = new ListShop()
             {
