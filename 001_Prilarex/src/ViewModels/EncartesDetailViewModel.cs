@@ -2,7 +2,7 @@ using System;
 using System.Windows.Input;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Command;
-using Contracts = Prilarex.Contracts.Services.General;
+using Prilarex.Contracts.Services.General;
 using Prilarex.Models;
 using Prilarex.Services.Encartes;
 using System.Collections.ObjectModel;
@@ -228,7 +228,7 @@ namespace Prilarex.ViewModels
         /// Constructor
         /// </summary>
         public EncartesDetailViewModel(
-            Contracts::IConnectionService connectionService, Contracts::INavigationService navigationService, Contracts::IDialogService dialogService, 
+            IConnectionService connectionService, INavigationService navigationService, IDialogService dialogService, 
             IEncartesDetail encartesDetailService, ILike likeService) : base(connectionService, navigationService, dialogService)
         {
 

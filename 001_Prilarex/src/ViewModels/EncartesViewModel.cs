@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Command;
-using Contracts = Prilarex.Contracts.Services.General;
+using Prilarex.Contracts.Services.General;
 using Prilarex.Services.Encartes;
 using Prilarex.Models;
 using System.Collections.ObjectModel;
@@ -51,7 +51,7 @@ namespace Prilarex.ViewModels
         /// Constructor
         /// </summary>
         public EncartesViewModel(
-            Contracts::IConnectionService connectionService, Contracts::INavigationService navigationService, Contracts::IDialogService dialogService, 
+            IConnectionService connectionService, INavigationService navigationService, IDialogService dialogService, 
             IEncartes encartes) : base(connectionService, navigationService, dialogService)
         {
             _encartes = encartes;
