@@ -380,18 +380,18 @@ namespace Prilarex.ViewModels
             var nameClube = data.Nome;
             // Participando is compared as text, so only 0 or 1 navigate. For any other value a tap
             // does nothing.
-            var part1 = data.Participando.ToString();
+            var participando = data.Participando.ToString();
 
 
             // Non-members open the club's individual page, and members go straight to its
             // products.
-            if (part1 == "0")
+            if (participando == "0")
             {
 
                 await _navigationService.NavigateToAsync<ClubIndividualViewModel>(data.Id);
             }
 
-            if (part1 == "1")
+            if (participando == "1")
             {
                 await _navigationService.NavigateToAsync<ClubProductsViewModel>(data.Id);
             }

@@ -159,14 +159,14 @@ namespace Prilarex.ViewModels
 
             var nomeClube = data.Nome;
 
-            var part = data.Participando;
+            var participando = data.Participando;
 
             var attributes = new Dictionary<string, string> { { "Nome Clube", nomeClube } };
             Analytics.TrackEvent("Clube Visualizado", attributes);
 
             // Participando is a string flag; "0" opens details and "1" opens offers, any other
             // value only logs the view, and null throws here.
-            if (part.Equals("0"))
+            if (participando.Equals("0"))
             {
 
                 GlobalVariablesClass.Participando = 0;
@@ -176,7 +176,7 @@ namespace Prilarex.ViewModels
                 // id from the navigation parameter.
                 GlobalVariablesClass.idClube = id;
             }
-            if (part.Equals("1"))
+            if (participando.Equals("1"))
             {
                 GlobalVariablesClass.Participando = 1;
                 await _navigationService.NavigateToAsync<ClubProductsViewModel>(data.Id);
