@@ -542,8 +542,8 @@ namespace Prilarex.ViewModels
         private async void ExitClub()
         {
             string idClubes = GlobalVariablesClass.idClube;
-            bool nomecerto = await Application.Current.MainPage.DisplayAlert("Confirmar", "Remover o Clube do seu Perfil? ", "Sim", "Não");
-            if (nomecerto == true)
+            bool confirmado = await Application.Current.MainPage.DisplayAlert("Confirmar", "Remover o Clube do seu Perfil? ", "Sim", "Não");
+            if (confirmado == true)
             {
                 var responseClubRepo = await _clubeService.RemoverClube(GlobalVariablesClass.urlPrilarex + "remover_do_clube", GlobalVariablesClass.id_criptGlobal, idClubes);
                 if (responseClubRepo != null && responseClubRepo.Mensagem == "true")
