@@ -135,15 +135,15 @@ namespace Prilarex.ViewModels
             {
                 // The Result must really hold a CupomData, and Campanha must not be null, or the
                 // lines below throw.
-                var vg = (DiscountCouponsBarCodeClass.CupomData)discountcouponsbarcode.Result;
+                var cupom = (DiscountCouponsBarCodeClass.CupomData)discountcouponsbarcode.Result;
 
-                Data = vg.Data;
-                DataExpiracao = vg.Data_Expiracao;
-                NomeCupom = vg.Campanha.Nome;
-                ValorCupom = vg.Campanha.Valor;
-                Estabelecimento = vg.Campanha.Estabelecimento;
-                Endereco = vg.Campanha.Endereco;
-                Observacao = vg.Campanha.Observacao;
+                Data = cupom.Data;
+                DataExpiracao = cupom.Data_Expiracao;
+                NomeCupom = cupom.Campanha.Nome;
+                ValorCupom = cupom.Campanha.Valor;
+                Estabelecimento = cupom.Campanha.Estabelecimento;
+                Endereco = cupom.Campanha.Endereco;
+                Observacao = cupom.Campanha.Observacao;
                 LinkQrCode = discountcouponsbarcode.LinkQR;
 
             }
