@@ -832,11 +832,7 @@ namespace Prilarex.ViewModels
         /// </summary>
         private void BannerTapped(string bannerTipo)
         {
-            var tipo = bannerTipo;
-
-
-
-            switch (tipo)
+            switch (bannerTipo)
             {
                 case "clubes":
                     var ida = BannerValue;

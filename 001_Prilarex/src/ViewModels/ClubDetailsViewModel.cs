@@ -198,14 +198,13 @@ namespace Prilarex.ViewModels
         {
 
 
-            var product = data;
             // data must not be null, because ToString is called on it here before the id is used.
             var atributes = new Dictionary<string, string>{ { "Produto", data.ToString() } };
             Analytics.TrackEvent("Pesquisa Home", atributes);
 
             // LoadClubeDados is async void and is not awaited, so InitializeAsync completes before
             // the club data arrives, and its exceptions are not returned through this Task.
-            LoadClubeDados(product.ToString());
+            LoadClubeDados(data.ToString());
 
         }
 

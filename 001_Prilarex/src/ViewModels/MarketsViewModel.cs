@@ -301,8 +301,7 @@ namespace Prilarex.ViewModels
         /// </summary>
         private async void GoDetailMarket(Mercado data)
         {
-            Mercado local = data;
-            await _navigationService.NavigateToAsync<MarketDetailViewModel>(local);
+            await _navigationService.NavigateToAsync<MarketDetailViewModel>(data);
         }
     }
 }

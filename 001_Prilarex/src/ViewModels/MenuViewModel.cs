@@ -179,9 +179,7 @@ namespace Prilarex.ViewModels
                     // last one wins.
                     foreach (UserCache up in profile)
                     {
-                        string nameUser = up.Nome;
-                        var name = "Olá, " + nameUser;
-                        Name = name;
+                        Name = "Olá, " + up.Nome;
                         if (!string.IsNullOrEmpty(up.Foto))
                         {
                             // A non-empty photo string is converted to an ImageSource through its
@@ -227,9 +225,7 @@ namespace Prilarex.ViewModels
                     // last online load finds no profile.
                     await baseService.InsertObject("CustomerProfileCache", upClass, DateTimeOffset.Now.AddMinutes(10));
 
-                    string nameUser = user.Nome;
-                    var name = "Olá, " + nameUser;
-                    Name = name;
+                    Name = "Olá, " + user.Nome;
 
                     // Without a photo, the bundled "userprofile.png" placeholder is shown.
                     if (!string.IsNullOrEmpty(user.Foto))
