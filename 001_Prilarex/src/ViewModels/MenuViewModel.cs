@@ -184,11 +184,11 @@ namespace Prilarex.ViewModels
                         {
                             // A non-empty photo string is converted to an ImageSource through its
                             // implicit string conversion.
-                            Photo = (ImageSource)up.Foto;
+                            Photo = up.Foto;
                         }
                         else
                         {
-                            Photo = (ImageSource)"userprofile.png";
+                            Photo = "userprofile.png";
                         }
                     }
 
@@ -230,11 +230,11 @@ namespace Prilarex.ViewModels
                     // Without a photo, the bundled "userprofile.png" placeholder is shown.
                     if (!string.IsNullOrEmpty(user.Foto))
                     {
-                        Photo = (ImageSource)user.Foto;
+                        Photo = user.Foto;
                     }
                     else
                     {
-                        Photo = (ImageSource)"userprofile.png";
+                        Photo = "userprofile.png";
                     }
                 }
             }
