@@ -172,7 +172,7 @@ namespace Prilarex.ViewModels
                 var profile = await baseService.GetFromCache<List<UserCache>>("CustomerProfileCache");
 
 
-                if (profile is { } && profile is { })
+                if (profile is { })
                 {
 
                     // Each entry overwrites Name and Photo, so with several cached entries the
