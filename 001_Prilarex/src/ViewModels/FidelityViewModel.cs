@@ -28,7 +28,7 @@ namespace Prilarex.ViewModels
         private readonly IBaseService _baseServiceCache;
         private readonly IConnectionService _connection;
 
-        public ObservableCollection<PontuacaoClasses> clubes;
+        public ObservableCollection<PontuacaoClasses> fidelidadeLista;
         public bool isrefreshing;
         public string nomeUser;
         public string _photo;
@@ -43,8 +43,8 @@ namespace Prilarex.ViewModels
 
         public ObservableCollection<PontuacaoClasses> FidelidadeLista
         {
-            get { return clubes; }
-            set { SetValue(ref clubes, value); }
+            get { return fidelidadeLista; }
+            set { SetValue(ref fidelidadeLista, value); }
         }
         public bool IsRefreshing
         {
