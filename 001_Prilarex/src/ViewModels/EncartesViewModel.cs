@@ -158,23 +158,23 @@ namespace Prilarex.ViewModels
                             await baseService.InsertObject("EncartesCache", enc, DateTimeOffset.Now.AddMinutes(10));
 
 
-                            foreach (var be in enc)
+                            foreach (var encarte in enc)
                             {
-                                if (Encartes.All(b => b.Id != be.Id))
+                                if (Encartes.All(b => b.Id != encarte.Id))
                                 {
-                                    if (string.IsNullOrEmpty(be.Foto))
+                                    if (string.IsNullOrEmpty(encarte.Foto))
                                     {
                                         foto = "carregando.png";
                                     }
                                     else
                                     {
-                                        foto = be.Foto;
+                                        foto = encarte.Foto;
                                     }
                                     Encartes.Add(new Encarte()
                                     {
-                                        Nome = be.Nome,
-                                        Id = be.Id,
-                                        Descricao = be.Descricao,
+                                        Nome = encarte.Nome,
+                                        Id = encarte.Id,
+                                        Descricao = encarte.Descricao,
                                         Foto = foto
                                     });
                                 }
