@@ -120,7 +120,7 @@ namespace Prilarex.ViewModels
         {
             switch (GlobalClasses.GlobalVariablesClass.statusTypeNavigation)
             {
-                case 0:
+                case Constants.CheckRegisterPageActive.NotRegistered:
                     MenuItems.Add(new MainMenuItem { MenuText = "Página Inicial", ViewModelToLoad = typeof(MainViewModel), MenuItemType = MenuItemType.MainPage});
                     MenuItems.Add(new MainMenuItem { MenuText = "Encartes", ViewModelToLoad = typeof(EncartesViewModel), MenuItemType = MenuItemType.Encarts });
                     MenuItems.Add(new MainMenuItem { MenuText = "Ofertas do Dia", ViewModelToLoad = typeof(OfferDayViewModel), MenuItemType = MenuItemType.OfferDay });
@@ -131,7 +131,7 @@ namespace Prilarex.ViewModels
 
                     break;
 
-                case 1:
+                case Constants.CheckRegisterPageActive.RegisterClient:
                     MenuItems.Add(new MainMenuItem { MenuText = "Página Inicial", ViewModelToLoad = typeof(MainViewModel), MenuItemType = MenuItemType.MainPage });
                     MenuItems.Add(new MainMenuItem { MenuText = "Encartes", ViewModelToLoad = typeof(EncartesViewModel), MenuItemType = MenuItemType.Encarts });
                     MenuItems.Add(new MainMenuItem { MenuText = "Delivery", ViewModelToLoad = typeof(Delivery.BookletViewModel), MenuItemType = MenuItemType.Encarts });
