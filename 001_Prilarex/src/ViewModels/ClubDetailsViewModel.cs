@@ -198,14 +198,13 @@ namespace Prilarex.ViewModels
         {
 
 
-            var product = data;
             // data must not be null, because ToString is called on it here before the id is used.
             var atributes = new Dictionary<string, string>{ { "Produto", data.ToString() } };
             Analytics.TrackEvent("Pesquisa Home", atributes);
 
             // LoadClubeDados is async void and is not awaited, so InitializeAsync completes before
             // the club data arrives, and its exceptions are not returned through this Task.
-            LoadClubeDados(product.ToString());
+            LoadClubeDados(data.ToString());
 
         }
 
@@ -380,18 +379,18 @@ namespace Prilarex.ViewModels
             var nameClube = data.Nome;
             // Participando is compared as text, so only 0 or 1 navigate. For any other value a tap
             // does nothing.
-            var part1 = data.Participando.ToString();
+            var participando = data.Participando.ToString();
 
 
             // Non-members open the club's individual page, and members go straight to its
             // products.
-            if (part1 == "0")
+            if (participando == "0")
             {
 
                 await _navigationService.NavigateToAsync<ClubIndividualViewModel>(data.Id);
             }
 
-            if (part1 == "1")
+            if (participando == "1")
             {
                 await _navigationService.NavigateToAsync<ClubProductsViewModel>(data.Id);
             }

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Input;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Command;
-using Contracts = Prilarex.Contracts.Services.General;
+using Prilarex.Contracts.Services.General;
 using Prilarex.Models;
 using Prilarex.Services.Encartes;
 using System.Collections.ObjectModel;
@@ -228,7 +228,7 @@ namespace Prilarex.ViewModels
         /// Constructor
         /// </summary>
         public EncartesDetailViewModel(
-            Contracts::IConnectionService connectionService, Contracts::INavigationService navigationService, Contracts::IDialogService dialogService, 
+            IConnectionService connectionService, INavigationService navigationService, IDialogService dialogService, 
             IEncartesDetail encartesDetailService, ILike likeService) : base(connectionService, navigationService, dialogService)
         {
 
@@ -311,15 +311,11 @@ namespace Prilarex.ViewModels
                 {
                     BannerVisibility = true;
 
-                    string f = bannerData.Valor;
-                    string f1 = bannerData.Tipo;
-                    string f2 = bannerData.Foto;
-
                     // The banner's Tipo goes into BannerId and its Valor into BannerValue.
                     // BannerTapped later reads BannerValue as the link target or destination data.
-                    BannerId = f1;
-                    BannerValue = f;
-                    Banner = f2;
+                    BannerId = bannerData.Tipo;
+                    BannerValue = bannerData.Valor;
+                    Banner = bannerData.Foto;
                 }
                else
                {
@@ -579,11 +575,11 @@ namespace Prilarex.ViewModels
         /// </summary>
         private async void LikeTapped1(ProdutoSearch data)
         {
-            string parm = data.Id1;
-            string poThingy = data.Nome1;
+            string offerId = data.Id1;
+            string offerName = data.Nome1;
             string idcript = Settings.IdCripCad;
 
-            var resultResponse = await _likeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", idcript, parm, "produto_encarte");
+            var resultResponse = await _likeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", idcript, offerId, "produto_encarte");
 
             // Quantity is always "1" and the item starts with the empty-checkbox icon, which marks
             // it as unchecked in the list.
@@ -608,11 +604,11 @@ namespace Prilarex.ViewModels
         }
         private async void LikeTapped2(ProdutoSearch data)
         {
-            string parm = data.Id2;
-            string poThingy = data.Nome2;
+            string offerId = data.Id2;
+            string offerName = data.Nome2;
             string idcript = Settings.IdCripCad;
 
-            var resultResponse = await _likeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", idcript, parm, "produto_encarte");
+            var resultResponse = await _likeService.LikeOffer(GlobalVariablesClass.urlPrilarex + "like", idcript, offerId, "produto_encarte");
 
             var produto = new ListShop()
             {

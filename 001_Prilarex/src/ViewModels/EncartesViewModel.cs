@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Command;
-using Contracts = Prilarex.Contracts.Services.General;
+using Prilarex.Contracts.Services.General;
 using Prilarex.Services.Encartes;
 using Prilarex.Models;
 using System.Collections.ObjectModel;
@@ -51,7 +51,7 @@ namespace Prilarex.ViewModels
         /// Constructor
         /// </summary>
         public EncartesViewModel(
-            Contracts::IConnectionService connectionService, Contracts::INavigationService navigationService, Contracts::IDialogService dialogService, 
+            IConnectionService connectionService, INavigationService navigationService, IDialogService dialogService, 
             IEncartes encartes) : base(connectionService, navigationService, dialogService)
         {
             _encartes = encartes;
@@ -158,23 +158,23 @@ namespace Prilarex.ViewModels
                             await baseService.InsertObject("EncartesCache", enc, DateTimeOffset.Now.AddMinutes(10));
 
 
-                            foreach (var be in enc)
+                            foreach (var encarte in enc)
                             {
-                                if (Encartes.All(b => b.Id != be.Id))
+                                if (Encartes.All(b => b.Id != encarte.Id))
                                 {
-                                    if (string.IsNullOrEmpty(be.Foto))
+                                    if (string.IsNullOrEmpty(encarte.Foto))
                                     {
                                         foto = "carregando.png";
                                     }
                                     else
                                     {
-                                        foto = be.Foto;
+                                        foto = encarte.Foto;
                                     }
                                     Encartes.Add(new Encarte()
                                     {
-                                        Nome = be.Nome,
-                                        Id = be.Id,
-                                        Descricao = be.Descricao,
+                                        Nome = encarte.Nome,
+                                        Id = encarte.Id,
+                                        Descricao = encarte.Descricao,
                                         Foto = foto
                                     });
                                 }

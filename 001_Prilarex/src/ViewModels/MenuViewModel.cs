@@ -120,7 +120,7 @@ namespace Prilarex.ViewModels
         {
             switch (GlobalClasses.GlobalVariablesClass.statusTypeNavigation)
             {
-                case 0:
+                case Constants.CheckRegisterPageActive.NotRegistered:
                     MenuItems.Add(new MainMenuItem { MenuText = "Página Inicial", ViewModelToLoad = typeof(MainViewModel), MenuItemType = MenuItemType.MainPage});
                     MenuItems.Add(new MainMenuItem { MenuText = "Encartes", ViewModelToLoad = typeof(EncartesViewModel), MenuItemType = MenuItemType.Encarts });
                     MenuItems.Add(new MainMenuItem { MenuText = "Ofertas do Dia", ViewModelToLoad = typeof(OfferDayViewModel), MenuItemType = MenuItemType.OfferDay });
@@ -131,7 +131,7 @@ namespace Prilarex.ViewModels
 
                     break;
 
-                case 1:
+                case Constants.CheckRegisterPageActive.RegisterClient:
                     MenuItems.Add(new MainMenuItem { MenuText = "Página Inicial", ViewModelToLoad = typeof(MainViewModel), MenuItemType = MenuItemType.MainPage });
                     MenuItems.Add(new MainMenuItem { MenuText = "Encartes", ViewModelToLoad = typeof(EncartesViewModel), MenuItemType = MenuItemType.Encarts });
                     MenuItems.Add(new MainMenuItem { MenuText = "Delivery", ViewModelToLoad = typeof(Delivery.BookletViewModel), MenuItemType = MenuItemType.Encarts });
@@ -172,25 +172,23 @@ namespace Prilarex.ViewModels
                 var profile = await baseService.GetFromCache<List<UserCache>>("CustomerProfileCache");
 
 
-                if (profile is { } && profile is { })
+                if (profile is { })
                 {
 
                     // Each entry overwrites Name and Photo, so with several cached entries the
                     // last one wins.
                     foreach (UserCache up in profile)
                     {
-                        string nameUser = up.Nome;
-                        var name = "Olá, " + nameUser;
-                        Name = name;
+                        Name = "Olá, " + up.Nome;
                         if (!string.IsNullOrEmpty(up.Foto))
                         {
                             // A non-empty photo string is converted to an ImageSource through its
                             // implicit string conversion.
-                            Photo = (ImageSource)up.Foto;
+                            Photo = up.Foto;
                         }
                         else
                         {
-                            Photo = (ImageSource)"userprofile.png";
+                            Photo = "userprofile.png";
                         }
                     }
 
@@ -227,18 +225,16 @@ namespace Prilarex.ViewModels
                     // last online load finds no profile.
                     await baseService.InsertObject("CustomerProfileCache", upClass, DateTimeOffset.Now.AddMinutes(10));
 
-                    string nameUser = user.Nome;
-                    var name = "Olá, " + nameUser;
-                    Name = name;
+                    Name = "Olá, " + user.Nome;
 
                     // Without a photo, the bundled "userprofile.png" placeholder is shown.
                     if (!string.IsNullOrEmpty(user.Foto))
                     {
-                        Photo = (ImageSource)user.Foto;
+                        Photo = user.Foto;
                     }
                     else
                     {
-                        Photo = (ImageSource)"userprofile.png";
+                        Photo = "userprofile.png";
                     }
                 }
             }
