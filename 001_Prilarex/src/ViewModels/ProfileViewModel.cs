@@ -287,8 +287,7 @@ namespace Prilarex.ViewModels
                     }
                     else
                     {
-                        var mensagem = resultado.Retorno;
-                        await Application.Current.MainPage.DisplayAlert("", mensagem, "OK");
+                        await Application.Current.MainPage.DisplayAlert("", resultado.Retorno, "OK");
                     }
                 }
                 else
@@ -560,15 +559,13 @@ namespace Prilarex.ViewModels
                     // the last entry wins. The list written below always has exactly one entry.
                     foreach (var UserCaches in data)
                     {
-                        var calluser = UserCaches.Nome;
                         string[] delimitador = { ",", ".", "!", "?", ";", ":", " " };
                         // The greeting uses the first word of the name, split on spaces and
                         // punctuation: "Ana Maria Silva" becomes "Olá, Ana". A name that is empty
                         // or made only of delimiters leaves tokens empty, so tokens[0] throws, and
                         // a null name throws on Split.
-                        var tokens = calluser.Split(delimitador, StringSplitOptions.RemoveEmptyEntries);
-                        var calluser2 = "Olá, " + tokens[0];
-                        Name = calluser2;
+                        var tokens = UserCaches.Nome.Split(delimitador, StringSplitOptions.RemoveEmptyEntries);
+                        Name = "Olá, " + tokens[0];
                         NomeSec = UserCaches.Nome;
                         DataBirth = UserCaches.Data_nasc;
                         Telephone = UserCaches.Celular;
@@ -652,11 +649,9 @@ namespace Prilarex.ViewModels
                     // The cache entry expires 10 minutes after this call, so offline loads after
                     // that find no data and show empty fields.
                     await baseService.InsertObject<List<UserCache>>("CustomerProfileCache", user, DateTimeOffset.Now.AddMinutes(10));
-                    var calluser = userProfile.Nome;
                     string[] delimitador = { ",", ".", "!", "?", ";", ":", " " };
-                    var tokens = calluser.Split(delimitador, StringSplitOptions.RemoveEmptyEntries);
-                    var calluser2 = "Olá, " + tokens[0];
-                    Name = calluser2;
+                    var tokens = userProfile.Nome.Split(delimitador, StringSplitOptions.RemoveEmptyEntries);
+                    Name = "Olá, " + tokens[0];
                     NomeSec = userProfile.Nome;
                     DataBirth = userProfile.Data_nasc;
                     Telephone = userProfile.Celular;
