@@ -319,13 +319,12 @@ namespace Prilarex.ViewModels
                         // int.Parse throws on a null or non-numeric Quantity; Increase and
                         // Decrease store the value through double.ToString, which for whole
                         // numbers such as 3 gives "3" and so parses back.
-                        var teste = int.Parse(item.Quantity);
                         ShopListProducts.Add(new ProdutoListaCompras
                         {
                             Nome = item.Name,
                             Id = item.ID.ToString(),
                             Foto = item.ProductImage,
-                            Quantidade = teste,
+                            Quantidade = int.Parse(item.Quantity),
                             Codigo = item.CodeNumber,
                             Imagem_check = item.Imagem_check,
                             Check = lineCheck.ToString(),
