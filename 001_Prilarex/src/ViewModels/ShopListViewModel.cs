@@ -126,20 +126,16 @@ namespace Prilarex.ViewModels
             set { SetValue(ref semproduto, value); }
         }
 
-        /// <summary>
-        /// Total reads and writes the count field while Count uses total; the two names are crossed
-        /// over their backing fields.
-        /// </summary>
         public string Total
         {
-            get { return count; }
-            set { SetValue(ref count, value); }
+            get { return total; }
+            set { SetValue(ref total, value); }
         }
 
         public string Count
         {
-            get { return total; }
-            set { SetValue(ref total, value); }
+            get { return count; }
+            set { SetValue(ref count, value); }
         }
 
         public string Quantidade
