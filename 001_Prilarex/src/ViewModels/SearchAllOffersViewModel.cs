@@ -319,11 +319,11 @@ namespace Prilarex.ViewModels
             else
             {
 
-                string cloveCad = Settings.IdCripCad;
+                string idCripCad = Settings.IdCripCad;
 
                 // Resposta do WebService
 
-                var resultado = await _alloffersService.GetAllOffers(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_todas_ofertas", cloveCad, word);
+                var resultado = await _alloffersService.GetAllOffers(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_todas_ofertas", idCripCad, word);
 
                 string mensagem = resultado.Mensagem;
                 string Count = resultado.Count;
@@ -658,9 +658,9 @@ namespace Prilarex.ViewModels
         {
             string likes = dados.Id1;
 
-            string cloveCad = Settings.IdCripCad;
+            string idCripCad = Settings.IdCripCad;
 
-            await _likeService.LikeOffer(GlobalClasses.GlobalVariablesClass.urlPrilarex + "like", cloveCad, likes, "produto_encarte");
+            await _likeService.LikeOffer(GlobalClasses.GlobalVariablesClass.urlPrilarex + "like", idCripCad, likes, "produto_encarte");
         }
 
         /// <summary>
@@ -684,8 +684,8 @@ namespace Prilarex.ViewModels
         {
             string likes = dados.Id2;
 
-            string cloveCad = Settings.IdCripCad;
-            await _likeService.LikeOffer(GlobalClasses.GlobalVariablesClass.urlPrilarex + "like", cloveCad, likes, "produto_encarte");
+            string idCripCad = Settings.IdCripCad;
+            await _likeService.LikeOffer(GlobalClasses.GlobalVariablesClass.urlPrilarex + "like", idCripCad, likes, "produto_encarte");
         }
 
         async void ShareTapped2(ProdutoSearch data)
@@ -711,9 +711,9 @@ namespace Prilarex.ViewModels
 
             double quantidade = 1;
 
-            string cloveCad = Settings.IdCripCad;
+            string idCripCad = Settings.IdCripCad;
 
-            var resultado = await _shoppingCartService.AddListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras", cloveCad, id, de, quantidade.ToString());
+            var resultado = await _shoppingCartService.AddListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras", idCripCad, id, de, quantidade.ToString());
 
 
             if (resultado.Message == "true")
@@ -738,9 +738,9 @@ namespace Prilarex.ViewModels
 
             double quantidade = 1;
 
-            string cloveCad = Settings.IdCripCad;
+            string idCripCad = Settings.IdCripCad;
 
-            var resultado = await _shoppingCartService.AddListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras", cloveCad, id, de, quantidade.ToString());
+            var resultado = await _shoppingCartService.AddListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras", idCripCad, id, de, quantidade.ToString());
 
 
             if (resultado.Message == "true")
@@ -770,9 +770,9 @@ namespace Prilarex.ViewModels
             {
                 totalApp = valorCarrinho - 1;
 
-                string cloveCad = Settings.IdCripCad;
+                string idCripCad = Settings.IdCripCad;
 
-                var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", cloveCad, codigo.ToString(), totalApp.ToString());
+                var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idCripCad, codigo.ToString(), totalApp.ToString());
 
                 if (result.Message == "true")
                 {
@@ -794,9 +794,9 @@ namespace Prilarex.ViewModels
 
             totalApp = valorCarrinho + 1;
 
-            string cloveCad = Settings.IdCripCad;
+            string idCripCad = Settings.IdCripCad;
 
-            var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", cloveCad, codigo.ToString(), totalApp.ToString());
+            var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idCripCad, codigo.ToString(), totalApp.ToString());
 
             if (result.Message == "true")
             {
@@ -824,9 +824,9 @@ namespace Prilarex.ViewModels
             {
                 totalApp = valorCarrinho - 1;
 
-                string cloveCad = Settings.IdCripCad;
+                string idCripCad = Settings.IdCripCad;
 
-                var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", cloveCad, codigo.ToString(), totalApp.ToString());
+                var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idCripCad, codigo.ToString(), totalApp.ToString());
 
                 if (result.Message == "true")
                 {
@@ -847,9 +847,9 @@ namespace Prilarex.ViewModels
 
             totalApp = valorCarrinho + 1;
 
-            string cloveCad = Settings.IdCripCad;
+            string idCripCad = Settings.IdCripCad;
 
-            var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", cloveCad, codigo.ToString(), totalApp.ToString());
+            var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idCripCad, codigo.ToString(), totalApp.ToString());
 
             if (result.Message == "true")
             {
