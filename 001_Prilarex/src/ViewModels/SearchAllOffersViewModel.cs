@@ -656,11 +656,11 @@ namespace Prilarex.ViewModels
         /// </summary>
         async void LikeTapped1(ProdutoSearch dados)
         {
-            string likes = dados.Id1;
+            string idProduto = dados.Id1;
 
             string idCripCad = Settings.IdCripCad;
 
-            await _likeService.LikeOffer(GlobalClasses.GlobalVariablesClass.urlPrilarex + "like", idCripCad, likes, "produto_encarte");
+            await _likeService.LikeOffer(GlobalClasses.GlobalVariablesClass.urlPrilarex + "like", idCripCad, idProduto, "produto_encarte");
         }
 
         /// <summary>
@@ -682,10 +682,10 @@ namespace Prilarex.ViewModels
         /// </summary>
         async void LikeTapped2(ProdutoSearch dados)
         {
-            string likes = dados.Id2;
+            string idProduto = dados.Id2;
 
             string idCripCad = Settings.IdCripCad;
-            await _likeService.LikeOffer(GlobalClasses.GlobalVariablesClass.urlPrilarex + "like", idCripCad, likes, "produto_encarte");
+            await _likeService.LikeOffer(GlobalClasses.GlobalVariablesClass.urlPrilarex + "like", idCripCad, idProduto, "produto_encarte");
         }
 
         async void ShareTapped2(ProdutoSearch data)
@@ -706,14 +706,14 @@ namespace Prilarex.ViewModels
         /// </summary>
         async void AddShopList1(ProdutoSearch data)
         {
-            var id = data.Codigo1;
-            var de = data.Nome1;
+            var codigo = data.Codigo1;
+            var nome = data.Nome1;
 
             double quantidade = 1;
 
             string idCripCad = Settings.IdCripCad;
 
-            var resultado = await _shoppingCartService.AddListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras", idCripCad, id, de, quantidade.ToString());
+            var resultado = await _shoppingCartService.AddListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras", idCripCad, codigo, nome, quantidade.ToString());
 
 
             if (resultado.Message == "true")
@@ -733,14 +733,14 @@ namespace Prilarex.ViewModels
         /// </summary>
         async void AddShopList2(ProdutoSearch data)
         {
-            var id = data.Codigo2;
-            var de = data.Nome2;
+            var codigo = data.Codigo2;
+            var nome = data.Nome2;
 
             double quantidade = 1;
 
             string idCripCad = Settings.IdCripCad;
 
-            var resultado = await _shoppingCartService.AddListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras", idCripCad, id, de, quantidade.ToString());
+            var resultado = await _shoppingCartService.AddListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras", idCripCad, codigo, nome, quantidade.ToString());
 
 
             if (resultado.Message == "true")
