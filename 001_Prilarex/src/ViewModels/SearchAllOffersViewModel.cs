@@ -617,18 +617,15 @@ namespace Prilarex.ViewModels
                     Xamarin.Forms.Device.OpenUri(new Uri(BannerValue));
                     break;
                 case "encarte":
-                    _ = BannerValue;
                     _navigationService.NavigateToAsync<EncartesViewModel>();
                     break;
                 case "encartes":
                     _navigationService.NavigateToAsync<EncartesViewModel>();
                     break;
                 case "clube":
-                    _ = BannerValue;
                     _navigationService.NavigateToAsync<ClubsAllViewModel>();
                     break;
                 case "clubes":
-                    _ = BannerValue;
                     _navigationService.NavigateToAsync<ClubsAllViewModel>();
                     break;
                 case "notificacao":
