@@ -203,11 +203,10 @@ namespace Prilarex.ViewModels
 
         public override async Task InitializeAsync(object data)
         {
-            object value = data;
             // The club id is stored globally before loading so that pull-to-refresh can reload the
             // same club without the navigation data; a null data throws here.
-            GlobalVariablesClass.idClube = value.ToString();
-            LoadProduct(value.ToString());
+            GlobalVariablesClass.idClube = data.ToString();
+            LoadProduct(data.ToString());
         }
 
         /// <summary>

@@ -267,8 +267,7 @@ namespace Prilarex.ViewModels
         {
             // The navigation parameter is used through ToString() as the search term, so a null
             // parameter throws here.
-            var resultadoDaBusca = data;
-            pesquisado = resultadoDaBusca.ToString();
+            pesquisado = data.ToString();
             // LoadProduct is async void and is not awaited, so InitializeAsync returns before
             // loading ends. Exceptions thrown after its first await are not seen by the caller.
             LoadProduct(pesquisado);

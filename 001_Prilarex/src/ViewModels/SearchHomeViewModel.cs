@@ -182,8 +182,7 @@ namespace Prilarex.ViewModels
         {
             // data is dereferenced with ToString here and below, so a null navigation parameter
             // throws before any loading starts.
-            var pesquisa = data;
-            pesquisado = pesquisa.ToString();
+            pesquisado = data.ToString();
 
             // The raw term is sent to App Center under the "Produto" key. SearchNewViewModel sends
             // the same event name, so the two entry points are counted together.
@@ -193,11 +192,11 @@ namespace Prilarex.ViewModels
             };
             Analytics.TrackEvent("Pesquisa Home", events);
 
-            Title = "Pesquisado por : " + pesquisa;
+            Title = "Pesquisado por : " + data;
             // Called without await because the loader is async void. InitializeAsync returns
             // before the results arrive, and any exception thrown inside the loader is not passed
             // back to the caller.
-            LoadProductTroughtMenu(pesquisa.ToString());          
+            LoadProductTroughtMenu(data.ToString());          
         }
 
         /// <summary>

@@ -166,7 +166,6 @@ namespace Prilarex.ViewModels
         public override async Task InitializeAsync(object data)
         {
             // A null navigation parameter throws at the ToString calls below.
-            var pesquisa = data;
 
             Dictionary<string, string> events = new Dictionary<string, string>()
             {
@@ -176,10 +175,10 @@ namespace Prilarex.ViewModels
             // tell the two pages apart.
             Analytics.TrackEvent("Pesquisa Home", events);
 
-            Title = "Pesquisado por : " + pesquisa;
+            Title = "Pesquisado por : " + data;
             // The term is written to the global first and then read back. Reload depends on the
             // global still holding this value.
-            GlobalClasses.GlobalVariablesClass.FilterPesquisa = pesquisa.ToString();
+            GlobalClasses.GlobalVariablesClass.FilterPesquisa = data.ToString();
             // Fire-and-forget call to an async void loader. InitializeAsync finishes before the
             // list is filled.
             LoadProductTroughtMenu(GlobalClasses.GlobalVariablesClass.FilterPesquisa);
