@@ -293,13 +293,13 @@ namespace Prilarex.ViewModels
 
             }
             string apiServiceUrlPath = GlobalVariablesClass.urlPrilarex + "retorna_produtos_clube";
-            var Assid = Settings.IdCripCad;
-            var responseMessage = await _clubeService.GetListSearchClube(apiServiceUrlPath, Assid, GlobalVariablesClass.idClube, itemPesquisado);
+            var idCripCad = Settings.IdCripCad;
+            var responseMessage = await _clubeService.GetListSearchClube(apiServiceUrlPath, idCripCad, GlobalVariablesClass.idClube, itemPesquisado);
 
 
             if (responseMessage != null)
             {
-                var test = responseMessage.Mensagem;
+                var mensagem = responseMessage.Mensagem;
                 var count = responseMessage.Count;
                 // The banner is shown only when it exists and has a photo. Otherwise all three
                 // banner values are cleared so a later tap has nothing left from an earlier load.
@@ -324,7 +324,7 @@ namespace Prilarex.ViewModels
 
                 // Mensagem and Count come back as strings, so success is the exact text "true" and
                 // an empty result is the exact text "0".
-                if (test == "true")
+                if (mensagem == "true")
                 {
                     // A success with Count "0" gets the same not-found message as a failed search.
                     if (count != "0")
