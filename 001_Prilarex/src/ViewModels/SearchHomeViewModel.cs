@@ -248,13 +248,13 @@ namespace Prilarex.ViewModels
                 var msg = encarte.Mensagem;
                 // Produtos is read before Mensagem is checked, so a reply with Mensagem set but a
                 // null Produtos list throws here.
-                var msgResult = encarte.Produtos.Count.ToString();
+                var count = encarte.Produtos.Count.ToString();
 
                 // The service reports success as the string "true". Any other value is handled the
                 // same as an empty result.
                 if (msg == "true")
                 {
-                    if (msgResult != "0")
+                    if (count != "0")
                     {
                         // The visibility flags are instance fields overwritten on every pass. Each
                         // item copies the current values at Add time, so the rows do not share

@@ -224,12 +224,12 @@ namespace Prilarex.ViewModels
                 var msg = encarte.Mensagem;
                 // Throws if the reply has a null Produtos list, since this read happens before
                 // Mensagem is checked.
-                var msgResult = encarte.Produtos.Count.ToString();
+                var count = encarte.Produtos.Count.ToString();
 
                 // Success is the literal string "true". Anything else shows the not-found message.
                 if (msg == "true")
                 {
-                    if (msgResult != "0")
+                    if (count != "0")
                     {
                         // The fields and properties set in this loop are reused on every pass.
                         // Their values are copied into each new item, and after the loop they hold
