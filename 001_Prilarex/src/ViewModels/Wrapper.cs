@@ -35,22 +35,22 @@ namespace Prilarex.ViewModels
         {
             var IdCripCad = Settings.IdCripCad;
 
-            var h = await offerDarService.GetAllListaDia(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_ofertas_especiais", IdCripCad);
-            produtosList = h.Produtos;
-            foreach (var prestacaoItem in produtosList)
+            var result = await offerDarService.GetAllListaDia(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_ofertas_especiais", IdCripCad);
+            produtosList = result.Produtos;
+            foreach (var oferta in produtosList)
             {
                 Items.Add(new OfertasDiaClasses
                 {
-                    Preco_normal = prestacaoItem.Preco_normal,
-                    Data_inicio = prestacaoItem.Data_inicio,
-                    Data_termino = prestacaoItem.Data_termino,
+                    Preco_normal = oferta.Preco_normal,
+                    Data_inicio = oferta.Data_inicio,
+                    Data_termino = oferta.Data_termino,
                     Id = "1",
                     Validade = "09/09/09",
-                    Preco = prestacaoItem.Preco,
-                    Count = prestacaoItem.Count,
-                    Nome = prestacaoItem.Nome,
-                    Foto = prestacaoItem.Foto,
-                    Observacao = prestacaoItem.Observacao,
+                    Preco = oferta.Preco,
+                    Count = oferta.Count,
+                    Nome = oferta.Nome,
+                    Foto = oferta.Foto,
+                    Observacao = oferta.Observacao,
 
                 });
             }
