@@ -33,9 +33,7 @@ namespace Prilarex.ViewModels
         }
         private async void LoadData()
         {
-            var IdCripCad = Settings.IdCripCad;
-
-            var result = await offerDarService.GetAllListaDia(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_ofertas_especiais", IdCripCad);
+            var result = await offerDarService.GetAllListaDia(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_ofertas_especiais", Settings.IdCripCad);
             produtosList = result.Produtos;
             foreach (var oferta in produtosList)
             {
