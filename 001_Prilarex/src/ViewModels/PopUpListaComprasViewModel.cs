@@ -149,9 +149,6 @@ namespace Prilarex.ViewModels
         {
 
             var addName = Nome;
-            var addQuantity = Quantidade;
-            var addCode = Codigo;
-            var addcheckimage = "checkboxvazioverde.svg";
 
 
             if (!string.IsNullOrEmpty(addName))
@@ -160,9 +157,9 @@ namespace Prilarex.ViewModels
                 var newShop = new ListShop
                 {
                     Name = addName,
-                    Quantity = addQuantity.ToString(),
-                    CodeNumber = addCode,
-                    Imagem_check = addcheckimage,
+                    Quantity = Quantidade.ToString(),
+                    CodeNumber = Codigo,
+                    Imagem_check = "checkboxvazioverde.svg",
                     ProductImage = "nophotoproduto.png"
                 };
 
