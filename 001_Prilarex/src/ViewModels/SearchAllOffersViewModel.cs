@@ -319,11 +319,11 @@ namespace Prilarex.ViewModels
             else
             {
 
-                string cloveCad = Settings.IdCripCad;
+                string idCripCad = Settings.IdCripCad;
 
                 // Resposta do WebService
 
-                var resultado = await _alloffersService.GetAllOffers(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_todas_ofertas", cloveCad, word);
+                var resultado = await _alloffersService.GetAllOffers(GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_todas_ofertas", idCripCad, word);
 
                 string mensagem = resultado.Mensagem;
                 string Count = resultado.Count;
@@ -617,18 +617,15 @@ namespace Prilarex.ViewModels
                     Xamarin.Forms.Device.OpenUri(new Uri(BannerValue));
                     break;
                 case "encarte":
-                    _ = BannerValue;
                     _navigationService.NavigateToAsync<EncartesViewModel>();
                     break;
                 case "encartes":
                     _navigationService.NavigateToAsync<EncartesViewModel>();
                     break;
                 case "clube":
-                    _ = BannerValue;
                     _navigationService.NavigateToAsync<ClubsAllViewModel>();
                     break;
                 case "clubes":
-                    _ = BannerValue;
                     _navigationService.NavigateToAsync<ClubsAllViewModel>();
                     break;
                 case "notificacao":
@@ -656,11 +653,11 @@ namespace Prilarex.ViewModels
         /// </summary>
         async void LikeTapped1(ProdutoSearch dados)
         {
-            string likes = dados.Id1;
+            string idProduto = dados.Id1;
 
-            string cloveCad = Settings.IdCripCad;
+            string idCripCad = Settings.IdCripCad;
 
-            await _likeService.LikeOffer(GlobalClasses.GlobalVariablesClass.urlPrilarex + "like", cloveCad, likes, "produto_encarte");
+            await _likeService.LikeOffer(GlobalClasses.GlobalVariablesClass.urlPrilarex + "like", idCripCad, idProduto, "produto_encarte");
         }
 
         /// <summary>
@@ -682,10 +679,10 @@ namespace Prilarex.ViewModels
         /// </summary>
         async void LikeTapped2(ProdutoSearch dados)
         {
-            string likes = dados.Id2;
+            string idProduto = dados.Id2;
 
-            string cloveCad = Settings.IdCripCad;
-            await _likeService.LikeOffer(GlobalClasses.GlobalVariablesClass.urlPrilarex + "like", cloveCad, likes, "produto_encarte");
+            string idCripCad = Settings.IdCripCad;
+            await _likeService.LikeOffer(GlobalClasses.GlobalVariablesClass.urlPrilarex + "like", idCripCad, idProduto, "produto_encarte");
         }
 
         async void ShareTapped2(ProdutoSearch data)
@@ -706,14 +703,14 @@ namespace Prilarex.ViewModels
         /// </summary>
         async void AddShopList1(ProdutoSearch data)
         {
-            var id = data.Codigo1;
-            var de = data.Nome1;
+            var codigo = data.Codigo1;
+            var nome = data.Nome1;
 
             double quantidade = 1;
 
-            string cloveCad = Settings.IdCripCad;
+            string idCripCad = Settings.IdCripCad;
 
-            var resultado = await _shoppingCartService.AddListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras", cloveCad, id, de, quantidade.ToString());
+            var resultado = await _shoppingCartService.AddListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras", idCripCad, codigo, nome, quantidade.ToString());
 
 
             if (resultado.Message == "true")
@@ -733,14 +730,14 @@ namespace Prilarex.ViewModels
         /// </summary>
         async void AddShopList2(ProdutoSearch data)
         {
-            var id = data.Codigo2;
-            var de = data.Nome2;
+            var codigo = data.Codigo2;
+            var nome = data.Nome2;
 
             double quantidade = 1;
 
-            string cloveCad = Settings.IdCripCad;
+            string idCripCad = Settings.IdCripCad;
 
-            var resultado = await _shoppingCartService.AddListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras", cloveCad, id, de, quantidade.ToString());
+            var resultado = await _shoppingCartService.AddListCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "adiciona_lista_de_compras", idCripCad, codigo, nome, quantidade.ToString());
 
 
             if (resultado.Message == "true")
@@ -770,9 +767,9 @@ namespace Prilarex.ViewModels
             {
                 totalApp = valorCarrinho - 1;
 
-                string cloveCad = Settings.IdCripCad;
+                string idCripCad = Settings.IdCripCad;
 
-                var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", cloveCad, codigo.ToString(), totalApp.ToString());
+                var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idCripCad, codigo.ToString(), totalApp.ToString());
 
                 if (result.Message == "true")
                 {
@@ -794,9 +791,9 @@ namespace Prilarex.ViewModels
 
             totalApp = valorCarrinho + 1;
 
-            string cloveCad = Settings.IdCripCad;
+            string idCripCad = Settings.IdCripCad;
 
-            var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", cloveCad, codigo.ToString(), totalApp.ToString());
+            var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idCripCad, codigo.ToString(), totalApp.ToString());
 
             if (result.Message == "true")
             {
@@ -824,9 +821,9 @@ namespace Prilarex.ViewModels
             {
                 totalApp = valorCarrinho - 1;
 
-                string cloveCad = Settings.IdCripCad;
+                string idCripCad = Settings.IdCripCad;
 
-                var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", cloveCad, codigo.ToString(), totalApp.ToString());
+                var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idCripCad, codigo.ToString(), totalApp.ToString());
 
                 if (result.Message == "true")
                 {
@@ -847,9 +844,9 @@ namespace Prilarex.ViewModels
 
             totalApp = valorCarrinho + 1;
 
-            string cloveCad = Settings.IdCripCad;
+            string idCripCad = Settings.IdCripCad;
 
-            var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", cloveCad, codigo.ToString(), totalApp.ToString());
+            var result = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idCripCad, codigo.ToString(), totalApp.ToString());
 
             if (result.Message == "true")
             {

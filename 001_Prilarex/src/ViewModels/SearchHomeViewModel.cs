@@ -182,8 +182,7 @@ namespace Prilarex.ViewModels
         {
             // data is dereferenced with ToString here and below, so a null navigation parameter
             // throws before any loading starts.
-            var pesquisa = data;
-            pesquisado = pesquisa.ToString();
+            pesquisado = data.ToString();
 
             // The raw term is sent to App Center under the "Produto" key. SearchNewViewModel sends
             // the same event name, so the two entry points are counted together.
@@ -193,11 +192,11 @@ namespace Prilarex.ViewModels
             };
             Analytics.TrackEvent("Pesquisa Home", events);
 
-            Title = "Pesquisado por : " + pesquisa;
+            Title = "Pesquisado por : " + data;
             // Called without await because the loader is async void. InitializeAsync returns
             // before the results arrive, and any exception thrown inside the loader is not passed
             // back to the caller.
-            LoadProductTroughtMenu(pesquisa.ToString());          
+            LoadProductTroughtMenu(data.ToString());          
         }
 
         /// <summary>
@@ -249,13 +248,13 @@ namespace Prilarex.ViewModels
                 var msg = encarte.Mensagem;
                 // Produtos is read before Mensagem is checked, so a reply with Mensagem set but a
                 // null Produtos list throws here.
-                var msgResult = encarte.Produtos.Count.ToString();
+                var count = encarte.Produtos.Count.ToString();
 
                 // The service reports success as the string "true". Any other value is handled the
                 // same as an empty result.
                 if (msg == "true")
                 {
-                    if (msgResult != "0")
+                    if (count != "0")
                     {
                         // The visibility flags are instance fields overwritten on every pass. Each
                         // item copies the current values at Add time, so the rows do not share

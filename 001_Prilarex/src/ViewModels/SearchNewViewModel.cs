@@ -166,7 +166,6 @@ namespace Prilarex.ViewModels
         public override async Task InitializeAsync(object data)
         {
             // A null navigation parameter throws at the ToString calls below.
-            var pesquisa = data;
 
             Dictionary<string, string> events = new Dictionary<string, string>()
             {
@@ -176,10 +175,10 @@ namespace Prilarex.ViewModels
             // tell the two pages apart.
             Analytics.TrackEvent("Pesquisa Home", events);
 
-            Title = "Pesquisado por : " + pesquisa;
+            Title = "Pesquisado por : " + data;
             // The term is written to the global first and then read back. Reload depends on the
             // global still holding this value.
-            GlobalClasses.GlobalVariablesClass.FilterPesquisa = pesquisa.ToString();
+            GlobalClasses.GlobalVariablesClass.FilterPesquisa = data.ToString();
             // Fire-and-forget call to an async void loader. InitializeAsync finishes before the
             // list is filled.
             LoadProductTroughtMenu(GlobalClasses.GlobalVariablesClass.FilterPesquisa);
@@ -225,12 +224,12 @@ namespace Prilarex.ViewModels
                 var msg = encarte.Mensagem;
                 // Throws if the reply has a null Produtos list, since this read happens before
                 // Mensagem is checked.
-                var msgResult = encarte.Produtos.Count.ToString();
+                var count = encarte.Produtos.Count.ToString();
 
                 // Success is the literal string "true". Anything else shows the not-found message.
                 if (msg == "true")
                 {
-                    if (msgResult != "0")
+                    if (count != "0")
                     {
                         // The fields and properties set in this loop are reused on every pass.
                         // Their values are copied into each new item, and after the loop they hold

@@ -126,20 +126,16 @@ namespace Prilarex.ViewModels
             set { SetValue(ref semproduto, value); }
         }
 
-        /// <summary>
-        /// Total reads and writes the count field while Count uses total; the two names are crossed
-        /// over their backing fields.
-        /// </summary>
         public string Total
         {
-            get { return count; }
-            set { SetValue(ref count, value); }
+            get { return total; }
+            set { SetValue(ref total, value); }
         }
 
         public string Count
         {
-            get { return total; }
-            set { SetValue(ref total, value); }
+            get { return count; }
+            set { SetValue(ref count, value); }
         }
 
         public string Quantidade
@@ -319,13 +315,12 @@ namespace Prilarex.ViewModels
                         // int.Parse throws on a null or non-numeric Quantity; Increase and
                         // Decrease store the value through double.ToString, which for whole
                         // numbers such as 3 gives "3" and so parses back.
-                        var teste = int.Parse(item.Quantity);
                         ShopListProducts.Add(new ProdutoListaCompras
                         {
                             Nome = item.Name,
                             Id = item.ID.ToString(),
                             Foto = item.ProductImage,
-                            Quantidade = teste,
+                            Quantidade = int.Parse(item.Quantity),
                             Codigo = item.CodeNumber,
                             Imagem_check = item.Imagem_check,
                             Check = lineCheck.ToString(),
