@@ -6,7 +6,7 @@ using Xamarin.Forms;
 namespace Prilarex.Views.Delivery
 {
     /// <summary>
-    /// The row template's handlers (the template is in SearchBuyOnlineView.xaml.cs): the bound
+    /// The row template's handlers (the template is in BuyOnlineView.RowTemplate.cs): the bound
     /// commands do the work, the heart follows the like and the count follows －/＋.
     /// </summary>
     public partial class BuyOnlineView : ContentPage
