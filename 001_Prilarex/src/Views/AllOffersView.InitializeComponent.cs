@@ -278,7 +278,7 @@ namespace Prilarex.Views {
             __StackLayout1.Children.Add(semProduto);
             lstView.SetValue(global::Xamarin.Forms.ListView.HeaderProperty, __StackLayout1);
             var __DataTemplate1values = new object[] {__DataTemplate1, lstView, __StackLayout2, __ExtFld, };
-            var __DataTemplate2unused = new global::Prilarex.Views.AllOffersView.i {
+            var __DataTemplate2unused = new global::Prilarex.Views.AllOffersView.RowTemplateLoader {
                 root = __ExtFld,
                 parentValues = __DataTemplate1values,
             };

@@ -34,7 +34,7 @@ namespace Prilarex.Views
             semProduto = this.FindByName<Label>("semProduto");
         }
 
-        private sealed class i
+        private sealed class RowTemplateLoader
         {
             public AllOffersView root;
             public object[] parentValues;

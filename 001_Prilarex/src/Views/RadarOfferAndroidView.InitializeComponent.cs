@@ -32,7 +32,7 @@ namespace Prilarex.Views
         /// <summary>
         /// The list's row template: each row's cell comes from the page's LoadDataTemplate.
         /// </summary>
-        private sealed class em
+        private sealed class RowTemplateLoader
         {
             public RadarOfferAndroidView root;
             public object[] parentValues;
@@ -212,7 +212,7 @@ namespace Prilarex.Views
             listRank.Header = listHeader;
 
             var itemTemplate = new DataTemplate();
-            ((IDataTemplate)itemTemplate).LoadTemplate = new em
+            ((IDataTemplate)itemTemplate).LoadTemplate = new RowTemplateLoader
             {
                 parentValues = new object[] { itemTemplate, listRank, pageStack, absoluteLayout, this },
                 root = this
