@@ -56,12 +56,12 @@ namespace Prilarex.Views {
             Xamarin.Forms.Xaml.Diagnostics.VisualDiagnostics.RegisterSourceInfo(__BindingExtension6 = new global::Xamarin.Forms.Xaml.BindingExtension(), new global::System.Uri("Views/AllOffersView.xaml;assembly=Prilarex", global::System.UriKind.RelativeOrAbsolute), 41, 42);
             global::Xamarin.Forms.RowDefinition __RowDefinition1;
             Xamarin.Forms.Xaml.Diagnostics.VisualDiagnostics.RegisterSourceInfo(__RowDefinition1 = new global::Xamarin.Forms.RowDefinition(), new global::System.Uri("Views/AllOffersView.xaml;assembly=Prilarex", global::System.UriKind.RelativeOrAbsolute), 43, 22);
-            global::Xamarin.Forms.SearchBar gridSearchAnd;
-            Xamarin.Forms.Xaml.Diagnostics.VisualDiagnostics.RegisterSourceInfo(gridSearchAnd = new global::Xamarin.Forms.SearchBar(), new global::System.Uri("Views/AllOffersView.xaml;assembly=Prilarex", global::System.UriKind.RelativeOrAbsolute), 45, 18);
+            global::Xamarin.Forms.SearchBar searchBarAnd;
+            Xamarin.Forms.Xaml.Diagnostics.VisualDiagnostics.RegisterSourceInfo(searchBarAnd = new global::Xamarin.Forms.SearchBar(), new global::System.Uri("Views/AllOffersView.xaml;assembly=Prilarex", global::System.UriKind.RelativeOrAbsolute), 45, 18);
             global::Prilarex.Interfaces.VoiceButton voiceButton;
             Xamarin.Forms.Xaml.Diagnostics.VisualDiagnostics.RegisterSourceInfo(voiceButton = new global::Prilarex.Interfaces.VoiceButton(), new global::System.Uri("Views/AllOffersView.xaml;assembly=Prilarex", global::System.UriKind.RelativeOrAbsolute), 55, 18);
-            global::Xamarin.Forms.Grid searchBarAnd;
-            Xamarin.Forms.Xaml.Diagnostics.VisualDiagnostics.RegisterSourceInfo(searchBarAnd = new global::Xamarin.Forms.Grid(), new global::System.Uri("Views/AllOffersView.xaml;assembly=Prilarex", global::System.UriKind.RelativeOrAbsolute), 41, 14);
+            global::Xamarin.Forms.Grid gridSearchAnd;
+            Xamarin.Forms.Xaml.Diagnostics.VisualDiagnostics.RegisterSourceInfo(gridSearchAnd = new global::Xamarin.Forms.Grid(), new global::System.Uri("Views/AllOffersView.xaml;assembly=Prilarex", global::System.UriKind.RelativeOrAbsolute), 41, 14);
             global::Xamarin.Forms.Xaml.BindingExtension __BindingExtension7;
             Xamarin.Forms.Xaml.Diagnostics.VisualDiagnostics.RegisterSourceInfo(__BindingExtension7 = new global::Xamarin.Forms.Xaml.BindingExtension(), new global::System.Uri("Views/AllOffersView.xaml;assembly=Prilarex", global::System.UriKind.RelativeOrAbsolute), 69, 17);
             global::Xamarin.Forms.RowDefinition __RowDefinition2;
@@ -106,12 +106,12 @@ namespace Prilarex.Views {
             nS.RegisterName("imgBanner", __Image1);
             if (__Image1.StyleId == null)
                 __Image1.StyleId = ("imgBanner");
-            nS.RegisterName("gridSearchAnd", searchBarAnd);
-            if (searchBarAnd.StyleId == null)
-                searchBarAnd.StyleId = ("gridSearchAnd");
-            nS.RegisterName("searchBarAnd", gridSearchAnd);
+            nS.RegisterName("gridSearchAnd", gridSearchAnd);
             if (gridSearchAnd.StyleId == null)
-                gridSearchAnd.StyleId = ("searchBarAnd");
+                gridSearchAnd.StyleId = ("gridSearchAnd");
+            nS.RegisterName("searchBarAnd", searchBarAnd);
+            if (searchBarAnd.StyleId == null)
+                searchBarAnd.StyleId = ("searchBarAnd");
             nS.RegisterName("voiceButton", voiceButton);
             if (voiceButton.StyleId == null)
                 voiceButton.StyleId = ("voiceButton");
@@ -132,8 +132,8 @@ namespace Prilarex.Views {
                 semProduto.StyleId = ("semProduto");
             this.header1 = header1;
             this.imgBanner = __Image1;
-            this.gridSearchAnd = searchBarAnd;
-            this.searchBarAnd = gridSearchAnd;
+            this.gridSearchAnd = gridSearchAnd;
+            this.searchBarAnd = searchBarAnd;
             this.voiceButton = voiceButton;
             this.gridSearchiOS = gridSearchiOS;
             this.searchBariOS = searchBariOS;
@@ -181,19 +181,19 @@ namespace Prilarex.Views {
             __StackLayout2.Children.Add(header1);
             __BindingExtension6.Path = "SearchAndVisibility";
             var __BindingBase6 = ((global::Xamarin.Forms.Xaml.IMarkupExtension<global::Xamarin.Forms.BindingBase>)__BindingExtension6).ProvideValue(null);
-            searchBarAnd.SetBinding(global::Xamarin.Forms.VisualElement.IsVisibleProperty, __BindingBase6);
-            searchBarAnd.SetValue(global::Xamarin.Forms.VisualElement.BackgroundColorProperty, global::Xamarin.Forms.Color.White);
-            searchBarAnd.SetValue(global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness(5, 0, 5, 0));
+            gridSearchAnd.SetBinding(global::Xamarin.Forms.VisualElement.IsVisibleProperty, __BindingBase6);
+            gridSearchAnd.SetValue(global::Xamarin.Forms.VisualElement.BackgroundColorProperty, global::Xamarin.Forms.Color.White);
+            gridSearchAnd.SetValue(global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness(5, 0, 5, 0));
             __RowDefinition1.SetValue(global::Xamarin.Forms.RowDefinition.HeightProperty, new global::Xamarin.Forms.GridLengthTypeConverter().ConvertFromInvariantString("60"));
-            ((global::Xamarin.Forms.DefinitionCollection<global::Xamarin.Forms.RowDefinition>)searchBarAnd.GetValue(global::Xamarin.Forms.Grid.RowDefinitionsProperty)).Add(__RowDefinition1);
-            gridSearchAnd.SetValue(global::Xamarin.Forms.VisualElement.IsEnabledProperty, true);
-            gridSearchAnd.SetValue(global::Xamarin.Forms.VisualElement.BackgroundColorProperty, global::Xamarin.Forms.Color.Transparent);
-            gridSearchAnd.SetValue(global::Xamarin.Forms.SearchBar.PlaceholderColorProperty, global::Xamarin.Forms.Color.LightGray);
-            gridSearchAnd.SetValue(global::Xamarin.Forms.VisualElement.WidthRequestProperty, (Double)1d);
-            gridSearchAnd.SetValue(global::Xamarin.Forms.SearchBar.PlaceholderProperty, "Buscar produtos");
-            gridSearchAnd.SearchButtonPressed += new global::System.EventHandler(this.Handle_SearchButtonPressed);
-            gridSearchAnd.TextChanged += new global::System.EventHandler<Xamarin.Forms.TextChangedEventArgs>(this.Handle_TextChanged);
-            searchBarAnd.Children.Add(gridSearchAnd);
+            ((global::Xamarin.Forms.DefinitionCollection<global::Xamarin.Forms.RowDefinition>)gridSearchAnd.GetValue(global::Xamarin.Forms.Grid.RowDefinitionsProperty)).Add(__RowDefinition1);
+            searchBarAnd.SetValue(global::Xamarin.Forms.VisualElement.IsEnabledProperty, true);
+            searchBarAnd.SetValue(global::Xamarin.Forms.VisualElement.BackgroundColorProperty, global::Xamarin.Forms.Color.Transparent);
+            searchBarAnd.SetValue(global::Xamarin.Forms.SearchBar.PlaceholderColorProperty, global::Xamarin.Forms.Color.LightGray);
+            searchBarAnd.SetValue(global::Xamarin.Forms.VisualElement.WidthRequestProperty, (Double)1d);
+            searchBarAnd.SetValue(global::Xamarin.Forms.SearchBar.PlaceholderProperty, "Buscar produtos");
+            searchBarAnd.SearchButtonPressed += new global::System.EventHandler(this.Handle_SearchButtonPressed);
+            searchBarAnd.TextChanged += new global::System.EventHandler<Xamarin.Forms.TextChangedEventArgs>(this.Handle_TextChanged);
+            gridSearchAnd.Children.Add(searchBarAnd);
             voiceButton.SetValue(global::Xamarin.Forms.Grid.RowProperty, (Int32)0);
             voiceButton.SetValue(global::Xamarin.Forms.View.VerticalOptionsProperty, global::Xamarin.Forms.LayoutOptions.Center);
             voiceButton.SetValue(global::Xamarin.Forms.View.HorizontalOptionsProperty, global::Xamarin.Forms.LayoutOptions.End);
@@ -202,8 +202,8 @@ namespace Prilarex.Views {
             voiceButton.SetValue(global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness(0, 0, 20, 0));
             voiceButton.SetValue(global::Xamarin.Forms.VisualElement.IsVisibleProperty, new global::Xamarin.Forms.VisualElement.VisibilityConverter().ConvertFromInvariantString("false"));
             voiceButton.SetValue(global::Xamarin.Forms.VisualElement.IsEnabledProperty, false);
-            searchBarAnd.Children.Add(voiceButton);
-            __StackLayout2.Children.Add(searchBarAnd);
+            gridSearchAnd.Children.Add(voiceButton);
+            __StackLayout2.Children.Add(gridSearchAnd);
             __BindingExtension7.Path = "SearchiOSVisibility";
             var __BindingBase7 = ((global::Xamarin.Forms.Xaml.IMarkupExtension<global::Xamarin.Forms.BindingBase>)__BindingExtension7).ProvideValue(null);
             gridSearchiOS.SetBinding(global::Xamarin.Forms.VisualElement.IsVisibleProperty, __BindingBase7);
