@@ -45,10 +45,10 @@ namespace Prilarex.Views
                 }
                 else
                 {
-                    Response response2 = await _genericRepository.AddMarket(GlobalVariablesClass.urlPrilarex + "seleciona_mercados", dadoMercado, Settings.IdCripCad);
-                    if (response2 != null)
+                    Response response = await _genericRepository.AddMarket(GlobalVariablesClass.urlPrilarex + "seleciona_mercados", dadoMercado, Settings.IdCripCad);
+                    if (response != null)
 					{
-						List<Mercado> result = response2.MarketCollection;
+						List<Mercado> result = response.MarketCollection;
 					}
 					else
 					{
