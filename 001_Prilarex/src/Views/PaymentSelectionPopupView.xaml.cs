@@ -11,12 +11,12 @@ namespace Prilarex.Views
     {
 		PaymentSelectionPopupViewModel _viewModel;
 
-        public PaymentSelectionPopupView(int v)
+        public PaymentSelectionPopupView(int cardType)
         {
             InitializeComponent();
 			// The same instance is kept in the field and set as BindingContext, so the XAML radio
 			// buttons' click commands bind to this view model.
-			BindingContext = _viewModel = new PaymentSelectionPopupViewModel(v);
+			BindingContext = _viewModel = new PaymentSelectionPopupViewModel(cardType);
 		}
 
      
