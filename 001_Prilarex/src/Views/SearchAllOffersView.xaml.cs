@@ -294,11 +294,11 @@ namespace Prilarex.Views
         }
 
         /// <summary>
-        /// n selects the row model's property set, e.g. n "2" binds "Foto2", "Nome2" and
+        /// index selects the row model's property set, e.g. index "2" binds "Foto2", "Nome2" and
         /// "Coluna2Visivel". names must hold 11 entries in this order: frame, name, old price, new
         /// price, limit, quantity layout, minus, quantity, plus, like, share.
         /// </summary>
-        FrameCustom CreateOfferColumn(int column, string n, string likeSource, Thickness likeMargin, string[] names,
+        FrameCustom CreateOfferColumn(int column, string index, string likeSource, Thickness likeMargin, string[] names,
             EventHandler diminuirClicked, EventHandler aumentarClicked, EventHandler likeTapped)
         {
             var frame = new FrameCustom
@@ -310,7 +310,7 @@ namespace Prilarex.Views
             };
             // A column whose visibility flag is false hides its whole card, which lets a row show
             // a single offer.
-            frame.SetBinding(VisualElement.IsVisibleProperty, "Coluna" + n + "Visivel");
+            frame.SetBinding(VisualElement.IsVisibleProperty, "Coluna" + index + "Visivel");
             Grid.SetColumn(frame, column);
 
             var grid = new Grid();
@@ -333,7 +333,7 @@ namespace Prilarex.Views
                 WidthRequest = 65,
                 HeightRequest = 85
             };
-            foto.SetBinding(CachedImage.SourceProperty, "Foto" + n);
+            foto.SetBinding(CachedImage.SourceProperty, "Foto" + index);
             grid.Children.Add(foto, 0, 0);
             Grid.SetColumnSpan(foto, 2);
 
@@ -346,8 +346,8 @@ namespace Prilarex.Views
                 WidthRequest = 45,
                 HeightRequest = 45
             };
-            destaque.SetBinding(CachedImage.SourceProperty, "Destaque_foto" + n);
-            destaque.SetBinding(VisualElement.IsVisibleProperty, "VisivelDestaqueFoto" + n);
+            destaque.SetBinding(CachedImage.SourceProperty, "Destaque_foto" + index);
+            destaque.SetBinding(VisualElement.IsVisibleProperty, "VisivelDestaqueFoto" + index);
             // The highlight badge shares cell 0,0 with the photo and sits over its top-right
             // corner through End/Start alignment.
             grid.Children.Add(destaque, 0, 0);
@@ -360,7 +360,7 @@ namespace Prilarex.Views
                 FontAttributes = FontAttributes.Bold,
                 HorizontalTextAlignment = TextAlignment.Start
             };
-            nome.SetBinding(Label.TextProperty, "Nome" + n);
+            nome.SetBinding(Label.TextProperty, "Nome" + index);
             grid.Children.Add(nome, 0, 1);
             Grid.SetColumnSpan(nome, 2);
 
@@ -372,9 +372,9 @@ namespace Prilarex.Views
                 FontAttributes = FontAttributes.Bold,
                 TextColor = Color.Silver
             };
-            de.SetBinding(VisualElement.IsVisibleProperty, "VisibilidadeDePreco" + n);
+            de.SetBinding(VisualElement.IsVisibleProperty, "VisibilidadeDePreco" + index);
             // The old price text is prefixed, e.g. a bound "5,99" shows as "De: 5,99".
-            de.SetBinding(Label.TextProperty, new Binding("De_preco" + n, stringFormat: "De: {0}"));
+            de.SetBinding(Label.TextProperty, new Binding("De_preco" + index, stringFormat: "De: {0}"));
             grid.Children.Add(de, 0, 2);
             Grid.SetColumnSpan(de, 2);
 
@@ -385,7 +385,7 @@ namespace Prilarex.Views
                 FontAttributes = FontAttributes.Bold,
                 FontSize = Device.RuntimePlatform == Device.iOS ? 16 : 18
             };
-            por.SetBinding(Label.TextProperty, new Binding("Por_preco" + n, stringFormat: "Por: {0}"));
+            por.SetBinding(Label.TextProperty, new Binding("Por_preco" + index, stringFormat: "Por: {0}"));
             por.SetDynamicResource(Label.TextColorProperty, "GreenColor");
             grid.Children.Add(por, 0, 3);
             Grid.SetColumnSpan(por, 2);
@@ -397,7 +397,7 @@ namespace Prilarex.Views
                 HorizontalOptions = LayoutOptions.Start,
                 FontAttributes = FontAttributes.Bold
             };
-            limite.SetBinding(Label.TextProperty, "Observacao" + n);
+            limite.SetBinding(Label.TextProperty, "Observacao" + index);
             limite.SetDynamicResource(Label.TextColorProperty, "RedColor");
             grid.Children.Add(limite, 0, 4);
             Grid.SetColumnSpan(limite, 2);
@@ -420,7 +420,7 @@ namespace Prilarex.Views
             };
             // The quantity buttons appear only when the row's "Carrinho" flag for this column is
             // true.
-            layoutMenosMais.SetBinding(VisualElement.IsVisibleProperty, "Carrinho" + n);
+            layoutMenosMais.SetBinding(VisualElement.IsVisibleProperty, "Carrinho" + index);
 
             var diminuir = new Button
             {
@@ -439,7 +439,7 @@ namespace Prilarex.Views
             // The command is resolved from lstView's BindingContext, because the cell's own
             // BindingContext is the row item. A tap raises both the Clicked handler and this
             // command.
-            diminuir.SetBinding(Button.CommandProperty, new Binding("BindingContext.DiminuiCommand" + n, BindingMode.OneWay, source: lstView));
+            diminuir.SetBinding(Button.CommandProperty, new Binding("BindingContext.DiminuiCommand" + index, BindingMode.OneWay, source: lstView));
             layoutMenosMais.Children.Add(diminuir);
 
             var quantidade = new Label
@@ -452,7 +452,7 @@ namespace Prilarex.Views
                 Margin = new Thickness(15, 0, 15, 0)
             };
             // TwoWay lets a quantity change on the label flow back to the row item.
-            quantidade.SetBinding(Label.TextProperty, new Binding("Quantidade_Carrinho" + n, BindingMode.TwoWay));
+            quantidade.SetBinding(Label.TextProperty, new Binding("Quantidade_Carrinho" + index, BindingMode.TwoWay));
             layoutMenosMais.Children.Add(quantidade);
 
             var aumentar = new Button
@@ -468,7 +468,7 @@ namespace Prilarex.Views
             aumentar.SetDynamicResource(VisualElement.BackgroundColorProperty, "GreenColor");
             aumentar.Clicked += aumentarClicked;
             aumentar.SetBinding(Button.CommandParameterProperty, ".");
-            aumentar.SetBinding(Button.CommandProperty, new Binding("BindingContext.AumentarCommand" + n, BindingMode.OneWay, source: lstView));
+            aumentar.SetBinding(Button.CommandProperty, new Binding("BindingContext.AumentarCommand" + index, BindingMode.OneWay, source: lstView));
             layoutMenosMais.Children.Add(aumentar);
 
             grid.Children.Add(layoutMenosMais, 0, 6);
@@ -481,9 +481,9 @@ namespace Prilarex.Views
                 FontAttributes = FontAttributes.Bold
             };
             adicionar.SetDynamicResource(VisualElement.BackgroundColorProperty, "GreenColor");
-            adicionar.SetBinding(VisualElement.IsVisibleProperty, "VisivelBtnCarrinho" + n);
+            adicionar.SetBinding(VisualElement.IsVisibleProperty, "VisivelBtnCarrinho" + index);
             adicionar.SetBinding(Button.CommandParameterProperty, ".");
-            adicionar.SetBinding(Button.CommandProperty, new Binding("BindingContext.AddShopListCommand" + n, BindingMode.OneWay, source: lstView));
+            adicionar.SetBinding(Button.CommandProperty, new Binding("BindingContext.AddShopListCommand" + index, BindingMode.OneWay, source: lstView));
             grid.Children.Add(adicionar, 0, 6);
             Grid.SetColumnSpan(adicionar, 2);
 
@@ -505,7 +505,7 @@ namespace Prilarex.Views
             // ShareCommand.
             likeTap.Tapped += likeTapped;
             likeTap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
-            likeTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.LikeCommand" + n, BindingMode.OneWay, source: lstView));
+            likeTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.LikeCommand" + index, BindingMode.OneWay, source: lstView));
             likes.GestureRecognizers.Add(likeTap);
             grid.Children.Add(likes, 0, 7);
             Grid.SetColumnSpan(likes, 2);
@@ -520,10 +520,10 @@ namespace Prilarex.Views
                 WidthRequest = 25,
                 HeightRequest = 25
             };
-            share.SetBinding(CachedImage.SourceProperty, new Binding("ShareGray" + n, BindingMode.TwoWay));
+            share.SetBinding(CachedImage.SourceProperty, new Binding("ShareGray" + index, BindingMode.TwoWay));
             var shareTap = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
             shareTap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
-            shareTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ShareCommand" + n, BindingMode.OneWay, source: lstView));
+            shareTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ShareCommand" + index, BindingMode.OneWay, source: lstView));
             share.GestureRecognizers.Add(shareTap);
             // Like and share occupy the same cell and are kept apart only by Start and End
             // alignment.
