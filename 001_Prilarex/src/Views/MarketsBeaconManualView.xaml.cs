@@ -17,7 +17,7 @@ namespace Prilarex.Views
 		public string id_cript;
 		public string foto;
 		public List<DeptoBeaconClasses> dptoList;
-		private readonly DepartamentoBeaconManager gerenteEncarte = new DepartamentoBeaconManager();
+		private readonly DepartamentoBeaconManager gerenteDepartamento = new DepartamentoBeaconManager();
 		private readonly IList<DeptoBeaconClasses> todosDepartamentos = new ObservableCollection<DeptoBeaconClasses>();
 		public MarketsBeaconManualView(string idMercado)
 		{
@@ -45,7 +45,7 @@ namespace Prilarex.Views
 		{
 			try
 			{
-				var item = await gerenteEncarte.GetAllDpto(id_cript, idMercado);
+				var item = await gerenteDepartamento.GetAllDpto(id_cript, idMercado);
 				var lIst = item.Codigo;
 				// Only the literal "false" counts as no beacons; a null Beacons list still hides
 				// the spinner but shows no notice.
@@ -94,9 +94,9 @@ namespace Prilarex.Views
 		} 
 		public async void ListaProdutosMercado(object sender, ItemTappedEventArgs e)
 		{
-			DeptoBeaconClasses packUserData = (DeptoBeaconClasses)e.Item;
-			string Depto = packUserData.Nome;
-			string idDepto = packUserData.Id;
+			DeptoBeaconClasses departamento = (DeptoBeaconClasses)e.Item;
+			string Depto = departamento.Nome;
+			string idDepto = departamento.Id;
 			await Navigation.PushAsync(new NewOfertasManuaisView(idDepto));
 		}
 	}
