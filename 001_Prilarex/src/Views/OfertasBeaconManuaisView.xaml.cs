@@ -63,9 +63,9 @@ namespace Prilarex.Views
             try
             {
                 
-                var basket = await gerenteEncarte.GetAll(id_cript);
+                var resposta = await gerenteEncarte.GetAll(id_cript);
 
-                mercadoList = basket.Mercados;
+                mercadoList = resposta.Mercados;
 
                 if (mercadoList != null)
                 {
@@ -121,11 +121,11 @@ namespace Prilarex.Views
 		{
 			// The tapped item is one of the copies built in CarregaListas, carrying only Nome, Id
 			// and the combined address.
-			var enderecoMercado = (Models.EncarteClasses)e.Item;
+			var mercado = (Models.EncarteClasses)e.Item;
 
-            var segListEnc = enderecoMercado.Nome;
+            var segListEnc = mercado.Nome;
 
-			var idMercado = enderecoMercado.Id;
+			var idMercado = mercado.Id;
 
 				await Navigation.PushAsync(new MarketsBeaconManualView(idMercado));
 
