@@ -59,8 +59,7 @@ namespace Prilarex.Views
         {
             if (!CrossGeolocator.Current.IsGeolocationEnabled)
             {
-                string message = "permitir";
-                Result(message);
+                Result("permitir");
             }
             else
             {
