@@ -37,25 +37,25 @@ namespace Prilarex.Views.Delivery
 		{
 			// The row's item arrives through CommandParameter. The button also runs the bound
 			// Diminuir command with this item, so this handler only updates the label text.
-			var value = ((Button)sender).CommandParameter as ProdutoListaCompras;
+			var produto = ((Button)sender).CommandParameter as ProdutoListaCompras;
 
 			// The label never shows less than 1. Zero, negative and 1 all display "1".
-			if (value.Quantidade <= 0)
+			if (produto.Quantidade <= 0)
 			{
 				var parent = ((Button)sender).Parent;
 				var qnt = parent.FindByName<Label>("Qnt");
 				qnt.Text = "1";
 			}
-			if (value.Quantidade == 1)
+			if (produto.Quantidade == 1)
 			{
 				var parent = ((Button)sender).Parent;
 				var qnt = parent.FindByName<Label>("Qnt");
 				qnt.Text = "1";
 			}
-			else if (value.Quantidade >= 2)
+			else if (produto.Quantidade >= 2)
 			{
 				// For example, a quantity of 3 shows 2.
-				var total = value.Quantidade - 1;
+				var total = produto.Quantidade - 1;
 				var parent = ((Button)sender).Parent;
 				var qnt = parent.FindByName<Label>("Qnt");
 				qnt.Text = total.ToString();
@@ -64,9 +64,9 @@ namespace Prilarex.Views.Delivery
 
 		public void Aumentar(object sender, EventArgs e)
 		{
-			var value = ((Button)sender).CommandParameter as ProdutoListaCompras;
+			var produto = ((Button)sender).CommandParameter as ProdutoListaCompras;
 			// For example, a quantity of 4 shows 5.
-			var total = value.Quantidade + 1;
+			var total = produto.Quantidade + 1;
 			var parent = ((Button)sender).Parent;
 			var qnt = parent.FindByName<Label>("Qnt");
 			qnt.Text = total.ToString();
