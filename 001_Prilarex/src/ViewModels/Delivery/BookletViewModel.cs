@@ -75,27 +75,27 @@ namespace Prilarex.ViewModels.Delivery
                 // no-flyers alert.
                 if (result.Mensagem == "true")
                 {
-                    foreach (Encarte be in result.EncartesCollection)
+                    foreach (Encarte encarte in result.EncartesCollection)
                     {
                         // Refresh never clears Encartes; only flyers whose Id is not already shown
                         // are added, so removed flyers stay until the view model is rebuilt.
-                        if (Encartes.All(b => b.Id != be.Id))
+                        if (Encartes.All(b => b.Id != encarte.Id))
                         {
                             // A missing photo is replaced by the "carregando.png" placeholder so
                             // the image binding never gets an empty source.
-                            if (string.IsNullOrEmpty(be.Foto))
+                            if (string.IsNullOrEmpty(encarte.Foto))
                             {
                                 foto = "carregando.png";
                             }
                             else
                             {
-                                foto = be.Foto;
+                                foto = encarte.Foto;
                             }
                             Encartes.Add(new Encarte
                             {
-                                Nome = be.Nome,
-                                Id = be.Id,
-                                Descricao = be.Descricao,
+                                Nome = encarte.Nome,
+                                Id = encarte.Id,
+                                Descricao = encarte.Descricao,
                                 Foto = foto
                             });
                         }
