@@ -25,7 +25,7 @@ namespace Prilarex.ViewModels.Delivery
     {
 		private readonly ICategories _categories;
 
-		private Prilarex.Models.Encarte _categoriesSelected;
+		private Prilarex.Models.Encarte _encarteSelected;
 
 		private bool isRefreshing;
 
@@ -56,11 +56,11 @@ namespace Prilarex.ViewModels.Delivery
 		{
 			get
 			{
-				return this._categoriesSelected;
+				return this._encarteSelected;
 			}
 			set
 			{
-				base.SetValue<Prilarex.Models.Encarte>(ref this._categoriesSelected, value, "CategoriesIdSelected");
+				base.SetValue<Prilarex.Models.Encarte>(ref this._encarteSelected, value, "CategoriesIdSelected");
 			}
 		}
 
@@ -114,15 +114,15 @@ namespace Prilarex.ViewModels.Delivery
 		private async Task LoadCategories(string idEnc)
 		{
             this.IsRefreshing = true;
-            var encartes = await this._categories.GetCategories(GlobalVariablesClass.urlPrilarex + "retorna_categorias_encarte", GlobalVariablesClass.id_criptGlobal, idEnc); ;
+            var result = await this._categories.GetCategories(GlobalVariablesClass.urlPrilarex + "retorna_categorias_encarte", GlobalVariablesClass.id_criptGlobal, idEnc); ;
 
-			if (encartes != null)
+			if (result != null)
 			{
-				if (encartes.Mensagem == "true")
+				if (result.Mensagem == "true")
 				{
 					// With N items returned and M already listed, the All check makes this loop
 					// O(N×M).
-					foreach (Prilarex.Models.Delivery.Categorias item in encartes.CategoriasCollection)
+					foreach (Prilarex.Models.Delivery.Categorias item in result.CategoriasCollection)
 					{
 						// Duplicate Ids within one response are also collapsed, so only the first
 						// item with a given Id is kept.
