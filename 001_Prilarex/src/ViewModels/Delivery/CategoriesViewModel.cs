@@ -114,7 +114,7 @@ namespace Prilarex.ViewModels.Delivery
 		private async Task LoadCategories(string idEnc)
 		{
             this.IsRefreshing = true;
-            var result = await this._categories.GetCategories(GlobalVariablesClass.urlPrilarex + "retorna_categorias_encarte", GlobalVariablesClass.id_criptGlobal, idEnc); ;
+            var result = await this._categories.GetCategories(GlobalVariablesClass.urlPrilarex + "retorna_categorias_encarte", GlobalVariablesClass.id_criptGlobal, idEnc);
 
 			if (result != null)
 			{
