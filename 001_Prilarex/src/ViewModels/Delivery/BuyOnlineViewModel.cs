@@ -431,14 +431,14 @@ namespace Prilarex.ViewModels.Delivery
                             // into the new item. Because of that, after the loop these fields, and
                             // the public VisivelBtnCarrinho1 and VisivelBtnCarrinho2, hold the
                             // values of the last row only.
-                            foreach (var all in ProdutosSearchList)
+                            foreach (var row in ProdutosSearchList)
                             {
 
                                 // dePrecoOut1 is only assigned when a "from" price exists, so it
                                 // keeps the value of the last row that had one.
-                                if (!string.IsNullOrEmpty(all.De_preco1))
+                                if (!string.IsNullOrEmpty(row.De_preco1))
                                 {
-                                    dePrecoOut1 = all.De_preco1;
+                                    dePrecoOut1 = row.De_preco1;
                                     visibilidadeLabelDe_preco1 = true;
                                 }
                                 else
@@ -446,9 +446,9 @@ namespace Prilarex.ViewModels.Delivery
                                     visibilidadeLabelDe_preco1 = false;
                                 }
 
-                                if (!string.IsNullOrEmpty(all.De_preco2))
+                                if (!string.IsNullOrEmpty(row.De_preco2))
                                 {
-                                    dePrecoOut2 = all.De_preco2;
+                                    dePrecoOut2 = row.De_preco2;
                                     visibilidadeLabelDe_preco2 = true;
                                 }
                                 else
@@ -458,7 +458,7 @@ namespace Prilarex.ViewModels.Delivery
 
                                 // A column is shown only when it has a "por" price. This lets the
                                 // last row show a single product when the count is odd.
-                                if (!string.IsNullOrEmpty(all.Por_preco1))
+                                if (!string.IsNullOrEmpty(row.Por_preco1))
                                 {
 
                                     visibilidadeColuna1 = true;
@@ -468,7 +468,7 @@ namespace Prilarex.ViewModels.Delivery
                                     visibilidadeColuna1 = false;
                                 }
 
-                                if (!string.IsNullOrEmpty(all.Por_preco2))
+                                if (!string.IsNullOrEmpty(row.Por_preco2))
                                 {
 
                                     visibilidadeColuna2 = true;
@@ -481,18 +481,18 @@ namespace Prilarex.ViewModels.Delivery
 
                                 // A missing photo falls back to the bundled placeholder image so
                                 // the image cell never binds to an empty source.
-                                if (!string.IsNullOrEmpty(all.Foto1))
+                                if (!string.IsNullOrEmpty(row.Foto1))
                                 {
-                                    foto1Default = all.Foto1;
+                                    foto1Default = row.Foto1;
                                 }
                                 else
                                 {
                                     foto1Default = "nophotoproduto.png";
                                 }
 
-                                if (!string.IsNullOrEmpty(all.Foto2))
+                                if (!string.IsNullOrEmpty(row.Foto2))
                                 {
-                                    foto2Default = all.Foto2;
+                                    foto2Default = row.Foto2;
                                 }
                                 else
                                 {
@@ -502,7 +502,7 @@ namespace Prilarex.ViewModels.Delivery
 
                                 // Only the exact string "0" hides the highlight badge. Null, empty
                                 // or any other value shows it.
-                                if (all.Destaque1 == "0")
+                                if (row.Destaque1 == "0")
                                 {
                                     visibilidadeDestaqueFoto1 = false;
                                 }
@@ -511,7 +511,7 @@ namespace Prilarex.ViewModels.Delivery
                                     visibilidadeDestaqueFoto1 = true;
                                 }
 
-                                if (all.Destaque2 == "0")
+                                if (row.Destaque2 == "0")
                                 {
                                     visibilidadeDestaqueFoto2 = false;
                                 }
@@ -526,7 +526,7 @@ namespace Prilarex.ViewModels.Delivery
                                 // Carrinho "true" means the product is already in the cart, so the
                                 // add-to-cart button is hidden. Any other value, including null,
                                 // shows it.
-                                if (all.Carrinho1 == "true")
+                                if (row.Carrinho1 == "true")
                                 {
                                     VisivelBtnCarrinho1 = false;
                                 }
@@ -535,7 +535,7 @@ namespace Prilarex.ViewModels.Delivery
                                     VisivelBtnCarrinho1 = true;
                                 }
 
-                                if (all.Carrinho2 == "true")
+                                if (row.Carrinho2 == "true")
                                 {
                                     VisivelBtnCarrinho2 = false;
                                 }
@@ -548,35 +548,35 @@ namespace Prilarex.ViewModels.Delivery
                                 ProdutosSearchEnc.Add(new ProdutoSearch
                                 {
 
-                                    Id1 = all.Id1,
-                                    Codigo1 = all.Codigo1,
-                                    Nome1 = all.Nome1,
-                                    De_preco1 = all.De_preco1,
-                                    Por_preco1 = all.Por_preco1,
-                                    Unidade1 = all.Unidade1,
-                                    Observacao1 = all.Observacao1,
-                                    Destaque1 = all.Destaque1,
-                                    Destaque_foto1 = all.Destaque_foto1,
+                                    Id1 = row.Id1,
+                                    Codigo1 = row.Codigo1,
+                                    Nome1 = row.Nome1,
+                                    De_preco1 = row.De_preco1,
+                                    Por_preco1 = row.Por_preco1,
+                                    Unidade1 = row.Unidade1,
+                                    Observacao1 = row.Observacao1,
+                                    Destaque1 = row.Destaque1,
+                                    Destaque_foto1 = row.Destaque_foto1,
                                     Foto1 = foto1Default,
-                                    Foto_Alta1 = all.Foto_Alta1,
-                                    Quantidade_Carrinho1 = all.Quantidade_Carrinho1,
-                                    Link1 = all.Link1,
-                                    Compartilhar1 = all.Compartilhar1,
+                                    Foto_Alta1 = row.Foto_Alta1,
+                                    Quantidade_Carrinho1 = row.Quantidade_Carrinho1,
+                                    Link1 = row.Link1,
+                                    Compartilhar1 = row.Compartilhar1,
 
-                                    Id2 = all.Id2,
-                                    Codigo2 = all.Codigo2,
-                                    Nome2 = all.Nome2,
-                                    De_preco2 = all.De_preco2,
-                                    Por_preco2 = all.Por_preco2,
-                                    Unidade2 = all.Unidade2,
-                                    Observacao2 = all.Observacao2,
-                                    Destaque2 = all.Destaque2,
-                                    Destaque_foto2 = all.Destaque_foto2,
+                                    Id2 = row.Id2,
+                                    Codigo2 = row.Codigo2,
+                                    Nome2 = row.Nome2,
+                                    De_preco2 = row.De_preco2,
+                                    Por_preco2 = row.Por_preco2,
+                                    Unidade2 = row.Unidade2,
+                                    Observacao2 = row.Observacao2,
+                                    Destaque2 = row.Destaque2,
+                                    Destaque_foto2 = row.Destaque_foto2,
                                     Foto2 = foto2Default,
-                                    Foto_Alta2 = all.Foto_Alta2,
-                                    Quantidade_Carrinho2 = all.Quantidade_Carrinho2,
-                                    Link2 = all.Link2,
-                                    Compartilhar2 = all.Compartilhar2,
+                                    Foto_Alta2 = row.Foto_Alta2,
+                                    Quantidade_Carrinho2 = row.Quantidade_Carrinho2,
+                                    Link2 = row.Link2,
+                                    Compartilhar2 = row.Compartilhar2,
 
 
                                     VisibilidadeDePreco1 = visibilidadeLabelDe_preco1,
@@ -598,8 +598,8 @@ namespace Prilarex.ViewModels.Delivery
                                     VisivelDestaqueFoto1 = visibilidadeDestaqueFoto1,
                                     VisivelDestaqueFoto2 = visibilidadeDestaqueFoto2,
 
-                                    Carrinho1 = all.Carrinho1,
-                                    Carrinho2 = all.Carrinho2,
+                                    Carrinho1 = row.Carrinho1,
+                                    Carrinho2 = row.Carrinho2,
 
                                     VisivelBtnCarrinho1 = VisivelBtnCarrinho1,
                                     VisivelBtnCarrinho2 = VisivelBtnCarrinho2
@@ -753,13 +753,13 @@ namespace Prilarex.ViewModels.Delivery
         /// 1 sends "0". With 0 the tap does nothing. The row's Clicked handler then shows the new
         /// count, which the next tap counts from.
         /// </summary>
-        async void Diminuir1(ProdutoSearch all)
+        async void Diminuir1(ProdutoSearch data)
         {
-            string produtoId = all.Codigo1;
-            if (all.Quantidade_Carrinho1 >= 1)
+            string produtoId = data.Codigo1;
+            if (data.Quantidade_Carrinho1 >= 1)
             {
 
-                var quantidadeUnitaria = all.Quantidade_Carrinho1 - 1;
+                var quantidadeUnitaria = data.Quantidade_Carrinho1 - 1;
 
                 var idcrip = Settings.IdCripCad;
                 var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcrip, produtoId.ToString(), quantidadeUnitaria.ToString());
@@ -778,11 +778,11 @@ namespace Prilarex.ViewModels.Delivery
         /// Sends the current quantity plus one, for example 2 becomes "3". The server's Retorno
         /// text is shown whether the update succeeded or not.
         /// </summary>
-        async void Aumentar1(ProdutoSearch all)
+        async void Aumentar1(ProdutoSearch data)
         {
-            string produtoId = all.Codigo1;
+            string produtoId = data.Codigo1;
 
-            var quantidadeUnitaria = all.Quantidade_Carrinho1 + 1;
+            var quantidadeUnitaria = data.Quantidade_Carrinho1 + 1;
 
             var idcrip = Settings.IdCripCad;
             var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcrip, produtoId.ToString(), quantidadeUnitaria.ToString());
@@ -803,13 +803,13 @@ namespace Prilarex.ViewModels.Delivery
         /// <summary>
         /// Same rule as Diminuir1, applied to the right product of the row.
         /// </summary>
-        async void Diminuir2(ProdutoSearch all)
+        async void Diminuir2(ProdutoSearch data)
         {
-            string produtoId = all.Codigo2;
+            string produtoId = data.Codigo2;
 
-            if (all.Quantidade_Carrinho2 >= 1)
+            if (data.Quantidade_Carrinho2 >= 1)
             {
-                var quantidadeUnitaria = all.Quantidade_Carrinho2 - 1;
+                var quantidadeUnitaria = data.Quantidade_Carrinho2 - 1;
 
                 var idcrip = Settings.IdCripCad;
                 var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcrip, produtoId.ToString(), quantidadeUnitaria.ToString());
@@ -825,11 +825,11 @@ namespace Prilarex.ViewModels.Delivery
         /// <summary>
         /// Same rule as Aumentar1, applied to the right product of the row.
         /// </summary>
-        async void Aumentar2(ProdutoSearch all)
+        async void Aumentar2(ProdutoSearch data)
         {
-            string produtoId = all.Codigo2;
+            string produtoId = data.Codigo2;
 
-            var quantidadeUnitaria = all.Quantidade_Carrinho2 + 1;
+            var quantidadeUnitaria = data.Quantidade_Carrinho2 + 1;
 
             var idcrip = Settings.IdCripCad;
             var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcrip, produtoId.ToString(), quantidadeUnitaria.ToString());
