@@ -351,7 +351,7 @@ namespace Prilarex.ViewModels.Delivery
             {
                 var response = await _buyOnlineService.GetBuyOnline(GlobalVariablesClass.urlPrilarex + "retorna_produtos_encarte", idcrip, idEnc, codErp, word);
 
-                var erro = response.Message;
+                var message = response.Message;
                 var cont = response.Count;
 
                 var getBanner = (BannerData)response.Banner;
@@ -382,7 +382,7 @@ namespace Prilarex.ViewModels.Delivery
                 // The service reports success as the string "true" in Message. Any other value
                 // leaves the current rows, SemProduto and Visivel as they were; only the banner
                 // fields have been updated by then.
-                if (erro == "true")
+                if (message == "true")
                 {
                     // Count arrives as a string and is compared to "0" as text. A value such as
                     // "00", or a null, counts as non-empty and goes on to build rows.
