@@ -361,15 +361,11 @@ namespace Prilarex.ViewModels.Delivery
                 if (getBanner != null && !string.IsNullOrEmpty(getBanner.Foto))
                 {
 
-                    var valorBanner = getBanner.Valor;
                     BannerVisibility = true;
 
-                    var tipoBanner = getBanner.Tipo;
-                    var fotoBanner = getBanner.Foto;
-
-                    BannerId = tipoBanner;
-                    BannerValue = valorBanner;
-                    Banner = fotoBanner;
+                    BannerId = getBanner.Tipo;
+                    BannerValue = getBanner.Valor;
+                    Banner = getBanner.Foto;
                 }
                 else
                 {
@@ -767,9 +763,7 @@ namespace Prilarex.ViewModels.Delivery
 
                 if (respo == "true")
                 {
-                    var mensagem = response.Retorno;
-
-                    UserDialogs.Instance.Toast(mensagem, TimeSpan.FromSeconds(2));
+                    UserDialogs.Instance.Toast(response.Retorno, TimeSpan.FromSeconds(2));
                 }
             }
         }
@@ -790,13 +784,11 @@ namespace Prilarex.ViewModels.Delivery
 
             if (respo == "true")
             {
-                var mensagem = response.Retorno;
-                UserDialogs.Instance.Toast(mensagem, TimeSpan.FromSeconds(2));
+                UserDialogs.Instance.Toast(response.Retorno, TimeSpan.FromSeconds(2));
             }
             else
             {
-                var mensagem = response.Retorno;
-                UserDialogs.Instance.Toast(mensagem, TimeSpan.FromSeconds(2));
+                UserDialogs.Instance.Toast(response.Retorno, TimeSpan.FromSeconds(2));
             }
         }
 
@@ -817,8 +809,7 @@ namespace Prilarex.ViewModels.Delivery
 
                 if (respo == "true")
                 {
-                    var mensagem = response.Retorno;
-                    UserDialogs.Instance.Toast(mensagem, TimeSpan.FromSeconds(2));
+                    UserDialogs.Instance.Toast(response.Retorno, TimeSpan.FromSeconds(2));
                 }
             }
         }
@@ -837,13 +828,11 @@ namespace Prilarex.ViewModels.Delivery
 
             if (respo == "true")
             {
-                var mensagem = response.Retorno;
-                UserDialogs.Instance.Toast(mensagem, TimeSpan.FromSeconds(2));
+                UserDialogs.Instance.Toast(response.Retorno, TimeSpan.FromSeconds(2));
             }
             else
             {
-                var mensagem = response.Retorno;
-                UserDialogs.Instance.Toast(mensagem, TimeSpan.FromSeconds(2));
+                UserDialogs.Instance.Toast(response.Retorno, TimeSpan.FromSeconds(2));
             }
         }
         /// <summary>
@@ -852,13 +841,11 @@ namespace Prilarex.ViewModels.Delivery
         /// </summary>
         private async void ImageFull01_Tapped(ProdutoSearch data)
         {
-            string getimageAlta1 = data.Foto_Alta1;
-            await _navigationService.NavigateToAsync<PictureViewModel>(getimageAlta1);
+            await _navigationService.NavigateToAsync<PictureViewModel>(data.Foto_Alta1);
         }
         private async void ImageFull02_Tapped(ProdutoSearch data)
         {
-            string getimageAlta2 = data.Foto_Alta2;
-            await _navigationService.NavigateToAsync<PictureViewModel>(getimageAlta2);
+            await _navigationService.NavigateToAsync<PictureViewModel>(data.Foto_Alta2);
         }
 
         /// <summary>
