@@ -181,23 +181,8 @@ namespace Prilarex.ViewModels.Delivery
             }
         }
 
-        private string total, count;
-        /// <summary>
-        /// Total keeps its value in the field named count, and Count below keeps its value in the
-        /// field named total.
-        /// </summary>
+        private string count, total;
         public string Total
-        {
-            get
-            {
-                return count;
-            }
-            set
-            {
-                SetValue(ref count, value);
-            }
-        }
-        public string Count
         {
             get
             {
@@ -206,6 +191,17 @@ namespace Prilarex.ViewModels.Delivery
             set
             {
                 SetValue(ref total, value);
+            }
+        }
+        public string Count
+        {
+            get
+            {
+                return count;
+            }
+            set
+            {
+                SetValue(ref count, value);
             }
         }
 
