@@ -552,10 +552,10 @@ namespace Prilarex.ViewModels.Delivery
         /// Sends the item's quantity unchanged. The response is ignored, and the whole cart is
         /// reloaded either way.
         /// </summary>
-        private async void Marcar(ProdutoListaCompras all)
+        private async void Marcar(ProdutoListaCompras produto)
         {
-            int idConvertido = int.Parse(all.Id);
-            double qtd = all.Quantidade;
+            int idConvertido = int.Parse(produto.Id);
+            double qtd = produto.Quantidade;
 
             string idCript = Settings.IdCripCad;
 
@@ -564,12 +564,12 @@ namespace Prilarex.ViewModels.Delivery
             LoadShoppingCart();
         }
 
-        private async void Increase(ProdutoListaCompras all)
+        private async void Increase(ProdutoListaCompras produto)
         {
-            int idConvertido = int.Parse(all.Id);
+            int idConvertido = int.Parse(produto.Id);
             // There is no upper bound. The new quantity is written with the current culture's
             // ToString.
-            double quantidade = all.Quantidade + 1;
+            double quantidade = produto.Quantidade + 1;
             var idcript = Settings.IdCripCad;
             var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), quantidade.ToString());
             if (response.Message == "true")
@@ -598,15 +598,15 @@ namespace Prilarex.ViewModels.Delivery
             }
         }
 
-        private async void Decrease(ProdutoListaCompras all)
+        private async void Decrease(ProdutoListaCompras produto)
         {
-            int idConvertido = int.Parse(all.Id);
+            int idConvertido = int.Parse(produto.Id);
 
             // A quantity of 1 or less is left unchanged, and the item goes away only through
             // ExcluirProdutoLista. A kg item of 1.5 drops to 0.5.
-            if (all.Quantidade > 1)
+            if (produto.Quantidade > 1)
             {
-                double quantidade = all.Quantidade - 1;
+                double quantidade = produto.Quantidade - 1;
 
                 var idcript = Settings.IdCripCad;
                 var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), quantidade.ToString());
@@ -656,11 +656,11 @@ namespace Prilarex.ViewModels.Delivery
         /// <summary>
         /// Sends the weight stored from the last "Peso" message; the item supplies only the id.
         /// </summary>
-        private async void Peso(ProdutoListaCompras all)
+        private async void Peso(ProdutoListaCompras produto)
         {
-            int idConvertido = int.Parse(all.Id);
-            string codigo = all.Codigo;
-            string nome = all.Nome;
+            int idConvertido = int.Parse(produto.Id);
+            string codigo = produto.Codigo;
+            string nome = produto.Nome;
             // Converts grams to kilograms and turns any decimal comma into a dot. A peso of 250
             // gives 0.25, which is written "0,25" under a comma culture and sent as "0.25".
             double grama = peso / 1000;
@@ -706,11 +706,11 @@ namespace Prilarex.ViewModels.Delivery
         /// Runs the same update as Peso for the "PesoClass" message. It also uses the stored peso,
         /// so the item passed in supplies only the id.
         /// </summary>
-        public async void EntryPesoClass(ProdutoListaCompras all)
+        public async void EntryPesoClass(ProdutoListaCompras produto)
         {
-            int idConvertido = int.Parse(all.Id);
-            string codigo = all.Codigo;
-            string nome = all.Nome;
+            int idConvertido = int.Parse(produto.Id);
+            string codigo = produto.Codigo;
+            string nome = produto.Nome;
             double grama = peso / 1000;
             string gramas = grama.ToString().Replace(",", ".");
 
