@@ -663,11 +663,11 @@ namespace Prilarex.ViewModels.Delivery
             string nome = produto.Nome;
             // Converts grams to kilograms and turns any decimal comma into a dot. A peso of 250
             // gives 0.25, which is written "0,25" under a comma culture and sent as "0.25".
-            double grama = peso / 1000;
-            string gramas = grama.ToString().Replace(",", ".");
+            double quilos = peso / 1000;
+            string quilosTexto = quilos.ToString().Replace(",", ".");
 
             var idcript = Settings.IdCripCad;
-            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), gramas.ToString());
+            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), quilosTexto.ToString());
             if (response.Message == "true")
             {
                 UserDialogs.Instance.Toast("Produto(s) da lista atualizado com sucesso!", TimeSpan.FromSeconds(2));
@@ -711,11 +711,11 @@ namespace Prilarex.ViewModels.Delivery
             int idConvertido = int.Parse(produto.Id);
             string codigo = produto.Codigo;
             string nome = produto.Nome;
-            double grama = peso / 1000;
-            string gramas = grama.ToString().Replace(",", ".");
+            double quilos = peso / 1000;
+            string quilosTexto = quilos.ToString().Replace(",", ".");
 
             var idcript = Settings.IdCripCad;
-            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), gramas.ToString());
+            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), quilosTexto.ToString());
             if (response.Message == "true")
             {
                 UserDialogs.Instance.Toast("Produto(s) da lista atualizado com sucesso!", TimeSpan.FromSeconds(2));
