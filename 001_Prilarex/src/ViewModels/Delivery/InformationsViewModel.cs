@@ -167,9 +167,8 @@ namespace Prilarex.ViewModels.Delivery
         public override async Task InitializeAsync(object data)
         {
             //Recebe os dados da pagina DeliveryPlaceViewModel
-            object dados = data;
             // data must not be null. Its string form is taken as the temporary order id.
-            await LoadInformatios(dados.ToString());
+            await LoadInformatios(data.ToString());
         }
 
         private async Task LoadInformatios(string id_pedido)
@@ -227,10 +226,8 @@ namespace Prilarex.ViewModels.Delivery
 
                         if (DateDelivery != null)
                         {
-                            var datadelivery = DateDelivery;
-
                             var horario = await _informations.GetReturnTime(
-                                GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_horario_entrega", idcript, datadelivery,
+                                GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_horario_entrega", idcript, DateDelivery,
                                 Id_Pedido_Temp);
 
                             if (horario != null)

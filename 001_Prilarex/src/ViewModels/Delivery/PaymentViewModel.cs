@@ -276,9 +276,8 @@ namespace Prilarex.ViewModels.Delivery
 
         public async override Task InitializeAsync(object data)
         {
-            object id_pedido = data;
             // The parameter is stored as text; a null parameter throws here.
-            this.Id_Pedido_Temp = id_pedido.ToString();
+            this.Id_Pedido_Temp = data.ToString();
 
             await LoadPayment();
         }
