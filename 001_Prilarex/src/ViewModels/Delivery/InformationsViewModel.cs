@@ -29,7 +29,7 @@ namespace Prilarex.ViewModels.Delivery
         private DataEntrega _selectedDataEntrega;
         private Horario _selectedHorarioEntrega;
 
-        private string _indexSubstituicaoProduto;
+        private string _substituicaoProduto;
         private string _indexDataEntrega;
         private int _indexHorarioEntrega;
         private string _dataEntrega;
@@ -110,8 +110,8 @@ namespace Prilarex.ViewModels.Delivery
 
         public string SubstituicaoProduto
         {
-            get { return _indexSubstituicaoProduto; }
-            set { SetValue(ref _indexSubstituicaoProduto, value); }
+            get { return _substituicaoProduto; }
+            set { SetValue(ref _substituicaoProduto, value); }
         }
 
         public string IndexDataEntrega

@@ -414,13 +414,13 @@ namespace Prilarex.ViewModels.Delivery
         /// <summary>
         /// Marks the chosen method with "●" and the rest with "○" in VisibleTexto.
         /// </summary>
-        private void CreditChoicedMethod(Metodo valor)
+        private void CreditChoicedMethod(Metodo metodo)
         {
-            MetodoPagamento = valor.Valor;
+            MetodoPagamento = metodo.Valor;
 
             // For the "white" value only the first entry is cleared before marking, so other
             // entries keep whatever mark they had.
-            if (valor.Valor != "white")
+            if (metodo.Valor != "white")
             {
                 ListMetodo.ToList().ForEach(x => x.VisibleTexto = "○");
             }
@@ -429,7 +429,7 @@ namespace Prilarex.ViewModels.Delivery
                 ListMetodo[0].VisibleTexto = "○";
             }
             // When more than one entry shares the value, only the first is marked.
-            var item = ListMetodo.Where(x => x.Valor == valor.Valor).FirstOrDefault();
+            var item = ListMetodo.Where(x => x.Valor == metodo.Valor).FirstOrDefault();
             if (item != null)
             {
                 item.VisibleTexto = "●";
