@@ -758,7 +758,7 @@ namespace Prilarex.ViewModels.Delivery
                 var quantidadeUnitaria = data.Quantidade_Carrinho1 - 1;
 
                 var idcrip = Settings.IdCripCad;
-                var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcrip, produtoId.ToString(), quantidadeUnitaria.ToString());
+                var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcrip, produtoId, quantidadeUnitaria.ToString());
                 var respo = response.Message;
 
                 if (respo == "true")
@@ -779,7 +779,7 @@ namespace Prilarex.ViewModels.Delivery
             var quantidadeUnitaria = data.Quantidade_Carrinho1 + 1;
 
             var idcrip = Settings.IdCripCad;
-            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcrip, produtoId.ToString(), quantidadeUnitaria.ToString());
+            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcrip, produtoId, quantidadeUnitaria.ToString());
             var respo = response.Message;
 
             if (respo == "true")
@@ -804,7 +804,7 @@ namespace Prilarex.ViewModels.Delivery
                 var quantidadeUnitaria = data.Quantidade_Carrinho2 - 1;
 
                 var idcrip = Settings.IdCripCad;
-                var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcrip, produtoId.ToString(), quantidadeUnitaria.ToString());
+                var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcrip, produtoId, quantidadeUnitaria.ToString());
                 var respo = response.Message;
 
                 if (respo == "true")
@@ -823,7 +823,7 @@ namespace Prilarex.ViewModels.Delivery
             var quantidadeUnitaria = data.Quantidade_Carrinho2 + 1;
 
             var idcrip = Settings.IdCripCad;
-            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcrip, produtoId.ToString(), quantidadeUnitaria.ToString());
+            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcrip, produtoId, quantidadeUnitaria.ToString());
             var respo = response.Message;
 
             if (respo == "true")

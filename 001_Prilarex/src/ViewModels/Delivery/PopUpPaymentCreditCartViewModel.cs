@@ -121,7 +121,7 @@ namespace Prilarex.ViewModels.Delivery
                         await _navigationService.NavigateBackAsync();
                         // Subscribers listen for sender type object with the key "SaveCreditCart",
                         // and the payload is the server's "true".
-                        MessagingCenter.Send(this as object, "SaveCreditCart", mensagem.ToString());
+                        MessagingCenter.Send(this as object, "SaveCreditCart", mensagem);
                     }
                 }
             }

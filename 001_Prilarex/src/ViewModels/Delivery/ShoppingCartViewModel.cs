@@ -667,7 +667,7 @@ namespace Prilarex.ViewModels.Delivery
             string quilosTexto = quilos.ToString().Replace(",", ".");
 
             var idcript = Settings.IdCripCad;
-            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), quilosTexto.ToString());
+            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), quilosTexto);
             if (response.Message == "true")
             {
                 UserDialogs.Instance.Toast("Produto(s) da lista atualizado com sucesso!", TimeSpan.FromSeconds(2));
@@ -715,7 +715,7 @@ namespace Prilarex.ViewModels.Delivery
             string quilosTexto = quilos.ToString().Replace(",", ".");
 
             var idcript = Settings.IdCripCad;
-            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), quilosTexto.ToString());
+            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), quilosTexto);
             if (response.Message == "true")
             {
                 UserDialogs.Instance.Toast("Produto(s) da lista atualizado com sucesso!", TimeSpan.FromSeconds(2));
