@@ -29,7 +29,7 @@ namespace Prilarex.ViewModels.Delivery
         private DataEntrega _selectedDataEntrega;
         private Horario _selectedHorarioEntrega;
 
-        private string _indexSubstituicaoProduto;
+        private string _substituicaoProduto;
         private string _indexDataEntrega;
         private int _indexHorarioEntrega;
         private string _dataEntrega;
@@ -110,8 +110,8 @@ namespace Prilarex.ViewModels.Delivery
 
         public string SubstituicaoProduto
         {
-            get { return _indexSubstituicaoProduto; }
-            set { SetValue(ref _indexSubstituicaoProduto, value); }
+            get { return _substituicaoProduto; }
+            set { SetValue(ref _substituicaoProduto, value); }
         }
 
         public string IndexDataEntrega
@@ -167,9 +167,8 @@ namespace Prilarex.ViewModels.Delivery
         public override async Task InitializeAsync(object data)
         {
             //Recebe os dados da pagina DeliveryPlaceViewModel
-            object dados = data;
             // data must not be null. Its string form is taken as the temporary order id.
-            await LoadInformatios(dados.ToString());
+            await LoadInformatios(data.ToString());
         }
 
         private async Task LoadInformatios(string id_pedido)
@@ -227,10 +226,8 @@ namespace Prilarex.ViewModels.Delivery
 
                         if (DateDelivery != null)
                         {
-                            var datadelivery = DateDelivery;
-
                             var horario = await _informations.GetReturnTime(
-                                GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_horario_entrega", idcript, datadelivery,
+                                GlobalClasses.GlobalVariablesClass.urlPrilarex + "retorna_horario_entrega", idcript, DateDelivery,
                                 Id_Pedido_Temp);
 
                             if (horario != null)

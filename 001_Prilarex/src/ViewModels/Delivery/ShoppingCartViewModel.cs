@@ -181,23 +181,8 @@ namespace Prilarex.ViewModels.Delivery
             }
         }
 
-        private string total, count;
-        /// <summary>
-        /// Total keeps its value in the field named count, and Count below keeps its value in the
-        /// field named total.
-        /// </summary>
+        private string count, total;
         public string Total
-        {
-            get
-            {
-                return count;
-            }
-            set
-            {
-                SetValue(ref count, value);
-            }
-        }
-        public string Count
         {
             get
             {
@@ -206,6 +191,17 @@ namespace Prilarex.ViewModels.Delivery
             set
             {
                 SetValue(ref total, value);
+            }
+        }
+        public string Count
+        {
+            get
+            {
+                return count;
+            }
+            set
+            {
+                SetValue(ref count, value);
             }
         }
 
@@ -556,10 +552,10 @@ namespace Prilarex.ViewModels.Delivery
         /// Sends the item's quantity unchanged. The response is ignored, and the whole cart is
         /// reloaded either way.
         /// </summary>
-        private async void Marcar(ProdutoListaCompras all)
+        private async void Marcar(ProdutoListaCompras produto)
         {
-            int idConvertido = int.Parse(all.Id);
-            double qtd = all.Quantidade;
+            int idConvertido = int.Parse(produto.Id);
+            double qtd = produto.Quantidade;
 
             string idCript = Settings.IdCripCad;
 
@@ -568,12 +564,12 @@ namespace Prilarex.ViewModels.Delivery
             LoadShoppingCart();
         }
 
-        private async void Increase(ProdutoListaCompras all)
+        private async void Increase(ProdutoListaCompras produto)
         {
-            int idConvertido = int.Parse(all.Id);
+            int idConvertido = int.Parse(produto.Id);
             // There is no upper bound. The new quantity is written with the current culture's
             // ToString.
-            double quantidade = all.Quantidade + 1;
+            double quantidade = produto.Quantidade + 1;
             var idcript = Settings.IdCripCad;
             var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), quantidade.ToString());
             if (response.Message == "true")
@@ -602,15 +598,15 @@ namespace Prilarex.ViewModels.Delivery
             }
         }
 
-        private async void Decrease(ProdutoListaCompras all)
+        private async void Decrease(ProdutoListaCompras produto)
         {
-            int idConvertido = int.Parse(all.Id);
+            int idConvertido = int.Parse(produto.Id);
 
             // A quantity of 1 or less is left unchanged, and the item goes away only through
             // ExcluirProdutoLista. A kg item of 1.5 drops to 0.5.
-            if (all.Quantidade > 1)
+            if (produto.Quantidade > 1)
             {
-                double quantidade = all.Quantidade - 1;
+                double quantidade = produto.Quantidade - 1;
 
                 var idcript = Settings.IdCripCad;
                 var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), quantidade.ToString());
@@ -660,18 +656,18 @@ namespace Prilarex.ViewModels.Delivery
         /// <summary>
         /// Sends the weight stored from the last "Peso" message; the item supplies only the id.
         /// </summary>
-        private async void Peso(ProdutoListaCompras all)
+        private async void Peso(ProdutoListaCompras produto)
         {
-            int idConvertido = int.Parse(all.Id);
-            string codigo = all.Codigo;
-            string nome = all.Nome;
+            int idConvertido = int.Parse(produto.Id);
+            string codigo = produto.Codigo;
+            string nome = produto.Nome;
             // Converts grams to kilograms and turns any decimal comma into a dot. A peso of 250
             // gives 0.25, which is written "0,25" under a comma culture and sent as "0.25".
-            double grama = peso / 1000;
-            string gramas = grama.ToString().Replace(",", ".");
+            double quilos = peso / 1000;
+            string quilosTexto = quilos.ToString().Replace(",", ".");
 
             var idcript = Settings.IdCripCad;
-            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), gramas.ToString());
+            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), quilosTexto);
             if (response.Message == "true")
             {
                 UserDialogs.Instance.Toast("Produto(s) da lista atualizado com sucesso!", TimeSpan.FromSeconds(2));
@@ -710,16 +706,16 @@ namespace Prilarex.ViewModels.Delivery
         /// Runs the same update as Peso for the "PesoClass" message. It also uses the stored peso,
         /// so the item passed in supplies only the id.
         /// </summary>
-        public async void EntryPesoClass(ProdutoListaCompras all)
+        public async void EntryPesoClass(ProdutoListaCompras produto)
         {
-            int idConvertido = int.Parse(all.Id);
-            string codigo = all.Codigo;
-            string nome = all.Nome;
-            double grama = peso / 1000;
-            string gramas = grama.ToString().Replace(",", ".");
+            int idConvertido = int.Parse(produto.Id);
+            string codigo = produto.Codigo;
+            string nome = produto.Nome;
+            double quilos = peso / 1000;
+            string quilosTexto = quilos.ToString().Replace(",", ".");
 
             var idcript = Settings.IdCripCad;
-            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), gramas.ToString());
+            var response = await _shoppingCartService.AtualizarItemListaCompras(GlobalClasses.GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, idConvertido.ToString(), quilosTexto);
             if (response.Message == "true")
             {
                 UserDialogs.Instance.Toast("Produto(s) da lista atualizado com sucesso!", TimeSpan.FromSeconds(2));
