@@ -109,8 +109,8 @@ namespace Prilarex.Views
 				case "Android":
 					break;
 			}
-			// With navigation type 0 the market picker and help footer are hidden.
-			if (GlobalVariablesClass.statusTypeNavigation == 0)
+			// For a customer not signed up the market picker and help footer are hidden.
+			if (GlobalVariablesClass.statusTypeNavigation == Constants.CheckRegisterPageActive.NotRegistered)
 			{
 				locationMenu.IsVisible = false;
 				footerAjuda.IsVisible = false;
