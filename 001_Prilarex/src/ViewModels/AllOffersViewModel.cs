@@ -370,7 +370,7 @@ namespace Prilarex.ViewModels
 
             var idcript = Settings.IdCripCad;
 
-            var conectado = await this.csl.CheckConnection();
+            var conectado = await _connectionService.CheckConnection();
             if (!conectado.IsSuccess)
             {
 

@@ -230,7 +230,7 @@ namespace Prilarex.ViewModels
         private async void LoadClubeDados(string id)
         {
 
-            Prilarex.Models.Response conn = await csl.CheckConnection();
+            Prilarex.Models.Response conn = await _connectionService.CheckConnection();
 
             // The club id is stored globally before the connection check, so RegisterClub uses
             // this id even when the details could not be loaded.
@@ -418,7 +418,7 @@ namespace Prilarex.ViewModels
             {
                 // The connection is checked again because only joining needs the network here.
                 // Going to an already joined club does not.
-                Prilarex.Models.Response conn = await csl.CheckConnection();
+                Prilarex.Models.Response conn = await _connectionService.CheckConnection();
                 if (!conn.IsSuccess)
                 {
                     UserDialogs.Instance.Toast("Sem Conexão com a Internet !", TimeSpan.FromSeconds(10));

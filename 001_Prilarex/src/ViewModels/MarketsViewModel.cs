@@ -112,7 +112,7 @@ namespace Prilarex.ViewModels
             // Offline with cached data: the cache is shown, a toast is raised and the method
             // returns. Offline without cached data: the toast is shown and execution continues
             // into the location and service path below.
-            var conn = await csl.CheckConnection();
+            var conn = await _connectionService.CheckConnection();
             if (!conn.IsSuccess)
             {
                 var dados = await baseService.GetFromCache<List<Mercado>>("MarketAllCache");

@@ -164,7 +164,7 @@ namespace Prilarex.ViewModels
         /// </summary>
         private async void LoadUserItensAsync()
         {
-            var con = await csl.CheckConnection();
+            var con = await _connectionService.CheckConnection();
             if (!con.IsSuccess)
             {
                 // Offline path: reads the list last stored under "CustomerProfileCache" by the

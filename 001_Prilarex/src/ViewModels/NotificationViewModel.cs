@@ -121,7 +121,7 @@ namespace Prilarex.ViewModels
             {
                 id_criptGlobal = Application.Current.Properties["idcript"] as string;
             }
-            var conn = await csl.CheckConnection();
+            var conn = await _connectionService.CheckConnection();
             if (!conn.IsSuccess)
             {
                 var dataNoti = await baseService.GetFromCache<List<NotificationClasses>>("NotificationCache");

@@ -219,7 +219,7 @@ namespace Prilarex.ViewModels
             // cleared at the end on both the offline and online paths.
             IsRefreshing = true;
             GlobalVariablesClass.idClube = idClube;
-            Response connectionResult = await csl.CheckConnection();
+            Response connectionResult = await _connectionService.CheckConnection();
             // When offline, the current list is kept as it was and only a toast is shown.
             if (!connectionResult.IsSuccess)
             {

@@ -165,7 +165,7 @@ namespace Prilarex.ViewModels
 
         private async void DeleteProfile()
         {
-            if (!(await csl.CheckConnection()).IsSuccess)
+            if (!(await _connectionService.CheckConnection()).IsSuccess)
             {
                 Acr.UserDialogs.UserDialogs.Instance.Toast("Sem Conexão com a Internet !",
                     TimeSpan.FromSeconds(10));
@@ -260,7 +260,7 @@ namespace Prilarex.ViewModels
                 {
                     gender = Convert.ToInt16(keyGenero).ToString();
                 }
-                if (!(await csl.CheckConnection()).IsSuccess)
+                if (!(await _connectionService.CheckConnection()).IsSuccess)
                 {
                     Acr.UserDialogs.UserDialogs.Instance.Toast("Sem Conexão com a Internet !",
                         TimeSpan.FromSeconds(10));
@@ -350,7 +350,7 @@ namespace Prilarex.ViewModels
                         // is discarded without being uploaded.
                         var data = ReadFully(file.GetStream());
                         
-                        if (!(await csl.CheckConnection()).IsSuccess)
+                        if (!(await _connectionService.CheckConnection()).IsSuccess)
                         {
                             Acr.UserDialogs.UserDialogs.Instance.Toast("Sem Conexão com a Internet !",
                                 TimeSpan.FromSeconds(10));
@@ -422,7 +422,7 @@ namespace Prilarex.ViewModels
                         if (file == null)
                             return;
                         var data = ReadFully(file.GetStream());
-                        if (!(await csl.CheckConnection()).IsSuccess)
+                        if (!(await _connectionService.CheckConnection()).IsSuccess)
                         {
                             Acr.UserDialogs.UserDialogs.Instance.Toast("Sem Conexão com a Internet !",
                                 TimeSpan.FromSeconds(10));
@@ -486,7 +486,7 @@ namespace Prilarex.ViewModels
                         if (file == null)
                             return;
                         var data = ReadFully(file.GetStream());
-                        if (!(await csl.CheckConnection()).IsSuccess)
+                        if (!(await _connectionService.CheckConnection()).IsSuccess)
                         {
                             Acr.UserDialogs.UserDialogs.Instance.Toast("Sem Conexão com a Internet !",
                                 TimeSpan.FromSeconds(10));
@@ -548,7 +548,7 @@ namespace Prilarex.ViewModels
             // Masculino, Outros.
             GenerosList = GetGeneros().OrderBy(t => t.Value).ToList();
           
-            if (!(await csl.CheckConnection()).IsSuccess)
+            if (!(await _connectionService.CheckConnection()).IsSuccess)
             {
                 // Returns null when nothing is cached; that case only shows the offline toast and
                 // leaves every field empty.

@@ -116,8 +116,8 @@ namespace Prilarex.ViewModels
             // Only e-mail and CPF are required here; the birth date is optional.
             if (!string.IsNullOrWhiteSpace(Email)&&!string.IsNullOrWhiteSpace(Cpf))
             {
-                var csl = new ConnectionService();
-                var response = await csl.CheckConnection();
+                var connectionService = new ConnectionService();
+                var response = await connectionService.CheckConnection();
                 if (!(response.IsSuccess))
                 {
                     VisibilityActivity = false;

@@ -314,8 +314,8 @@ namespace Prilarex.ViewModels
                 return;
             }
 
-            var csl = new ConnectionService();
-            var response = await csl.CheckConnection();
+            var connectionService = new ConnectionService();
+            var response = await connectionService.CheckConnection();
             if (!(response.IsSuccess))
             {
                 await Application.Current.MainPage.DisplayAlert("Conexão de Rede", response.Message, "OK");
@@ -365,7 +365,7 @@ namespace Prilarex.ViewModels
             }
 
             // The connection is checked a second time right before the request.
-            var response2 = await csl.CheckConnection();
+            var response2 = await connectionService.CheckConnection();
             if (!(response2.IsSuccess))
             {
                 await Application.Current.MainPage.DisplayAlert("Conexão de Rede", response2.Message, "OK");

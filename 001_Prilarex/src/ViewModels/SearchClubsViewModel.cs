@@ -281,7 +281,7 @@ namespace Prilarex.ViewModels
             // the load then stops for lack of connection.
             ProdutosClubEnc = new ObservableCollection<ProdutoSearch>();
 
-            var response = await csl.CheckConnection();
+            var response = await _connectionService.CheckConnection();
 
             // With no connection the method resets IsRefreshing itself and returns before the
             // common reset at the end.

@@ -228,9 +228,9 @@ namespace Prilarex.ViewModels
             // same global back when it refreshes.
             GlobalClasses.GlobalVariablesClass.FilterPesquisa = pesquisa;
 
-            // csl is the connection service from the base class. With no network the method stops
+            // _connectionService comes from the base class. With no network the method stops
             // here, and nothing is fetched or cleared beyond the emptied list.
-            var connection = await csl.CheckConnection();
+            var connection = await _connectionService.CheckConnection();
             if (!connection.IsSuccess)
             {
                 IsRefreshing = false;

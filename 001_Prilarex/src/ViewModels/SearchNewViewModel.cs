@@ -208,7 +208,7 @@ namespace Prilarex.ViewModels
             GlobalClasses.GlobalVariablesClass.FilterPesquisa = word;
 
             // Returns early on no network, after clearing IsRefreshing itself.
-            var connection = await csl.CheckConnection();
+            var connection = await _connectionService.CheckConnection();
             if (!connection.IsSuccess)
             {
                 IsRefreshing = false;

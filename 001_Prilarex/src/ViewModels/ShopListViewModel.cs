@@ -252,7 +252,7 @@ namespace Prilarex.ViewModels
                 {
                     // The upload runs only when the connection check reports success; offline, the
                     // list is still rebuilt from local data.
-                    var conn = await csl.CheckConnection();
+                    var conn = await _connectionService.CheckConnection();
 
                     if (conn.IsSuccess == true)
                     {

@@ -14,7 +14,6 @@ namespace Prilarex.ViewModels.Base
         protected readonly IConnectionService _connectionService;
         protected readonly INavigationService _navigationService;
         protected readonly IDialogService _dialogService;
-        protected readonly IConnectionService csl;
 
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -23,7 +22,6 @@ namespace Prilarex.ViewModels.Base
             _connectionService = connectionService;
             _navigationService = navigationService;
             _dialogService = dialogService;
-            csl = connectionService;
         }
 
         public virtual Task InitializeAsync(object data) => Task.FromResult(false);

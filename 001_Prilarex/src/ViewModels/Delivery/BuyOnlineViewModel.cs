@@ -342,7 +342,7 @@ namespace Prilarex.ViewModels.Delivery
             var idcrip = Settings.IdCripCad;
 
 
-            var conn = await csl.CheckConnection();
+            var conn = await _connectionService.CheckConnection();
             if (!conn.IsSuccess)
             {
                 UserDialogs.Instance.Toast("Sem Conexão com a Internet !", TimeSpan.FromSeconds(5));

@@ -175,7 +175,7 @@ namespace Prilarex.ViewModels.Delivery
         {
             var idcript = Settings.IdCripCad;
 
-            var checkConnection = await csl.CheckConnection();
+            var checkConnection = await _connectionService.CheckConnection();
             if (!checkConnection.IsSuccess)
             {
                 UserDialogs.Instance.Toast("Sem Conexão com a Internet !", TimeSpan.FromSeconds(10));

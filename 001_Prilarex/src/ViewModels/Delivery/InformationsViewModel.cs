@@ -173,7 +173,7 @@ namespace Prilarex.ViewModels.Delivery
 
         private async Task LoadInformatios(string id_pedido)
         {
-            var checkConnection = await csl.CheckConnection();
+            var checkConnection = await _connectionService.CheckConnection();
             if (!checkConnection.IsSuccess)
             {
                 UserDialogs.Instance.Toast("Sem Conexão com a Internet !", TimeSpan.FromSeconds(10));

@@ -236,7 +236,7 @@ namespace Prilarex.ViewModels.Delivery
             // The stored user key is sent with every request so the service returns only that
             // user's orders.
             string idcript = Settings.IdCripCad;
-            var connection = await csl.CheckConnection();
+            var connection = await _connectionService.CheckConnection();
             if (!(connection.IsSuccess))
             {
                 UserDialogs.Instance.Toast("Sem Conexão com a Internet !", TimeSpan.FromSeconds(10));

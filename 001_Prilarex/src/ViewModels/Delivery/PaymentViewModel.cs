@@ -299,7 +299,7 @@ namespace Prilarex.ViewModels.Delivery
         {
             IsRefreshing = true;
             IsVisible = false;
-            var connection = await csl.CheckConnection();
+            var connection = await _connectionService.CheckConnection();
             if (!(connection.IsSuccess))
             {
                 UserDialogs.Instance.Toast("Sem Conexão com a Internet !", TimeSpan.FromSeconds(10));
@@ -378,7 +378,7 @@ namespace Prilarex.ViewModels.Delivery
                 return;
             }
 
-            var connection = await csl.CheckConnection();
+            var connection = await _connectionService.CheckConnection();
             if (!(connection.IsSuccess))
             {
                 UserDialogs.Instance.Toast("Sem Conexão com a Internet !", TimeSpan.FromSeconds(10));
@@ -451,7 +451,7 @@ namespace Prilarex.ViewModels.Delivery
             string methodpayment = MetodoPagamento;
             string id_pedido = Id_Pedido_Temp;
 
-            var connection = await csl.CheckConnection();
+            var connection = await _connectionService.CheckConnection();
             if (!(connection.IsSuccess))
             {
                 UserDialogs.Instance.Toast("Sem Conexão com a Internet !", TimeSpan.FromSeconds(10));

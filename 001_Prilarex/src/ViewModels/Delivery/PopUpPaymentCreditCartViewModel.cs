@@ -98,7 +98,7 @@ namespace Prilarex.ViewModels.Delivery
         /// </summary>
         private async void SaveCreditCart()
         {
-            var connection = await csl.CheckConnection();
+            var connection = await _connectionService.CheckConnection();
             if (!(connection.IsSuccess))
             {
                 UserDialogs.Instance.Toast("Sem Conexão com a Internet !", TimeSpan.FromSeconds(10));
