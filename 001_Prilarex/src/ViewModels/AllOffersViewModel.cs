@@ -739,13 +739,13 @@ namespace Prilarex.ViewModels
         /// Lowers the left cart quantity by one, and only when it is at least 1, so the value sent
         /// is never negative; for example, 3 sends 2 and 0 sends nothing.
         /// </summary>
-        private async void Diminuir1(ProdutoSearch all)
+        private async void Diminuir1(ProdutoSearch data)
         {
-            var cod = all.Codigo1;
+            var cod = data.Codigo1;
 
-            if (all.Quantidade_Carrinho1 >= 1)
+            if (data.Quantidade_Carrinho1 >= 1)
             {
-                var quamt = all.Quantidade_Carrinho1 - 1;
+                var quamt = data.Quantidade_Carrinho1 - 1;
                 var idcript = Settings.IdCripCad;
                 var retorno = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, cod.ToString(), quamt.ToString());
 
@@ -762,10 +762,10 @@ namespace Prilarex.ViewModels
         /// Sends the current quantity plus one; for example, 2 sends 3. A toast shows the service
         /// text whether or not the call succeeds.
         /// </summary>
-        private async void Aumentar1(ProdutoSearch all)
+        private async void Aumentar1(ProdutoSearch data)
         {
-            var cod = all.Codigo1;
-            var quamt = all.Quantidade_Carrinho1 + 1;
+            var cod = data.Codigo1;
+            var quamt = data.Quantidade_Carrinho1 + 1;
             var idcript = Settings.IdCripCad;
             var retorno = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, cod.ToString(), quamt.ToString());
 
@@ -782,14 +782,14 @@ namespace Prilarex.ViewModels
 
         }
 
-        private async void Diminuir2(ProdutoSearch all)
+        private async void Diminuir2(ProdutoSearch data)
 
         {
-            var cod = all.Codigo2;
+            var cod = data.Codigo2;
 
-            if (all.Quantidade_Carrinho2 >= 1)
+            if (data.Quantidade_Carrinho2 >= 1)
             {
-                var quamt = all.Quantidade_Carrinho2 - 1;
+                var quamt = data.Quantidade_Carrinho2 - 1;
                 var idcript = Settings.IdCripCad;
                 var retorno = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, cod.ToString(), quamt.ToString());
 
@@ -802,10 +802,10 @@ namespace Prilarex.ViewModels
             }
         }
 
-        private async void Aumentar2(ProdutoSearch all)
+        private async void Aumentar2(ProdutoSearch data)
         {
-            var cod = all.Codigo2;
-            var quamt = all.Quantidade_Carrinho2 + 1;
+            var cod = data.Codigo2;
+            var quamt = data.Quantidade_Carrinho2 + 1;
             var idcript = Settings.IdCripCad;
             var retorno = await _shoppingCartService.AtualizarItemListaCompras(GlobalVariablesClass.urlPrilarex + "atualiza_lista_de_compras", idcript, cod.ToString(), quamt.ToString());
 

@@ -316,35 +316,35 @@ namespace Prilarex.ViewModels
         /// int.Parse throws a FormatException for a non-numeric Id and an ArgumentNullException for
         /// a null one, and an exception in an async void method is not caught by the caller.
         /// </summary>
-        private async void Marcar(DeliveryCartProduct all)
+        private async void Marcar(DeliveryCartProduct produto)
         {
-            var selection = int.Parse(all.Id);
+            var selection = int.Parse(produto.Id);
 
             // The second test runs after the first, but the first does not change
-            // all.Imagem_check, so exactly one branch matches for either known image name. For any
+            // produto.Imagem_check, so exactly one branch matches for either known image name. For any
             // other value, check keeps whatever it held before.
-            if (all.Imagem_check == "checkboxcheioverde.svg")
+            if (produto.Imagem_check == "checkboxcheioverde.svg")
             {
                 check = "checkboxvazioverde.svg";
             }
 
-            if (all.Imagem_check == "checkboxvazioverde.svg")
+            if (produto.Imagem_check == "checkboxvazioverde.svg")
             {
                 check = "checkboxcheioverde.svg";
             }
 
-            all.Imagem_check = check;
+            produto.Imagem_check = check;
 
             //DELIVERY ---------------------------------------------------------
 
             ListShop list = new ListShop
             {
                 ID = selection,
-                Name = all.Nome,
-                Quantity = all.Quantidade.ToString(),
-                CodeNumber = all.Codigo,
+                Name = produto.Nome,
+                Quantity = produto.Quantidade.ToString(),
+                CodeNumber = produto.Codigo,
                 Imagem_check = check,
-                ProductImage = all.Foto
+                ProductImage = produto.Foto
 
             };
 
@@ -352,56 +352,56 @@ namespace Prilarex.ViewModels
 
             // The product is put back in its place, so its row shows the new box and the list
             // keeps its products once each.
-            CartListProducts[CartListProducts.IndexOf(all)] = all;
+            CartListProducts[CartListProducts.IndexOf(produto)] = produto;
         }
 
         /// <summary>
         /// Builds a ListShop with the quantity plus one, e.g. 1 becomes "2", but neither stores it
         /// nor updates the product, so the cart on screen stays the same.
         /// </summary>
-        private async void Increase(DeliveryCartProduct all)
+        private async void Increase(DeliveryCartProduct produto)
         {
-            var selection = int.Parse(all.Id);
-            var qtd_up = all.Quantidade + 1;
+            var selection = int.Parse(produto.Id);
+            var qtd_up = produto.Quantidade + 1;
 
-            var imagem_up = all.Foto;
+            var imagem_up = produto.Foto;
 
             //DELIVERY ---------------------------------------------------------
 
             ListShop list = new ListShop
             {
                 ID = selection,
-                Name = all.Nome,
+                Name = produto.Nome,
                 Quantity = qtd_up.ToString(),
-                CodeNumber = all.Codigo,
-                Imagem_check = all.Imagem_check,
+                CodeNumber = produto.Codigo,
+                Imagem_check = produto.Imagem_check,
                 ProductImage = imagem_up
             };
 
             //FIM DELIVERY ---------------------------------------------------------
         }
 
-        private async void Decrease(DeliveryCartProduct all)
+        private async void Decrease(DeliveryCartProduct produto)
         {
-            var selection = int.Parse(all.Id);
+            var selection = int.Parse(produto.Id);
 
-            var imagem_down = all.Foto;
+            var imagem_down = produto.Foto;
 
             // Quantities of 1 or less are left alone, so a product never goes below 1 through this
             // command.
-            if (all.Quantidade > 1)
+            if (produto.Quantidade > 1)
             {
-                var qtd_down = all.Quantidade - 1;
+                var qtd_down = produto.Quantidade - 1;
 
                 //DELIVERY ---------------------------------------------------------
 
                 ListShop list = new ListShop
                 {
                     ID = selection,
-                    Name = all.Nome,
+                    Name = produto.Nome,
                     Quantity = qtd_down.ToString(),
-                    CodeNumber = all.Codigo,
-                    Imagem_check = all.Imagem_check,
+                    CodeNumber = produto.Codigo,
+                    Imagem_check = produto.Imagem_check,
                     ProductImage = imagem_down
                 };
 

@@ -379,16 +379,16 @@ namespace Prilarex.ViewModels
                             // therefore shows up to 2N products.
                             ProdutosSearchList = (List<ProdutoSearch>)resultado.Result;
 
-                            foreach (var all in ProdutosSearchList)
+                            foreach (var row in ProdutosSearchList)
                             {
 
                                 // The per-row flags below live in shared fields and are fully
                                 // reassigned on every iteration before the Add. Any new flag must
                                 // also be set on both branches, or the value from the previous row
                                 // would leak into this one.
-                                if (!string.IsNullOrEmpty(all.De_preco1))
+                                if (!string.IsNullOrEmpty(row.De_preco1))
                                 {
-                                    dePrecoOut1 = all.De_preco1;
+                                    dePrecoOut1 = row.De_preco1;
 
                                     visibilidadeLabelDe_preco1 = true;
                                 }
@@ -397,9 +397,9 @@ namespace Prilarex.ViewModels
                                     visibilidadeLabelDe_preco1 = false;
                                 }
 
-                                if (!string.IsNullOrEmpty(all.De_preco2))
+                                if (!string.IsNullOrEmpty(row.De_preco2))
                                 {
-                                    dePrecoOut2 = all.De_preco2;
+                                    dePrecoOut2 = row.De_preco2;
 
                                     visibilidadeLabelDe_preco2 = true;
                                 }
@@ -413,7 +413,7 @@ namespace Prilarex.ViewModels
                                 // A column is shown only when its product has a sale price. This
                                 // hides the right-hand column when an odd number of products fills
                                 // only the first slot of the last row.
-                                if (!string.IsNullOrEmpty(all.Por_preco1))
+                                if (!string.IsNullOrEmpty(row.Por_preco1))
                                 {
                                     visibilidadeColuna1 = true;
                                 }
@@ -422,7 +422,7 @@ namespace Prilarex.ViewModels
                                     visibilidadeColuna1 = false;
                                 }
 
-                                if (!string.IsNullOrEmpty(all.Por_preco2))
+                                if (!string.IsNullOrEmpty(row.Por_preco2))
                                 {
                                     visibilidadeColuna2 = true;
                                 }
@@ -434,18 +434,18 @@ namespace Prilarex.ViewModels
 
                                 // Products without a photo get the bundled placeholder image, so
                                 // the image cell never binds to an empty source.
-                                if (!string.IsNullOrEmpty(all.Foto1))
+                                if (!string.IsNullOrEmpty(row.Foto1))
                                 {
-                                    foto1Default = all.Foto1;
+                                    foto1Default = row.Foto1;
                                 }
                                 else
                                 {
                                     foto1Default = "nophotoproduto.png";
                                 }
 
-                                if (!string.IsNullOrEmpty(all.Foto2))
+                                if (!string.IsNullOrEmpty(row.Foto2))
                                 {
-                                    foto2Default = all.Foto2;
+                                    foto2Default = row.Foto2;
                                 }
                                 else
                                 {
@@ -455,7 +455,7 @@ namespace Prilarex.ViewModels
 
                                 // A product with a link gets a buy button. One without a link is
                                 // offered for the shopping list instead.
-                                if (!string.IsNullOrEmpty(all.Link1))
+                                if (!string.IsNullOrEmpty(row.Link1))
                                 {
                                     textbutton1 = "Comprar";
                                 }
@@ -464,7 +464,7 @@ namespace Prilarex.ViewModels
                                     textbutton1 = "Adicionar na lista";
                                 }
 
-                                if (!string.IsNullOrEmpty(all.Link2))
+                                if (!string.IsNullOrEmpty(row.Link2))
                                 {
                                     textbutton2 = "Comprar";
                                 }
@@ -478,7 +478,7 @@ namespace Prilarex.ViewModels
 
                                 // Only the exact value "0" hides the highlight image. Any other
                                 // value, including null or empty, shows it.
-                                if (all.Destaque1 == "0")
+                                if (row.Destaque1 == "0")
                                 {
                                     visibilidadeDestaqueFoto1 = false;
                                 }
@@ -489,7 +489,7 @@ namespace Prilarex.ViewModels
 
                                 }
 
-                                if (all.Destaque2 == "0")
+                                if (row.Destaque2 == "0")
                                 {
                                     visibilidadeDestaqueFoto2 = false;
 
@@ -509,7 +509,7 @@ namespace Prilarex.ViewModels
                                 // These values are written to the view-model properties and then
                                 // copied into the row, so after the loop those properties hold the
                                 // flags of the last row.
-                                if (all.Carrinho1 == "true")
+                                if (row.Carrinho1 == "true")
                                 {
                                     VisivelBtnCarrinho1 = false;
                                 }
@@ -518,7 +518,7 @@ namespace Prilarex.ViewModels
                                     VisivelBtnCarrinho1 = true;
                                 }
 
-                                if (all.Carrinho2 == "true")
+                                if (row.Carrinho2 == "true")
                                 {
                                     VisivelBtnCarrinho2 = false;
                                 }
@@ -532,33 +532,33 @@ namespace Prilarex.ViewModels
 
                                     // Dados Produto 1
 
-                                    Id1 = all.Id1,
-                                    Codigo1 = all.Codigo1,
-                                    Nome1 = all.Nome1,
-                                    De_preco1 = all.De_preco1,
-                                    Por_preco1 = all.Por_preco1,
-                                    Observacao1 = all.Observacao1,
-                                    Data_Termino1 = all.Data_Termino1,
-                                    Destaque1 = all.Destaque1,
-                                    Destaque_foto1 = all.Destaque_foto1,
+                                    Id1 = row.Id1,
+                                    Codigo1 = row.Codigo1,
+                                    Nome1 = row.Nome1,
+                                    De_preco1 = row.De_preco1,
+                                    Por_preco1 = row.Por_preco1,
+                                    Observacao1 = row.Observacao1,
+                                    Data_Termino1 = row.Data_Termino1,
+                                    Destaque1 = row.Destaque1,
+                                    Destaque_foto1 = row.Destaque_foto1,
                                     Foto1 = foto1Default,
-                                    Link1 = all.Link1,
-                                    Compartilhar1 = all.Compartilhar1,
+                                    Link1 = row.Link1,
+                                    Compartilhar1 = row.Compartilhar1,
 
                                     // Dados Produto 2
 
-                                    Id2 = all.Id2,
-                                    Codigo2 = all.Codigo2,
-                                    Nome2 = all.Nome2,
-                                    De_preco2 = all.De_preco2,
-                                    Por_preco2 = all.Por_preco2,
-                                    Observacao2 = all.Observacao2,
-                                    Data_Termino2 = all.Data_Termino2,
-                                    Destaque2 = all.Destaque2,
-                                    Destaque_foto2 = all.Destaque_foto2,
+                                    Id2 = row.Id2,
+                                    Codigo2 = row.Codigo2,
+                                    Nome2 = row.Nome2,
+                                    De_preco2 = row.De_preco2,
+                                    Por_preco2 = row.Por_preco2,
+                                    Observacao2 = row.Observacao2,
+                                    Data_Termino2 = row.Data_Termino2,
+                                    Destaque2 = row.Destaque2,
+                                    Destaque_foto2 = row.Destaque_foto2,
                                     Foto2 = foto2Default,
-                                    Link2 = all.Link2,
-                                    Compartilhar2 = all.Compartilhar2,
+                                    Link2 = row.Link2,
+                                    Compartilhar2 = row.Compartilhar2,
 
 
                                     // Diversos
@@ -575,10 +575,10 @@ namespace Prilarex.ViewModels
                                     ShareGray1 = "shareGray.svg",
                                     ShareGray2 = "shareGray.svg",
 
-                                    Quantidade_Carrinho1 = all.Quantidade_Carrinho1,
-                                    Quantidade_Carrinho2 = all.Quantidade_Carrinho2,
-                                    Carrinho1 = all.Carrinho1,
-                                    Carrinho2 = all.Carrinho2,
+                                    Quantidade_Carrinho1 = row.Quantidade_Carrinho1,
+                                    Quantidade_Carrinho2 = row.Quantidade_Carrinho2,
+                                    Carrinho1 = row.Carrinho1,
+                                    Carrinho2 = row.Carrinho2,
 
                                     VisivelBtnCarrinho1 = VisivelBtnCarrinho1,
                                     VisivelBtnCarrinho2 = VisivelBtnCarrinho2
@@ -756,11 +756,11 @@ namespace Prilarex.ViewModels
         /// quantity of 0 is never decremented, so the total sent is never negative. The row's
         /// Clicked handler then shows the new count, which the next tap counts from.
         /// </summary>
-        async void Diminuir1(ProdutoSearch all)
+        async void Diminuir1(ProdutoSearch data)
         {
-            var codigo = all.Codigo1;
+            var codigo = data.Codigo1;
 
-            double valorCarrinho = all.Quantidade_Carrinho1;
+            double valorCarrinho = data.Quantidade_Carrinho1;
             double totalApp = 0;
 
             if (valorCarrinho >= 1)
@@ -782,11 +782,11 @@ namespace Prilarex.ViewModels
         /// Sends the quantity plus one as the new total. For example, 2 sends 3. There is no upper
         /// bound. The server's Retorno text is shown whether or not the update succeeded.
         /// </summary>
-        async void Aumentar1(ProdutoSearch all)
+        async void Aumentar1(ProdutoSearch data)
         {
-            var codigo = all.Codigo1;
+            var codigo = data.Codigo1;
 
-            double valorCarrinho = all.Quantidade_Carrinho1;
+            double valorCarrinho = data.Quantidade_Carrinho1;
             double totalApp = 0;
 
             totalApp = valorCarrinho + 1;
@@ -810,11 +810,11 @@ namespace Prilarex.ViewModels
         /// <summary>
         /// Same as Diminuir1, for the second product of the row.
         /// </summary>
-        async void Diminuir2(ProdutoSearch all)
+        async void Diminuir2(ProdutoSearch data)
         {
-            var codigo = all.Codigo2;
+            var codigo = data.Codigo2;
 
-            double valorCarrinho = all.Quantidade_Carrinho2;
+            double valorCarrinho = data.Quantidade_Carrinho2;
             double totalApp = 0;
 
             if (valorCarrinho >= 1)
@@ -835,11 +835,11 @@ namespace Prilarex.ViewModels
         /// <summary>
         /// Same as Aumentar1, for the second product of the row.
         /// </summary>
-        async void Aumentar2(ProdutoSearch all)
+        async void Aumentar2(ProdutoSearch data)
         {
-            var codigo = all.Codigo2;
+            var codigo = data.Codigo2;
 
-            double valorCarrinho = all.Quantidade_Carrinho2;
+            double valorCarrinho = data.Quantidade_Carrinho2;
             double totalApp = 0;
 
             totalApp = valorCarrinho + 1;

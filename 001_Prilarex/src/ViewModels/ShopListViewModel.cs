@@ -369,18 +369,18 @@ namespace Prilarex.ViewModels
         /// Toggles between the two checkbox image names, saves the row, then reloads the whole list
         /// so the Check and CheckNo flags are rebuilt.
         /// </summary>
-        private async void Marcar(ProdutoListaCompras all)
+        private async void Marcar(ProdutoListaCompras produto)
         {
-            var id = int.Parse(all.Id);
+            var id = int.Parse(produto.Id);
 
-            if (all.Imagem_check == "checkboxcheioverde.svg")
+            if (produto.Imagem_check == "checkboxcheioverde.svg")
             {
                 check = "checkboxvazioverde.svg";
             }
             // The second test runs after the first has already swapped, but it reads
-            // all.Imagem_check rather than check, so a filled box still ends up empty and not
+            // produto.Imagem_check rather than check, so a filled box still ends up empty and not
             // swapped back.
-            if (all.Imagem_check == "checkboxvazioverde.svg")
+            if (produto.Imagem_check == "checkboxvazioverde.svg")
             {
                 check = "checkboxcheioverde.svg";
             }
@@ -392,11 +392,11 @@ namespace Prilarex.ViewModels
             ListShop shopList = new ListShop
             {
                 ID = id,
-                Name = all.Nome,
-                Quantity = all.Quantidade.ToString(),
-                CodeNumber = all.Codigo,
+                Name = produto.Nome,
+                Quantity = produto.Quantidade.ToString(),
+                CodeNumber = produto.Codigo,
                 Imagem_check = check,
-                ProductImage = all.Foto
+                ProductImage = produto.Foto
             };
 
             var result = await App.ShopRepository.UpdateItemAsync(shopList);
@@ -409,19 +409,19 @@ namespace Prilarex.ViewModels
         /// Saves quantity + 1 (for example 2 becomes "3") without reloading, so the bound row keeps
         /// its old number until the next refresh.
         /// </summary>
-        private async void Increase(ProdutoListaCompras all)
+        private async void Increase(ProdutoListaCompras produto)
         {
-            var id = int.Parse(all.Id);
-            double quantidade = all.Quantidade + 1;
-            var foto = all.Foto;
+            var id = int.Parse(produto.Id);
+            double quantidade = produto.Quantidade + 1;
+            var foto = produto.Foto;
 
             ListShop shopList = new ListShop
             {
                 ID = id,
-                Name = all.Nome,
+                Name = produto.Nome,
                 Quantity = quantidade.ToString(),
-                CodeNumber = all.Codigo,
-                Imagem_check = all.Imagem_check,
+                CodeNumber = produto.Codigo,
+                Imagem_check = produto.Imagem_check,
                 ProductImage = foto
             };
 
@@ -429,24 +429,24 @@ namespace Prilarex.ViewModels
 
         }
 
-        private async void Decrease(ProdutoListaCompras all)
+        private async void Decrease(ProdutoListaCompras produto)
         {
-            var id = int.Parse(all.Id);
-            var foto = all.Foto;
+            var id = int.Parse(produto.Id);
+            var foto = produto.Foto;
 
             // The quantity never goes below 1 here; at 1 nothing is saved, and removing the item
             // is left to ExcluirProdutoLista.
-            if (all.Quantidade > 1)
+            if (produto.Quantidade > 1)
             {
-                double quantidade = all.Quantidade - 1;
+                double quantidade = produto.Quantidade - 1;
 
                 ListShop shopList = new ListShop
                 {
                     ID = id,
-                    Name = all.Nome,
+                    Name = produto.Nome,
                     Quantity = quantidade.ToString(),
-                    CodeNumber = all.Codigo,
-                    Imagem_check = all.Imagem_check,
+                    CodeNumber = produto.Codigo,
+                    Imagem_check = produto.Imagem_check,
                     ProductImage = foto
                 };
 
