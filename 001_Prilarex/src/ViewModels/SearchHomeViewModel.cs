@@ -259,10 +259,10 @@ namespace Prilarex.ViewModels
                         // The visibility flags are instance fields overwritten on every pass. Each
                         // item copies the current values at Add time, so the rows do not share
                         // state.
-                        foreach (SearchClass.ProdutoSearch eB in encarte.Produtos)
+                        foreach (SearchClass.ProdutoSearch row in encarte.Produtos)
                         {
                             //DE PREÇO
-                            if (!string.IsNullOrEmpty(eB.De_preco1) == true)
+                            if (!string.IsNullOrEmpty(row.De_preco1) == true)
                             {
                                 // The "de" (old) price label shows only when the field is
                                 // non-empty. For example, an empty De_preco1 hides the
@@ -274,7 +274,7 @@ namespace Prilarex.ViewModels
                                 visibilidadeLabelDe_preco1 = false;
                             }
                            
-                            if (!string.IsNullOrEmpty(eB.De_preco2) == true)
+                            if (!string.IsNullOrEmpty(row.De_preco2) == true)
                             {
                                 visibilidadeLabelDe_preco2 = true;
                             }
@@ -284,7 +284,7 @@ namespace Prilarex.ViewModels
                             }
 
                             //POR PREÇO
-                            if(!string.IsNullOrEmpty(eB.Por_preco1) == true)
+                            if(!string.IsNullOrEmpty(row.Por_preco1) == true)
                             {
                                 // An empty "por" (current) price hides that product's whole
                                 // column. This is how an item with only one product hides its
@@ -296,7 +296,7 @@ namespace Prilarex.ViewModels
                                 visibilidadeColuna1 = false;
                             }
 
-                            if(!string.IsNullOrEmpty(eB.Por_preco2) == true)
+                            if(!string.IsNullOrEmpty(row.Por_preco2) == true)
                             {
                                 visibilidadeColuna2 = true;
                             }
@@ -306,9 +306,9 @@ namespace Prilarex.ViewModels
                             }
 
                             //IMAGENS(FOTOS) PRODUTO
-                            if (!string.IsNullOrEmpty(eB.Foto1) == true)
+                            if (!string.IsNullOrEmpty(row.Foto1) == true)
                             {
-                                foto1Default = eB.Foto1;
+                                foto1Default = row.Foto1;
                             }
                             else
                             {
@@ -317,9 +317,9 @@ namespace Prilarex.ViewModels
                                 foto1Default = "nophotoproduto.png";
                             }
 
-                            if (!string.IsNullOrEmpty(eB.Foto2) == true)
+                            if (!string.IsNullOrEmpty(row.Foto2) == true)
                             {
-                                foto2Default = eB.Foto2;
+                                foto2Default = row.Foto2;
                             }
                             else
                             {
@@ -329,7 +329,7 @@ namespace Prilarex.ViewModels
                             //DESTAQUE PRODUTO
                             //Label Destaque
                             //Verifica se o campo Destaque1== 0 ou 1 para visibilidade
-                            if(eB.Destaque1 == "0")
+                            if(row.Destaque1 == "0")
                             {
                                 // Only the exact string "0" hides the highlight. A null, empty or
                                 // any other value shows it.
@@ -340,7 +340,7 @@ namespace Prilarex.ViewModels
                                 visibilidadeDestaqueFoto1 = true;
                             }
 
-                            if (eB.Destaque2 == "0")
+                            if (row.Destaque2 == "0")
                             {
                                 visibilidadeDestaqueFoto2 = false;
                             }
@@ -353,7 +353,7 @@ namespace Prilarex.ViewModels
                             // add-to-cart button is hidden when it is "true". These setters raise
                             // property changes on the page as a side effect, and after the loop
                             // they hold the last item's values.
-                            if (eB.Carrinho1 == "true")
+                            if (row.Carrinho1 == "true")
                             {
                                 VisivelBtnCarrinho1 = false;
                             }
@@ -362,7 +362,7 @@ namespace Prilarex.ViewModels
                                 VisivelBtnCarrinho1 = true;
                             }
                             
-                            if (eB.Carrinho2 == "true")
+                            if (row.Carrinho2 == "true")
                             {
                                 VisivelBtnCarrinho2 = false;
                             }
@@ -374,27 +374,27 @@ namespace Prilarex.ViewModels
                             ProdutosSearch.Add(new ProdutoSearchHome
                             {
 
-                                Id1 = eB.Id1,
-                                Codigo1 = eB.Codigo1,
-                                Nome1 = eB.Nome1,
-                                De_preco1 = eB.De_preco1,
-                                Por_preco1 = eB.Por_preco1,
-                                Observacao1 = eB.Observacao1,
-                                Destaque1 = eB.Destaque1,
-                                Destaque_foto1 = eB.Destaque_foto1,
+                                Id1 = row.Id1,
+                                Codigo1 = row.Codigo1,
+                                Nome1 = row.Nome1,
+                                De_preco1 = row.De_preco1,
+                                Por_preco1 = row.Por_preco1,
+                                Observacao1 = row.Observacao1,
+                                Destaque1 = row.Destaque1,
+                                Destaque_foto1 = row.Destaque_foto1,
                                 Foto1 = foto1Default,
-                                Quantidade_Carrinho1 = eB.Quantidade_Carrinho1,
+                                Quantidade_Carrinho1 = row.Quantidade_Carrinho1,
 
-                                Id2 = eB.Id2,
-                                Codigo2 = eB.Codigo2,
-                                Nome2 = eB.Nome2,
-                                De_preco2 = eB.De_preco2,
-                                Por_preco2 = eB.Por_preco2,
-                                Observacao2 = eB.Observacao2,
-                                Destaque2 = eB.Destaque2,
-                                Destaque_foto2 = eB.Destaque_foto2,
+                                Id2 = row.Id2,
+                                Codigo2 = row.Codigo2,
+                                Nome2 = row.Nome2,
+                                De_preco2 = row.De_preco2,
+                                Por_preco2 = row.Por_preco2,
+                                Observacao2 = row.Observacao2,
+                                Destaque2 = row.Destaque2,
+                                Destaque_foto2 = row.Destaque_foto2,
                                 Foto2 = foto2Default,
-                                Quantidade_Carrinho2 = eB.Quantidade_Carrinho2,
+                                Quantidade_Carrinho2 = row.Quantidade_Carrinho2,
 
                                 VisibilidadeDePreco1 = visibilidadeLabelDe_preco1,
                                 VisibilidadeDePreco2 = visibilidadeLabelDe_preco2,
@@ -406,8 +406,8 @@ namespace Prilarex.ViewModels
                                 VisivelDestaqueFoto1 = visibilidadeDestaqueFoto1,
                                 VisivelDestaqueFoto2 = visibilidadeDestaqueFoto2,
 
-                                Carrinho1 = eB.Carrinho1,
-                                Carrinho2 = eB.Carrinho2,
+                                Carrinho1 = row.Carrinho1,
+                                Carrinho2 = row.Carrinho2,
 
                                 VisivelBtnCarrinho1 = VisivelBtnCarrinho1,
                                 VisivelBtnCarrinho2 = VisivelBtnCarrinho2
